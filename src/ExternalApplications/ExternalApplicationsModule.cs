@@ -36,7 +36,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ExternalApplications
             // PerRequest gives each call its own service instance, which is why the service can
             // run with concurrent calls without sharing state between requests.
             ServiceLocator.RegisterType<IExternalApplicationsService, ExternalApplicationsService>(
-                             LifetimePolicy.PerRequest);
+                             ContainerExtensions.LifetimePolicy.PerRequest);
         }
     }
 

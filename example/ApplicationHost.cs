@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.ServiceModel;
+using System.Text.Json;
+using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
+using Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer;
+using Daltetec.Framework.Shared.Core.AccessControl;
+using Daltetec.Framework.Shared.Core.SharedFunctions;
+using Microsoft.Practices.Composite.Logging;
+using Microsoft.Practices.Composite.Modularity;
+using Microsoft.Practices.ServiceLocation;
+
+namespace Pelriro.Host
+{
+    /// <summary>The host's settings: the database file and the session's user and company.</summary>
+    public class HostSettings
+    {
+        public string DatabaseFile { get; set; }
+        public int UserId { get; set; } = 1;
+        public string UserName { get; set; } = "admin";
+        public int CompanyId { get; set; } = 1;
+    }
+
+    /// <summary>
+    /// Does the application server's part: builds the container with the framework services, opens
+    /// the database (created from the schema when new), loads the modules in dependency order and
+    /// serves calls on their service contracts.
+    /// </summary>
+    public sealed class ApplicationHost : IDisposable
+    {
+        public const string ModulesAssembly = "Daltetec.Pelriro.Server.Modules.Allgemein";
+
+        public ApplicationHost(HostSettings settings, ILoggerFacade logger = null)
+        {
+            Settings = settings;
+            if (!File.Exists(settings.DatabaseFile))
+            {
+                SqlServerConnection.CreateDatabase(settings.DatabaseFile, SchemaScripts());
+            }
+            Container = new ServiceContainer();
+            Container.RegisterInstance(typeof(ILoggerFacade), logger ?? new TextLogger(), null);
+            Container.RegisterInstance(typeof(DatabaseSettings), new DatabaseSettings { DatabaseFile = settings.DatabaseFile }, null);
+            Container.RegisterInstance(typeof(IPrincipalCmc), new SessionPrincipalCmc { CurrentPrincipal = new SessionPrincipal(settings.UserId, settings.UserName) }, null);
+            Container.RegisterType<IExceptionManager, ExceptionManager>(ContainerExtensions.LifetimePolicy.Singleton);
+            Container.RegisterType<IDatabaseConnectionsManager, DatabaseConnectionsManager>(ContainerExtensions.LifetimePolicy.Singleton);
+            foreach (var module in ModulesInDependencyOrder())
+            {
+                ((IModule)Container.GetInstance(module)).Initialize();
+            }
+        }
+
+        public HostSettings Settings { get; private set; }
+
+        public ServiceContainer Container { get; private set; }
+
+        public static Assembly Modules
+        {
+            get { return Assembly.Load(ModulesAssembly); }
+        }
+
+        private static IEnumerable<string> SchemaScripts()
+        {
+            return Modules.GetManifestResourceNames().Where(n => n.EndsWith(".sql")).OrderBy(n => n)
+                .Select(n => new StreamReader(Modules.GetManifestResourceStream(n)).ReadToEnd());
+        }
+
+        /// <summary>Every module class, each after the modules it depends on.</summary>
+        public static List<Type> ModulesInDependencyOrder()
+        {
+            var modules = Modules.GetTypes().Where(t => typeof(IModule).IsAssignableFrom(t) && !t.IsAbstract)
+                .ToDictionary(t => t.GetCustomAttribute<ModuleAttribute>().ModuleName);
+            var ordered = new List<Type>();
+            Action<string> visit = null;
+            visit = name =>
+            {
+                Type module;
+                if (!modules.TryGetValue(name, out module) || ordered.Contains(module)) return;
+                foreach (var dependency in module.GetCustomAttributes<ModuleDependencyAttribute>()) visit(dependency.ModuleName);
+                ordered.Add(module);
+            };
+            foreach (var name in modules.Keys.OrderBy(n => n)) visit(name);
+            return ordered;
+        }
+
+        /// <summary>A service contract of the loaded modules, by its interface name.</summary>
+        public static Type Contract(string name)
+        {
+            return Modules.GetTypes().Concat(typeof(IDatabaseConnection).Assembly.GetTypes())
+                .FirstOrDefault(t => t.IsInterface && t.Name == name && t.IsDefined(typeof(ServiceContractAttribute)));
+        }
+
+        /// <summary>
+        /// Serves one call as the WCF endpoint would: "contract method [JSON arguments]"; gives the
+        /// result as JSON, or the fault.
+        /// </summary>
+        public string Call(string line)
+        {
+            var parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length < 2) return "fault: expected <contract> <method> <JSON array of arguments>";
+            var contract = Contract(parts[0]);
+            if (contract == null) return "fault: unknown contract " + parts[0];
+            var arguments = JsonDocument.Parse(parts.Length > 2 ? parts[2] : "[]").RootElement.EnumerateArray().ToList();
+            var method = contract.GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == arguments.Count);
+            if (method == null) return String.Format("fault: {0} has no {1} with {2} arguments", parts[0], parts[1], arguments.Count);
+            try
+            {
+                var values = method.GetParameters().Select((p, i) => arguments[i].Deserialize(p.ParameterType)).ToArray();
+                var result = method.Invoke(Container.GetInstance(contract), values);
+                if (method.ReturnType == typeof(void)) return "ok";
+                var stream = result as Stream;
+                return stream != null ? new StreamReader(stream).ReadToEnd() : JsonSerializer.Serialize(result, method.ReturnType);
+            }
+            catch (Exception e)
+            {
+                while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+                return String.Format("fault: {0}: {1}", e.GetType().Name, e.Message);
+            }
+        }
+
+        public void Dispose()
+        {
+            Container.Dispose();
+        }
+    }
+}

@@ -1,0 +1,59 @@
+// Stand-in for the Daltetec framework's exception handling: ExceptionManager.Process runs a call,
+// logs what it throws and returns the fallback; ErrorInfo describes a fault sent to clients.
+using System;
+using System.ServiceModel;
+using Daltetec.Framework.Shared.Core.BasicServices;
+using Microsoft.Practices.Composite.Logging;
+
+namespace Daltetec.Framework.Shared.Core.BasicServices
+{
+    public class ErrorInfo
+    {
+        public ErrorInfo() { }
+        public ErrorInfo(string message) { Message = message; }
+
+        public string Message { get; set; }
+
+        public FaultException<ErrorInfo> CreateFaultException()
+        {
+            return new FaultException<ErrorInfo>(this, Message);
+        }
+    }
+}
+
+namespace Daltetec.Framework.Shared.Core.SharedFunctions
+{
+    public interface IExceptionManager
+    {
+        T Process<T>(Func<T> func, T defaultValue);
+        void Process(Action action);
+    }
+
+    public class ExceptionManager : IExceptionManager
+    {
+        private readonly ILoggerFacade _Logger;
+
+        public ExceptionManager(ILoggerFacade logger)
+        {
+            _Logger = logger;
+        }
+
+        public T Process<T>(Func<T> func, T defaultValue)
+        {
+            try
+            {
+                return func();
+            }
+            catch (Exception e)
+            {
+                _Logger.Log(e.ToString(), Category.Exception, Priority.High);
+                return defaultValue;
+            }
+        }
+
+        public void Process(Action action)
+        {
+            Process(() => { action(); return true; }, false);
+        }
+    }
+}

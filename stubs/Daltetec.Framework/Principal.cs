@@ -1,0 +1,31 @@
+// Stand-in for the Daltetec framework's principal Cmc: the user of the current session, which the
+// host sets; its primary key is the employee id.
+using System.Security.Principal;
+using Daltetec.Framework.Shared.Core.BusinessEntities;
+
+namespace Daltetec.Framework.Shared.Core.AccessControl
+{
+    public interface IPrincipalCmc
+    {
+        IPrincipal CurrentPrincipal { get; }
+    }
+
+    /// <summary>A session user: its name and its employee id as primary key.</summary>
+    public class SessionPrincipal : GenericPrincipal, IPrimaryKeyInfo<int>
+    {
+        public SessionPrincipal(int employeeId, string name) : base(new GenericIdentity(name), new string[0])
+        {
+            EmployeeId = employeeId;
+        }
+
+        public int EmployeeId { get; private set; }
+
+        public int this[int index] { get { return EmployeeId; } }
+    }
+
+    /// <summary>The host's session settings: whose session it is.</summary>
+    public class SessionPrincipalCmc : IPrincipalCmc
+    {
+        public IPrincipal CurrentPrincipal { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the WCF server-side attributes that System.ServiceModel.Primitives lacks.
+using System;
+
+namespace System.ServiceModel
+{
+    public enum InstanceContextMode { PerSession, PerCall, Single }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ServiceBehaviorAttribute : Attribute
+    {
+        public ConcurrencyMode ConcurrencyMode { get; set; }
+        public InstanceContextMode InstanceContextMode { get; set; }
+    }
+}
