@@ -18,7 +18,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
 	using Microsoft.Practices.ServiceLocation;
 
-	using ShHelper = Daltetec.Framework.Server.Core.Infrastructure.DataAccess.Utilities.SharedFunctionsHelper;
 
 	public abstract partial class PelriroAllgemeinDataLayerBase
 	{

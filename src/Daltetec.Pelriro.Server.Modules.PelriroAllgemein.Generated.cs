@@ -37,53 +37,10 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
             #endregion
             
             #region Constant definitions for single columns defaults
-            /// <summary>
-            /// This is the fixed select list for the by-id and read-all methods. The template
-            /// methods instead ask GetPerson_v4DefaulSqlColumsFromTemplate for their columns. Each
-            /// entry is table-qualified, so the list stays unambiguous when Person_v4Join adds
-            /// tables.
-            /// </summary>
-            protected const string Person_v4DefaulSqlColums = @" 
-                            [dbo].[Person_v4].[Ps_Id]
-                            ,[dbo].[Person_v4].[Mit_Id]
-                            ,[dbo].[Person_v4].[Ps_GebDat]
-                            ,[dbo].[Person_v4].[Ps_Nr]
-                            ,[dbo].[Person_v4].[Ps_KurzName]
-                            ,[dbo].[Person_v4].[Ps_Seit]
-                            ,[dbo].[Person_v4].[Ps_Bis]
-                            ,[dbo].[Person_v4].[Ps_Passwort]
-                            ,[dbo].[Person_v4].[Ps_ZuHaenden]
-                            ,[dbo].[Person_v4].[Ps_UstIdfk]
-                            ,[dbo].[Person_v4].[Ps_Lea]
-                            ,[dbo].[Person_v4].[dcKostNr]
-                            ,[dbo].[Person_v4].[flZustKanzlei]
-                            ,[dbo].[Person_v4].[flFremdFibu]
-                            ,[dbo].[Person_v4].[flPsIdKundenstm]
-                            ,[dbo].[Person_v4].[flZustPartner]
-                            ,[dbo].[Person_v4].[dcBeraterNr]
-                            ,[dbo].[Person_v4].[dlNrFremdsystem]
-                            ,[dbo].[Person_v4].[dcStempeltext]
-                            ,[dbo].[Person_v4].[dcHomepage]
-                            ,[dbo].[Person_v4].[diGeschlecht]
-                            ,[dbo].[Person_v4].[dbKonzernbuchh]
-                            ,[dbo].[Person_v4].[flKonzernmutter]
-                            ,[dbo].[Person_v4].[dcTIN]
-                            ,[dbo].[Person_v4].[AutoMandatOption]
-                            ,[dbo].[Person_v4].[RowVersion]
-                            ,[dbo].[Person_v4].[flPsIdLieferStm]
-                            ,[dbo].[Person_v4].[dcGuidSDN]
-                            ,[dbo].[Person_v4].[ddtVerstorben]
-                      ";
-            /// <summary>
-            /// The name is bracketed and schema-qualified because it is inserted verbatim into the
-            /// FROM clause.
-            /// </summary>
-            protected const string Person_v4TableName = "[dbo].[Person_v4]";
             
             #endregion
             
             #region DatabaseTableColumnInformation
-            private IDatabaseTableColumnInformation _Person_v4DatabaseTableColumnInformation;
             #endregion
             
             #region Abstract Members
@@ -93,18 +50,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
             #endregion
             
             #region Public Members
-            /// <summary>
-            /// The join text is appended directly after the table name with no separator. An
-            /// override must therefore start with its own leading space. The default is empty,
-            /// meaning no join.
-            /// </summary>
-            protected virtual string Person_v4Join
-            {
-                get
-                {
-                    return @"";
-                }
-            }
             #endregion
             
             #region Internal Members

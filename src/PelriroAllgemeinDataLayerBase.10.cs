@@ -27,76 +27,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         #region Standardcolumlist
 
-        /// <summary>
-        /// Full column list of the template table, 55 columns qualified with the table name. The
-        /// order here must match the positions checked in IsDokumentvorlagen: DokV_Id at 0 through
-        /// timestamp at 54. Adding, removing or reordering a column means updating that method, the
-        /// reduced-list builder and the count 54 together. The text starts and ends with
-        /// whitespace, so it can be placed straight between SELECT and FROM.
-        /// </summary>
-        protected const string DokumentvorlagenDefaulSqlColums = @" 
-                            [dbo].[Dokumentvorlagen].[DokV_Id]
-                            ,[dbo].[Dokumentvorlagen].[Reg_Id]
-                            ,[dbo].[Dokumentvorlagen].[App_Id]
-                            ,[dbo].[Dokumentvorlagen].[DokV_Original]
-                            ,[dbo].[Dokumentvorlagen].[DokV_Titel]
-                            ,[dbo].[Dokumentvorlagen].[DokV_Key]
-                            ,[dbo].[Dokumentvorlagen].[DokV_ResID]
-                            ,[dbo].[Dokumentvorlagen].[DokV_Einmalig]
-                            ,[dbo].[Dokumentvorlagen].[DokV_InArbeit]
-                            ,[dbo].[Dokumentvorlagen].[DokV_Aktenbereich]
-                            ,[dbo].[Dokumentvorlagen].[DokV_Druckbar]
-                            ,[dbo].[Dokumentvorlagen].[DokV_PropShowOnStart]
-                            ,[dbo].[Dokumentvorlagen].[DokV_DocProperties]
-                            ,[dbo].[Dokumentvorlagen].[DokV_DocPropTabCaptions]
-                            ,[dbo].[Dokumentvorlagen].[DokV_DocPrntOpt]
-                            ,[dbo].[Dokumentvorlagen].[DokV_DocPrntOptTabCs]
-                            ,[dbo].[Dokumentvorlagen].[DokV_Properties]
-                            ,[dbo].[Dokumentvorlagen].[DokV_PropTabCaptions]
-                            ,[dbo].[Dokumentvorlagen].[DokV_PropString]
-                            ,[dbo].[Dokumentvorlagen].[DokV_PrntOpt]
-                            ,[dbo].[Dokumentvorlagen].[DokV_PrntOptTabCs]
-                            ,[dbo].[Dokumentvorlagen].[DokV_PrntOptText]
-                            ,[dbo].[Dokumentvorlagen].[DokV_PrntOptGenText]
-                            ,[dbo].[Dokumentvorlagen].[DokV_Bilanzbericht]
-                            ,[dbo].[Dokumentvorlagen].[DokV_PrntCaps]
-                            ,[dbo].[Dokumentvorlagen].[DokV_PrntDlgInfo]
-                            ,[dbo].[Dokumentvorlagen].[dlDvAktenversion]
-                            ,[dbo].[Dokumentvorlagen].[diAEDokumentstufe]
-                            ,[dbo].[Dokumentvorlagen].[dlDvAuslagern]
-                            ,[dbo].[Dokumentvorlagen].[diCreateNodeOnImport]
-                            ,[dbo].[Dokumentvorlagen].[dlDokVListeFunctions]
-                            ,[dbo].[Dokumentvorlagen].[flChangedBy]
-                            ,[dbo].[Dokumentvorlagen].[ddChanged]
-                            ,[dbo].[Dokumentvorlagen].[diInheritPropsJahresakte]
-                            ,[dbo].[Dokumentvorlagen].[flZustKanzlei]
-                            ,[dbo].[Dokumentvorlagen].[dbNoCboZustKanzlei]
-                            ,[dbo].[Dokumentvorlagen].[flParentRegDauerakte]
-                            ,[dbo].[Dokumentvorlagen].[flParentRegJahresakte]
-                            ,[dbo].[Dokumentvorlagen].[dlNotifyOnAction]
-                            ,[dbo].[Dokumentvorlagen].[dbDeleted]
-                            ,[dbo].[Dokumentvorlagen].[diDokTyp]
-                            ,[dbo].[Dokumentvorlagen].[dbPosteingang]
-                            ,[dbo].[Dokumentvorlagen].[dbPostausgang]
-                            ,[dbo].[Dokumentvorlagen].[dcMatchcode]
-                            ,[dbo].[Dokumentvorlagen].[dbIntern]
-                            ,[dbo].[Dokumentvorlagen].[dlFeatures]
-                            ,[dbo].[Dokumentvorlagen].[dlAPIContainer]
-                            ,[dbo].[Dokumentvorlagen].[dcDvDatenserver]
-                            ,[dbo].[Dokumentvorlagen].[dbDefault]
-                            ,[dbo].[Dokumentvorlagen].[dcGUID]
-                            ,[dbo].[Dokumentvorlagen].[ResxKeyTitle]
-                            ,[dbo].[Dokumentvorlagen].[ResxNameTitle]
-                            ,[dbo].[Dokumentvorlagen].[ResxKeyImage]
-                            ,[dbo].[Dokumentvorlagen].[ResxNameImage]
-                            ,[dbo].[Dokumentvorlagen].[timestamp]
-                      ";
 
-        /// <summary>
-        /// Schema-qualified, bracketed table name. It is used both as the FROM target and as the
-        /// prefix of every column in the reduced list, so the two lists name columns the same way.
-        /// </summary>
-        protected const string DokumentvorlagenTableName = @"[dbo].[Dokumentvorlagen]";
 
         /// <summary>
         /// Builds a select list holding only the columns the template marks as valid. A null

@@ -22,10 +22,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
     {
         #region propertys
 
-        /// <summary>
-        /// gets the join sql statement for dokumentInfo
-        /// </summary>
-        protected virtual string DokumentInfoJoin { get; }
 
         #endregion propertys
 
@@ -204,47 +200,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         /// </summary>
         public const string dlEncryptionDokumentInfoColumn = "dlEncryption";
 
-        /// <summary>
-        ///     The constant list of sql columns DokumentInfo; &lt;example&gt;DokumentInfo.*&lt;/example&gt;
-        /// </summary>
-        protected const string DokumentInfoDefaulSqlColums =
-                        @" 
-                            [dbo].[DokumentInfo].[DI_Id]
-                            ,[dbo].[DokumentInfo].[Zt_Id]
-                            ,[dbo].[DokumentInfo].[Ps_Id]
-                            ,[dbo].[DokumentInfo].[DI_DocInfo]
-                            ,[dbo].[DokumentInfo].[DI_AngelegtDurch]
-                            ,[dbo].[DokumentInfo].[DI_AngelegtAm]
-                            ,[dbo].[DokumentInfo].[DI_BearbeitetDurch]
-                            ,[dbo].[DokumentInfo].[DI_BearbeitetAm]
-                            ,[dbo].[DokumentInfo].[DI_GeoeffnetDurch]
-                            ,[dbo].[DokumentInfo].[DI_GeoeffnetAm]
-                            ,[dbo].[DokumentInfo].[DI_GedrucktDurch]
-                            ,[dbo].[DokumentInfo].[DI_GedrucktAm]
-                            ,[dbo].[DokumentInfo].[DI_Status]
-                            ,[dbo].[DokumentInfo].[DI_PrntOptText]
-                            ,[dbo].[DokumentInfo].[DI_PrntOptGenText]
-                            ,[dbo].[DokumentInfo].[DI_PropShowOnStart]
-                            ,[dbo].[DokumentInfo].[DI_NichtLoeschbar]
-                            ,[dbo].[DokumentInfo].[DI_NichtVortragbar]
-                            ,[dbo].[DokumentInfo].[DI_AktBuchMonat]
-                            ,[dbo].[DokumentInfo].[dlIconNr]
-                            ,[dbo].[DokumentInfo].[dlParentDocID]
-                            ,[dbo].[DokumentInfo].[dcZustand]
-                            ,[dbo].[DokumentInfo].[DokV_ID]
-                            ,[dbo].[DokumentInfo].[flZustKanzlei]
-                            ,[dbo].[DokumentInfo].[dcDummyInfo]
-                            ,[dbo].[DokumentInfo].[dcFilePath]
-                            ,[dbo].[DokumentInfo].[dlFeatures]
-                            ,[dbo].[DokumentInfo].[timestamp]
-                            ,[dbo].[DokumentInfo].[dcDMSKey]
-                            ,[dbo].[DokumentInfo].[dlEncryption]
-                      ";
 
-        /// <summary>
-        ///     The constant table name DokumentInfo
-        /// </summary>
-        protected const string DokumentInfoTableName = "[dbo].[DokumentInfo]";
 
         #endregion Constants
 
@@ -470,7 +426,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
 
 
-        private IDatabaseTableColumnInformation _DokumentInfoDatabaseTableColumnInformation;
 
         /// <summary>
         ///     Gets the database table column information of DokumentInfo.

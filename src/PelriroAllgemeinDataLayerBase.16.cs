@@ -16,7 +16,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 	/// This class is used to actually perform DB calls for the 
 	/// PelriroAllgemeinDataLayer and generated PelriroAllgemeinDataLayerGenerated.
 	/// THIS WAY CUSTOM ACCESS TO DataLayer FUNCTIONALITY IS SAFELY POSSIBLE
-	public abstract class PelriroAllgemeinDataLayerBase
+	public abstract partial class PelriroAllgemeinDataLayerBase
 	{
 		/// <summary>
 		/// Builds one text command that saves a DokumentInfo row from the fields of poco that

@@ -9,72 +9,12 @@ using Daltetec.Framework.Shared.Core.Native;
 namespace Daltetec.Pelriro.Server.Modules.Allgemein {
     public abstract partial class PelriroAllgemeinDataLayerBase {
         #region [ TableName/Alias ]
-        /// <summary>
-        /// Fully qualified with the schema and in brackets. It is used both as the FROM target and
-        /// as the qualifier in generated column lists, so the two must stay identical.
-        /// </summary>
-        protected const string Person_WirtschaftsjahrTableName = "[dbo].[Person_Wirtschaftsjahr]";
         
         #endregion
         
         #region SqlColums
         
         
-        /// <summary>
-        /// The full column list in table order. Its order has to match the positional checks in
-        /// IsPerson_Wirtschaftsjahr, which compare column 0 to 46 by name, so adding, removing or
-        /// moving a column here means updating that check, the template mapper and the template
-        /// column builder together.
-        /// </summary>
-        protected const string Person_WirtschaftsjahrDefaulSqlColums = @" 
-                            [dbo].[Person_Wirtschaftsjahr].[WJ_Id]
-                            ,[dbo].[Person_Wirtschaftsjahr].[PS_Id]
-                            ,[dbo].[Person_Wirtschaftsjahr].[Zt_Id]
-                            ,[dbo].[Person_Wirtschaftsjahr].[Kr_Id]
-                            ,[dbo].[Person_Wirtschaftsjahr].[KKr_Id]
-                            ,[dbo].[Person_Wirtschaftsjahr].[KKk_Id_1]
-                            ,[dbo].[Person_Wirtschaftsjahr].[KKk_Id_2]
-                            ,[dbo].[Person_Wirtschaftsjahr].[KKk_Id_3]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_EUR]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_BuchForm]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_Bezeichnung]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_Sachkto_von]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_Sachkto_bis]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_Debitor_von]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_Debitor_bis]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_Kreditor_von]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_Kreditor_bis]
-                            ,[dbo].[Person_Wirtschaftsjahr].[Wj_KostErfassung]
-                            ,[dbo].[Person_Wirtschaftsjahr].[Wj_VerarbKs1]
-                            ,[dbo].[Person_Wirtschaftsjahr].[Wj_VerarbKs2]
-                            ,[dbo].[Person_Wirtschaftsjahr].[Wj_VerarbKs3]
-                            ,[dbo].[Person_Wirtschaftsjahr].[Wj_VerarbKa]
-                            ,[dbo].[Person_Wirtschaftsjahr].[Wj_OPBuchhaltung]
-                            ,[dbo].[Person_Wirtschaftsjahr].[Wj_Personenkonten]
-                            ,[dbo].[Person_Wirtschaftsjahr].[Wj_Istversteuerung]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_Datum]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_Mitarbeiter]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_Basis]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_KostAufw]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_KostErtrag]
-                            ,[dbo].[Person_Wirtschaftsjahr].[WJ_KostPerson]
-                            ,[dbo].[Person_Wirtschaftsjahr].[diBuchungskreise]
-                            ,[dbo].[Person_Wirtschaftsjahr].[diKKK1Zuord]
-                            ,[dbo].[Person_Wirtschaftsjahr].[diKKK2Zuord]
-                            ,[dbo].[Person_Wirtschaftsjahr].[diKKK3Zuord]
-                            ,[dbo].[Person_Wirtschaftsjahr].[flFremdKrId]
-                            ,[dbo].[Person_Wirtschaftsjahr].[dbMitDevisen]
-                            ,[dbo].[Person_Wirtschaftsjahr].[dzKursDiffErtrag]
-                            ,[dbo].[Person_Wirtschaftsjahr].[dzKursDiffAufwand]
-                            ,[dbo].[Person_Wirtschaftsjahr].[diLenFibuendnr]
-                            ,[dbo].[Person_Wirtschaftsjahr].[dbEingabeFibuendnr]
-                            ,[dbo].[Person_Wirtschaftsjahr].[diGewinneinkunftsart]
-                            ,[dbo].[Person_Wirtschaftsjahr].[dbKoreMitLeistungsmonat]
-                            ,[dbo].[Person_Wirtschaftsjahr].[dbGutschrMitFaell]
-                            ,[dbo].[Person_Wirtschaftsjahr].[dlWJTyp]
-                            ,[dbo].[Person_Wirtschaftsjahr].[dbKkeErweitert]
-                            ,[dbo].[Person_Wirtschaftsjahr].[dbFibuLeistungsmonat]
-                      ";
         protected Daltetec.Pelriro.Shared.Core.Allgemein.PersonWirtschaftsjahrPoco CreateNewPerson_WirtschaftsjahrPocoByTemplate(System.Data.Common.DbDataReader dbDataReader, Daltetec.Pelriro.Shared.Core.Allgemein.PersonWirtschaftsjahrPoco template){
               // A template is only honoured when it carries a ValidProperties set. A null
               // template, or one without that set, falls through to the full read below, so every

@@ -11,7 +11,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 	/// <summary>
 	/// Class PelriroAllgemeinDataLayerBase.
 	/// </summary>
-	public abstract class PelriroAllgemeinDataLayerBase
+	public abstract partial class PelriroAllgemeinDataLayerBase
 	{
 		/// <summary>
 		/// Builds one batch that inserts a KostKKK row or updates it when a row with the same

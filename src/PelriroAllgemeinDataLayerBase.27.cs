@@ -17,15 +17,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
     public abstract partial class PelriroAllgemeinDataLayerBase
     {
         #region Table Tbl_Mandant_Zeit
-        protected const string Mandant_ZeitDefaulSqlColums = @" 
-                            [dbo].[Mandant_Zeit].[Pl_Id]
-                            ,[dbo].[Mandant_Zeit].[Zt_Id]
-                            ,[dbo].[Mandant_Zeit].[MaZt_Kanzlei]
-                            ,[dbo].[Mandant_Zeit].[diYear]
-                            ,[dbo].[Mandant_Zeit].[dbCurrentYear]
-                      ";
-        protected const string Mandant_ZeitTableName = "[dbo].[Mandant_Zeit]";
-        private Framework.Server.Core.Infrastructure.DataAccess.IDatabaseTableColumnInformation _Mandant_ZeitDatabaseTableColumnInformation;
 
         #region CRUD Funtions
 

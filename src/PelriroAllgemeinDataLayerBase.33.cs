@@ -13,27 +13,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
   public abstract partial class PelriroAllgemeinDataLayerBase
   {
     #region Properties für Kind_Zeit
-    /// <summary>
-    /// Die vorcodierten Standared Spalten für die Abfrage für Kind_Zeit POCO.
-    /// </summary>
-    protected const string Kind_ZeitDefaulSqlColums = @" 
-                            [dbo].[Kind_Zeit].[Pl_Id]
-                            ,[dbo].[Kind_Zeit].[Zt_Id]
-                            ,[dbo].[Kind_Zeit].[dbSteuerrelevant]
-                      ";
 
-    /// <summary>
-    /// Der vorcodierte TableName für die Kind_Zeit POCO.
-    /// </summary>
-    protected const string Kind_ZeitTableName = @"[dbo].[Kind_Zeit]";
 
-    /// <summary>
-    /// Der vorcodierte JOIN für die Kind_Zeit POCO.
-    /// </summary>
-    protected virtual string Kind_ZeitJoin
-    {
-      get { return @""; }
-    }
     #endregion Properties für Kind_Zeit
 
     #region Methoden für POCO KindZeitPoco

@@ -17,9 +17,6 @@ using Daltetec.Framework.Shared.Core.Data;
 using Daltetec.Framework.Shared.Core.ExportImport;
 using Daltetec.Framework.Shared.Core.Extensions;
 using Daltetec.Framework.Shared.Core.Helpers;
-using FaultExceptionCore = Daltetec.Framework.Shared.Core.SharedFunctions.FaultException;
-using BusinessApplicationConstantsCore = Daltetec.Pelriro.Shared.Core.Allgemein.BusinessApplicationConstants;
-using BusinessApplicationGlobalApiCore = Daltetec.Pelriro.Shared.Core.Allgemein.BusinessApplicationGlobalApi;
 
 using Daltetec.Pelriro.Shared.Core.Allgemein;
 

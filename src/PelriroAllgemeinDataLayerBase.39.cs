@@ -4,12 +4,12 @@ using System.Data.Common;
 using System.Linq;
 using System.Text;
 
-using Sbs.Framework.Server.Core.Infrastructure.DataAccess;
+using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 
 using Daltetec.Pelriro.Shared.Core.Allgemein;
 
 
-using static System.Linq.SbsFrameworkSharedCoreSharedFunctionsExtensionMethods;
+using Daltetec.Framework.Shared.Core.SharedFunctions;
 
 
 

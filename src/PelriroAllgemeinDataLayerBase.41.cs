@@ -15,32 +15,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
     {
         #region tFinanzamt_Kommunikation - DefaulSqlColums
 
-        ///<summary>
-        ///Liefert die default Spalten der Tabelle tFinanzamt_Kommunikation
-        ///</summary>
-        protected const string tFinanzamt_KommunikationDefaulSqlColums = @" 
-                            [dbo].[tFinanzamt_Kommunikation].[flFinanzamt]
-                            ,[dbo].[tFinanzamt_Kommunikation].[flKommunikation]
-                            ,[dbo].[tFinanzamt_Kommunikation].[RowVersion]
-                      ";
 
-        /// <summary>
-        /// Liefert den Namen der Tabelle tFinanzamt_Kommunikation mit Schema
-        /// </summary>
-        protected const string tFinanzamt_KommunikationTableName = "[dbo].[tFinanzamt_Kommunikation]";
 
-        /// <summary>
-        /// Liefert die Join Informationen der Tabelle tFinanzamt_Kommunikation
-        /// </summary>
-        protected virtual string tFinanzamt_KommunikationJoin
-        {
-            // The join text is concatenated directly after the table name, so an override must
-            // start with a space.
-            get
-            {
-                return string.Empty;
-            }
-        }
 
         #endregion
 
@@ -61,10 +37,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         #region tFinanzamt_Kommunikation - DatabaseTableColumnInformation
 
-        ///<summary>
-        ///Background storage for DatabaseTableInformation GettFinanzamt_KommunikationDatabaseTableColumnInformation
-        ///</summary>
-        private IDatabaseTableColumnInformation _tFinanzamt_KommunikationDatabaseTableColumnInformation;
 
         /// <summary>
         /// Liefert die DatabaseTableColumnInformation der Tabelle tFinanzamt_Kommunikation

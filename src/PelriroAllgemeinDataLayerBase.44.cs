@@ -26,27 +26,10 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
     {
         #region FinanzamtBankkonto
 
-        /// <summary>
-        /// Standard Spaltenliste für Tabelle/View FinanzamtBankkonto ohne Joins
-        /// </summary>
-        protected const string tFinanzamt_BankkontoDefaulSqlColums = @" 
-                            [dbo].[tFinanzamt_Bankkonto].[flFinanzamt]
-                            ,[dbo].[tFinanzamt_Bankkonto].[flBankkonto]
-                            ,[dbo].[tFinanzamt_Bankkonto].[RowVersion]
-                      ";
 
 
-        /// <summary>
-        /// Tabelle/View FinanzamtBankkonto hinter dem FROM Statement
-        /// </summary>
-        protected const string tFinanzamt_BankkontoTableName = "[dbo].[tFinanzamt_Bankkonto]";
 
-        /// <summary>
-        /// Für die Tabelle/View FinanzamtBankkonto hinter dem FROM Statement können hier Joins als String angelegt werden.
-        /// </summary>
-        protected virtual string tFinanzamt_BankkontoJoin { get; }
 
-        private IDatabaseTableColumnInformation _tFinanzamt_BankkontoDatabaseTableColumnInformation;
         /// <summary>
         /// Informationen über die Tabelle/View FinanzamtBankkonto hinter dem FROM Statement und ihrer Spalten.
         /// </summary>

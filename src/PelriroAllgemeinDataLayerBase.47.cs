@@ -19,31 +19,10 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 	
 	public abstract partial class PelriroAllgemeinDataLayerBase 
 	{
-		/// <summary>
-		/// The column order here is relied on by IsKommunikationsmittel and
-		/// CreateNewKommunikationsmittelPoco. Reordering or inserting columns requires changing
-		/// both.
-		/// </summary>
-		protected const string KommunikationsmittelDefaulSqlColums = " \r\n                            [dbo].[Kommunikationsmittel].[Kom_Mitt_Id]\r\n                            ,[dbo].[Kommunikationsmittel].[Kom_Mitt_Bezeichnung]\r\n                            ,[dbo].[Kommunikationsmittel].[Kom_Mitt_Typ]\r\n                            ,[dbo].[Kommunikationsmittel].[RowVersion]\r\n                      ";
-		
-		protected const string KommunikationsmittelTableName = "[dbo].[Kommunikationsmittel]";
 		
 		
-		private IDatabaseTableColumnInformation _KommunikationsmittelDatabaseTableColumnInformation;
 		
-		/// <summary>
-		/// Override this property to add a join formater allowing to manage objects with dependencies (ordonancement of join tables inside the generated sql query).
-		/// Implementing this features is required to allow client to set property on the filter object which ask for dependencies objects.
-		/// </summary>
-		protected virtual string KommunikationsmittelJoin
-		{
-			// The join text is inserted right after the table name in every query built here,
-			// ahead of the WHERE clause.
-			get
-			{
-				return this.GetKommunikationsmittelJoinFromTemplate();
-			}
-		}
+		
 		
 		/// <summary>
 		/// Creates new instance of type KommunikationsmittelPoco based on a SqlDataReader.

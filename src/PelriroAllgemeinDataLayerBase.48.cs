@@ -27,30 +27,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
     {
         #region column definitions
 
-        /// <summary>
-        /// string constant containing all default columns to select for LandPoco
-        /// </summary>
-        protected const string LandDefaulSqlColums = @" 
-                            [dbo].[Land].[La_Kurz]
-                            ,[dbo].[Land].[La_Name]
-                            ,[dbo].[Land].[La_KZ]
-                            ,[dbo].[Land].[La_WaehrungBez]
-                            ,[dbo].[Land].[La_WaehrungKz]
-                            ,[dbo].[Land].[La_EUR_Kurs]
-                            ,[dbo].[Land].[La_Id]
-                            ,[dbo].[Land].[dcLandtyp]
-                            ,[dbo].[Land].[dcKFZ]
-                            ,[dbo].[Land].[dcISO2]
-                            ,[dbo].[Land].[dlLaendernummer]
-                            ,[dbo].[Land].[dcKurzbez]
-                            ,[dbo].[Land].[RowVersion]
-                      ";
         #endregion
         #region Tablename
-        /// <summary>
-        /// string constant containing the tables name for LandPoco
-        /// </summary>
-        protected const string LandTableName = "[dbo].[Land]";
         #endregion
         #region joins
 

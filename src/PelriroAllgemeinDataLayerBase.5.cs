@@ -9,7 +9,7 @@ using System.Data;
 using System.Text;
 
 namespace Daltetec.Pelriro.Server.Modules.Allgemein {
-	public abstract class PelriroAllgemeinDataLayerBase {
+	public abstract partial class PelriroAllgemeinDataLayerBase {
 		#region private methods
 		private static IDatabaseCommand CreateInsertOrUpdateCommand(IDatabaseConnection connection, AktenstrukturPoco poco) {
 			StringBuilder sql = new StringBuilder();

@@ -21,26 +21,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 	{
 		#region Religion
 
-        /// <summary>
-        /// The column order here is the order the reader callbacks receive. Keep it in step with
-        /// the column metadata and the poco factories.
-        /// </summary>
-        protected const string ReligionDefaulSqlColums = @" 
-                            [dbo].[Religion].[Rel_Id]
-                            ,[dbo].[Religion].[Rel_Bezeichnung]
-                            ,[dbo].[Religion].[Rel_Schluessel]
-                            ,[dbo].[Religion].[Rel_Kuerzel]
-                            ,[dbo].[Religion].[dbOriginal]
-                            ,[dbo].[Religion].[dcKey]
-                            ,[dbo].[Religion].[RowVersion]
-                      ";
-		protected const string ReligionTableName = "[dbo].[Religion]";
 
-		/// <summary>
-		/// Built lazily on first access and then reused. The check is not locked, so concurrent
-		/// first calls may each build an instance and the last one is kept.
-		/// </summary>
-		private IDatabaseTableColumnInformation _ReligionDatabaseTableColumnInformation = null;
 		public IDatabaseTableColumnInformation GetReligionDatabaseTableColumnInformation
 		{
 			get

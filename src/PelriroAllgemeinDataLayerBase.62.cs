@@ -10,7 +10,6 @@ using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 using Daltetec.Framework.Server.Core.DataLayerInterfaces.EntityData;
 using Daltetec.Framework.Shared.Core.Logging;
 using Daltetec.Framework.Shared.Core.System;
-using Anrede = Daltetec.Pelriro.Server.Core.DataLayerInterfaces.Allgemein.IAnredeEnti;
 using AnredePoco = Daltetec.Pelriro.Shared.Core.Allgemein.AnredePoco;
 
 namespace Daltetec.Pelriro.Server.Modules.Allgemein
@@ -26,40 +25,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         #region AnredeDefaulSqlColums
 
 
-        /// <summary>
-        /// SQL string for the AnredeDefaulSqlColumns property
-        /// </summary>
-        protected const string AnredeDefaulSqlColums = @" 
-                            [dbo].[Anrede].[AN_Id]
-                            ,[dbo].[Anrede].[Ps_Id]
-                            ,[dbo].[Anrede].[AN_Briefanrede]
-                            ,[dbo].[Anrede].[AN_Adressanrede]
-                            ,[dbo].[Anrede].[AN_Art]
-                            ,[dbo].[Anrede].[AN_Anredeschluessel]
-                            ,[dbo].[Anrede].[RowVersion]
-                      ";
         #endregion
         #region AnredeTableName
 
 
-        /// <summary>
-        /// SQL string for the AnredeTableName property
-        /// </summary>
-        protected const string AnredeTableName = @"[dbo].[Anrede]";
         #endregion
         #region AnredeJoin
 
 
-        /// <summary>
-        /// SQL string for the AnredeJoin property
-        /// </summary>
-        protected virtual string AnredeJoin
-        {
-            // Returns no join by default. Derived classes may override it. The value is
-            // concatenated directly after the table name with no separator, so an override must
-            // begin with its own leading space.
-            get { return @""; }
-        }
         #endregion
 
 

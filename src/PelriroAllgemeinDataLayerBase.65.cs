@@ -33,16 +33,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
 	public abstract partial class PelriroAllgemeinDataLayerBase
 	{
-		protected const string tGemeinde_HebesatzDefaulSqlColums = @" 
-                            [dbo].[tGemeinde_Hebesatz].[IdHebesatz]
-                            ,[dbo].[tGemeinde_Hebesatz].[flGemeinde]
-                            ,[dbo].[tGemeinde_Hebesatz].[ddJahr]
-                            ,[dbo].[tGemeinde_Hebesatz].[RowVersion]
-                            ,[dbo].[tGemeinde_Hebesatz].[ddSatz]
-                      ";
-		protected const string tGemeinde_HebesatzTableName = "[dbo].[tGemeinde_Hebesatz]";
 
-		private IDatabaseTableColumnInformation _tGemeinde_HebesatzDatabaseTableColumnInformation;
 
                         public GemeindeBankkontoPoco InsertOrUpdateGemeindeBankkonto(IDatabaseConnection connection, GemeindeBankkontoPoco poco)
                         {

@@ -26,44 +26,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 	/// </summary>
 	public abstract partial class PelriroAllgemeinDataLayerBase
 	{
-		/// <summary>
-		/// Standardspalten von [tGemeinde_Typ]
-		/// </summary>
-		protected const string tGemeinde_TypDefaulSqlColums = @" 
-                            [dbo].[tGemeinde_Typ].[IDTyp]
-                            ,[dbo].[tGemeinde_Typ].[dcBezeichnung]
-                            ,[dbo].[tGemeinde_Typ].[RowVersion]
-                      ";
 		
-		/// <summary>
-		/// Der Table-Name (mit Schema): [dbo].[tGemeinde_Typ]
-		/// </summary>
-		protected const string tGemeinde_TypTableName = @"[dbo].[tGemeinde_Typ]";
 		
-		/// <summary>
-		/// tGemeinde_Typ -> Join
-		/// </summary>
-		protected virtual string tGemeinde_TypJoin
-		{
-			// Derived classes can return a join clause. It is placed right after the table name,
-			// so it must begin with a space.
-			get
-			{
-				// Default für keinen Join
-				return "";
-			}
-		}
 		
-		/// <summary>
-		/// Informationen über die Spalten der Datenbankquelle "[dbo].[tGemeinde_Typ]"
-		/// </summary>
-		public IDatabaseTableColumnInformation GettGemeinde_TypDatabaseTableColumnInformation
-		{
-			get
-			{
-				return PelriroAllgemeinDatabaseTableColumnInformation.tGemeinde_Typ;
-			}
-		}
 		
 		/// <summary>
 		/// Filtert die Recordcollection anhand einer FilterTempalte

@@ -24,27 +24,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 	{
 	
 	
-		/// <summary>
-		/// Default column list used by every unfiltered query. The order must stay as it is because
-		/// IstKonsBetWjDaten checks column names by position.
-		/// </summary>
-		protected const string tKonsBetWjDatenDefaulSqlColums = @" 
-                            [dbo].[tKonsBetWjDaten].[idKonsBetWjDaten]
-                            ,[dbo].[tKonsBetWjDaten].[flKonsBeteiligung]
-                            ,[dbo].[tKonsBetWjDaten].[ddWjVon]
-                            ,[dbo].[tKonsBetWjDaten].[ddWjBis]
-                            ,[dbo].[tKonsBetWjDaten].[diTeilkonzern]
-                            ,[dbo].[tKonsBetWjDaten].[diAbwWj]
-                            ,[dbo].[tKonsBetWjDaten].[ddAbwWjVon]
-                            ,[dbo].[tKonsBetWjDaten].[ddAbwWjBis]
-                      ";
-		private IDatabaseTableColumnInformation _tKonsBetWjDatenDatabaseTableColumnInformation;
-		protected const string tKonsBetWjDatenTableName = "[dbo].[tKonsBetWjDaten]";
-		/// <summary>
-		/// Text appended directly after the table name in every query. A non-empty value therefore
-		/// needs its own leading space.
-		/// </summary>
-		protected virtual string tKonsBetWjDatenJoin { get; }
 
 	
 		// Mapping from SqlData Reader to Poco ==========================================

@@ -1,3 +1,4 @@
+using DataLayerService = Daltetec.Framework.Server.Core.Infrastructure.DataAccess.DataLayerBase;
 using Daltetec.Framework.Shared.Core.SharedFunctions;
 using Daltetec.Pelriro.Server.Core.DataLayerInterfaces;
 using Daltetec.Pelriro.Shared.Core.Allgemein;

@@ -16,38 +16,10 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
   {
     // Konstanten
 
-    protected const string
-
-      tKonzOrganGesDefaulSqlColums = @" 
-                            [dbo].[tKonzOrganGes].[idKonzOrganGes]
-                            ,[dbo].[tKonzOrganGes].[dcKey]
-                            ,[dbo].[tKonzOrganGes].[flMandant]
-                            ,[dbo].[tKonzOrganGes].[flMandantParent]
-                            ,[dbo].[tKonzOrganGes].[dlLfdNr]
-                            ,[dbo].[tKonzOrganGes].[ddGueltigVon]
-                            ,[dbo].[tKonzOrganGes].[ddGueltigBis]
-                            ,[dbo].[tKonzOrganGes].[dlTyp]
-                            ,[dbo].[tKonzOrganGes].[dcInfo]
-                            ,[dbo].[tKonzOrganGes].[flMitCreated]
-                            ,[dbo].[tKonzOrganGes].[flMitUpdated]
-                            ,[dbo].[tKonzOrganGes].[ddCreated]
-                            ,[dbo].[tKonzOrganGes].[ddUpdated]
-                      ",
-      
-      tKonzOrganGesTableName = "[dbo].[tKonzOrganGes]";
     
 
     #region tKonzOrganGesdatabaseTableColumnInformation
 
-    private IDatabaseTableColumnInformation _tKonzOrganGesDatabaseTableColumnInformation;
-    /// <summary>
-    /// Derived classes can override this to insert join text directly after the table name. Null
-    /// formats as an empty string, so by default no join is added.
-    /// </summary>
-    protected virtual string tKonzOrganGesJoin
-    {
-      get { return null; }
-    }
 
     public IDatabaseTableColumnInformation GettKonzOrganGesDatabaseTableColumnInformation
     {

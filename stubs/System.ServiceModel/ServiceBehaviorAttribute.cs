@@ -11,4 +11,11 @@ namespace System.ServiceModel
         public ConcurrencyMode ConcurrencyMode { get; set; }
         public InstanceContextMode InstanceContextMode { get; set; }
     }
+
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class OperationBehaviorAttribute : Attribute
+    {
+        public bool TransactionAutoComplete { get; set; }
+        public bool TransactionScopeRequired { get; set; }
+    }
 }
