@@ -894,7 +894,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 {
                     // The template is passed on so that each poco is created from the template,
                     // matching the column subset selected above.
-                    var reader = this.GetAllByTemplate(dataReader, template, this.CreateNewDokumentInfoPocoByTemplate);
+                    var reader = GetAllByTemplate(dataReader, template, this.CreateNewDokumentInfoPocoByTemplate);
                     return reader.ToList();
                 }
             }, Enumerable.Empty<DokumentInfoPoco>());

@@ -169,7 +169,7 @@ public abstract partial class PelriroAllgemeinDataLayerBase
 	            // ToList reads every row while the reader is still open. A lazy sequence would be
 	            // enumerated after the using block has disposed the reader and, in the outer
 	            // overload, the connection.
-	            return this.GetAllByTemplate(r, template, this.CreateNewPerson_WirtschaftsjahrPocoByTemplate).ToList();
+	            return GetAllByTemplate(r, template, this.CreateNewPerson_WirtschaftsjahrPocoByTemplate).ToList();
             }
         }, Enumerable.Empty<PersonWirtschaftsjahrPoco>());
     }

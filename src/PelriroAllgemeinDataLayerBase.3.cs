@@ -91,7 +91,7 @@ $@"SELECT {AktenDefaulSqlColums} FROM {AktenTableName}{AktenJoin}{" WHERE "}{"((
                     {
                         // ToList reads every row before the reader is disposed, so the returned
                         // list does not depend on the open reader.
-                        return this.GetAll(reader, this.IsAkten, this.CreateNewAktenPoco).ToList();
+                        return GetAll(reader, IsAkten, this.CreateNewAktenPoco).ToList();
                     }
                 },
                 onException: Enumerable.Empty<AktenPoco>());
@@ -980,10 +980,10 @@ $@"SELECT COUNT_BIG(*) FROM {AktenTableName}{" WHERE "}{"((@IsNull_Ps_Id = 1 AND
                         // ToList reads the whole result before yielding, so the reader is closed
                         // before the caller gets control and the connection can run the next
                         // poco's command.
-                        foreach (var element in this
-                            .GetAll(
+                        foreach (var element in
+                            GetAll(
                                 reader,
-                                this.IsAkten,
+                                IsAkten,
                                 this.CreateNewAktenPoco)
                             .ToList())
                         {

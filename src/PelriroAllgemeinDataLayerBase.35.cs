@@ -35,7 +35,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                         connection.CreateParameter("@Ps_Id", () => ps_Id, DbType.Int32, 4, 10, 0),
                         connection.CreateParameter("@Adr_Typ", () => (object)adr_Typ ?? DBNull.Value, DbType.Int32, 4, 10, 0),
                         connection.CreateParameter("@IsNull_Adr_Typ", () => adr_Typ == null ? 1 : 0, DbType.Boolean, 1, 1, 0)))
-                    return this.GetAll(dbDataReader, IsPerson_Adresse, CreateNewPerson_AdressePoco).ToList();
+                    return GetAll(dbDataReader, IsPerson_Adresse, CreateNewPerson_AdressePoco).ToList();
             }, Enumerable.Empty<PersonAdressePoco>());
         }
 
@@ -466,7 +466,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                         // The results are buffered with ToList so the reader is closed before
                         // control returns to the caller. The next ExecuteReader on the same
                         // connection then does not meet an open reader.
-                        foreach (var item in this.GetAll(reader, IsPerson_Adresse, this.CreateNewPerson_AdressePoco).ToList())
+                        foreach (var item in GetAll(reader, IsPerson_Adresse, this.CreateNewPerson_AdressePoco).ToList())
                             yield return item;
                     }
                 }

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+using System.Data;
 using System.Data.Common;
 using System.Linq;
 

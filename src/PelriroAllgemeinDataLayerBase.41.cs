@@ -166,7 +166,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 var condition = filterResult == null ? "" : string.IsNullOrEmpty(filterResult.Condition) ? "" : string.Format(" WHERE {0}", filterResult.Condition);
 
                 var sql = string.Format("SELECT {0} FROM {1}{2}{3}",
-                    this.GettFinanzamt_KommunikationDefaulSqlColumsFromTemplate(template),
+                    GettFinanzamt_KommunikationDefaulSqlColumsFromTemplate(template),
                     tFinanzamt_KommunikationTableName,
                     tFinanzamt_KommunikationJoin,
                     condition);
@@ -175,7 +175,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 {
                     // ToList reads every row while the reader and connection are still open. A
                     // lazy sequence would be enumerated only after both are disposed.
-                    return this.GetAllByTemplate(reader, template, this.CreateNewtFinanzamt_KommunikationPocoByTemplate).ToList();
+                    return GetAllByTemplate(reader, template, this.CreateNewtFinanzamt_KommunikationPocoByTemplate).ToList();
                 }
             }, Enumerable.Empty<FinanzamtKommunikationPoco>());
         }
@@ -204,7 +204,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                         // rows. FAST 100 asks the optimizer for a plan that delivers the first 100
                         // rows quickly, which suits streaming.
                         var sql = string.Format("SELECT COUNT_BIG(*) FROM {1}{2}{3}; SELECT {0} FROM {1}{2}{3}{4}",
-                            this.GettFinanzamt_KommunikationDefaulSqlColumsFromTemplate(template),
+                            GettFinanzamt_KommunikationDefaulSqlColumsFromTemplate(template),
                             tFinanzamt_KommunikationTableName,
                             tFinanzamt_KommunikationJoin,
                             condition,
@@ -217,7 +217,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     (r, p) => this.CreateNewtFinanzamt_KommunikationPocoByTemplate(r, (FinanzamtKommunikationPoco)p),
                     extendedDataAction: extendedDataAction,
                     extendedDataContext: extendedDataContext,
-                    template: template);
+                    poco: template);
 
                 return serializer;
             });
@@ -279,7 +279,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                             connection.CreateParameter("@flKommunikation", () => flKommunikation, DbType.Int32, 4, 10, 0) 
                         }))
                 {
-                    return this.GetAll(reader, this.IstFinanzamt_Kommunikation, this.CreateNewtFinanzamt_KommunikationPoco).ToList();
+                    return GetAll(reader, IstFinanzamt_Kommunikation, this.CreateNewtFinanzamt_KommunikationPoco).ToList();
                 }
             }, Enumerable.Empty<FinanzamtKommunikationPoco>());
         }
@@ -375,7 +375,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
                 using (var reader = connection.ExecuteReader(sql, CommandType.Text, CommandBehavior.Default))
                 {
-                    return this.GetAll(reader, this.IstFinanzamt_Kommunikation, this.CreateNewtFinanzamt_KommunikationPoco).ToList();
+                    return GetAll(reader, IstFinanzamt_Kommunikation, this.CreateNewtFinanzamt_KommunikationPoco).ToList();
                 }
             }, Enumerable.Empty<FinanzamtKommunikationPoco>());
         }
@@ -475,7 +475,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                             connection.CreateParameter("@flFinanzamt", () => flFinanzamt, DbType.Int32, 4, 10, 0) 
                         }))
                 {
-                    return this.GetAll(reader, this.IstFinanzamt_Kommunikation, this.CreateNewtFinanzamt_KommunikationPoco).ToList();
+                    return GetAll(reader, IstFinanzamt_Kommunikation, this.CreateNewtFinanzamt_KommunikationPoco).ToList();
                 }
             }, Enumerable.Empty<FinanzamtKommunikationPoco>());
         }

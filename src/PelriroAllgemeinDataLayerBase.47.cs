@@ -260,7 +260,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 					// ToList reads every row before the reader is disposed at the end of the using
 					// block. A lazy enumeration would otherwise be read after the reader and
 					// connection are closed.
-					return this.GetAllByTemplate<KommunikationsmittelPoco>(dbDataReader, template, CreateNewKommunikationsmittelPocoByTemplate).ToList();
+					return GetAllByTemplate<KommunikationsmittelPoco>(dbDataReader, template, CreateNewKommunikationsmittelPocoByTemplate).ToList();
 				}
 			}, Enumerable.Empty<KommunikationsmittelPoco>());
 		}
@@ -371,7 +371,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				{
 					// GetAll receives IsKommunikationsmittel so the reader's column layout can be
 					// checked against the default order before rows are mapped.
-					return this.GetAll<KommunikationsmittelPoco>(dbDataReader, IsKommunikationsmittel, CreateNewKommunikationsmittelPoco).ToList();
+					return GetAll<KommunikationsmittelPoco>(dbDataReader, IsKommunikationsmittel, CreateNewKommunikationsmittelPoco).ToList();
 				}
 			}, Enumerable.Empty<KommunikationsmittelPoco>());
 		}
@@ -469,7 +469,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				{
 					// The list is built before the reader is disposed, for the same reason as in
 					// the keyed read.
-					return this.GetAll<KommunikationsmittelPoco>(dbDataReader, IsKommunikationsmittel, CreateNewKommunikationsmittelPoco).ToList();
+					return GetAll<KommunikationsmittelPoco>(dbDataReader, IsKommunikationsmittel, CreateNewKommunikationsmittelPoco).ToList();
 				}
 			}, Enumerable.Empty<KommunikationsmittelPoco>());
 		}
@@ -567,7 +567,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 						connection.CreateParameter("@Kom_Mitt_Id", () => kom_Mitt_Id, DbType.Int32, 4, 10, 0)
 				}))
 				{
-					return this.GetAll<KommunikationsmittelPoco>(dbDataReader, IsKommunikationsmittel, CreateNewKommunikationsmittelPoco).ToList();
+					return GetAll<KommunikationsmittelPoco>(dbDataReader, IsKommunikationsmittel, CreateNewKommunikationsmittelPoco).ToList();
 				}
 			}, Enumerable.Empty<KommunikationsmittelPoco>());
 		}

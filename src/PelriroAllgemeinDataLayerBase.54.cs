@@ -731,7 +731,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     {
                         // ToList reads every row before the first yield, so the reader is fully
                         // consumed while the caller handles the results.
-                        foreach (AdressePoco returnPoco in GetAll<AdressePoco>(dataReader, this.IsAdresse, this.CreateNewAdressePoco).ToList())
+                        foreach (AdressePoco returnPoco in GetAll<AdressePoco>(dataReader, IsAdresse, this.CreateNewAdressePoco).ToList())
                         {
                             yield return returnPoco;
                         }

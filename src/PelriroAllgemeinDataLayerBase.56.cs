@@ -74,7 +74,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     {
                         // ToList materializes all rows before the reader is disposed; returning
                         // the lazy sequence would read from a closed reader.
-                        return this.GetAll(reader, this.IstBank, this.CreateNewtBankPoco).ToList();
+                        return GetAll(reader, IstBank, this.CreateNewtBankPoco).ToList();
                     }
                 }, Enumerable.Empty<BankPoco>());
         }
@@ -177,7 +177,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     {
                         // ToList materializes all rows before the reader is disposed; returning
                         // the lazy sequence would read from a closed reader.
-                        return this.GetAll(reader, this.IstBank, this.CreateNewtBankPoco).ToList();
+                        return GetAll(reader, IstBank, this.CreateNewtBankPoco).ToList();
                     }
                 }, Enumerable.Empty<BankPoco>());
         }

@@ -71,7 +71,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     // share the shape of that first one.
                     if (preparedCommand == null)
                     {
-                        preparedCommand = this.CreateInsertOrUpdateCommand(connection, poco);
+                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
                         preparedCommand.Prepare( );
                     }
 
@@ -173,7 +173,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     // before the next entry reuses the same command.
                     using (var dbDataReader = connection.ExecuteReader(preparedCommand))
                     {
-                        foreach (var returnPoco in this.GetAll(dbDataReader, this.IsAktenstruktur, this.CreateNewAktenstrukturPoco).ToList( ))
+                        foreach (var returnPoco in GetAll(dbDataReader, IsAktenstruktur, this.CreateNewAktenstrukturPoco).ToList( ))
                         {
                             yield return returnPoco;
                         }
@@ -269,7 +269,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         /// <summary>
         /// The base version returns the sort order unchanged so that derived layers can rewrite it.
         /// </summary>
-        protected virtual string GettDokVGueltigkeitOrderBy(string orderBy)
+        protected virtual string GettDokVGueltigkeitOrderBy(string orderBy = "")
         {
             return orderBy;
         }
@@ -681,7 +681,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 {
                     // ToList reads all rows before the reader and the connection are disposed;
                     // returning a lazy sequence would read from a closed reader.
-                    return dbDataReader.GetAllByTemplate(template, this.CreateNewtDokVGueltigkeitPocoByTemplate).ToList( );
+                    return GetAllByTemplate(dbDataReader, template, this.CreateNewtDokVGueltigkeitPocoByTemplate).ToList( );
                 }
             }, Enumerable.Empty<DokVGueltigkeitPoco>());
         }

@@ -379,7 +379,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
                         // The rows are buffered with ToList before being yielded, so the reader is
                         // closed before the caller resumes. Each POCO yields zero or one saved
                         // row.
-                        foreach (var t in this.GetAll<BankAnsprechpartnerPoco>(reader, IstBankAnsprechpartner, this.CreateNewtBankAnsprechpartnerPoco).ToList()) {
+                        foreach (var t in GetAll<BankAnsprechpartnerPoco>(reader, IstBankAnsprechpartner, this.CreateNewtBankAnsprechpartnerPoco).ToList()) {
                             yield return t;
                         }
                     }

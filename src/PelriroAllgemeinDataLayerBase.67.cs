@@ -207,7 +207,7 @@ permissionSql, string.IsNullOrEmpty(orderBy) ? "" : " ORDER BY ", orderBy);
 				{
 					// GetAll uses IstGemeinde_Typ with CreateNewtGemeinde_TypPoco to turn each
 					// reader row into a poco; ToList finishes this before the reader closes.
-					return GetAll(dbDataReader, this.IstGemeinde_Typ, this.CreateNewtGemeinde_TypPoco).ToList();
+					return GetAll(dbDataReader, IstGemeinde_Typ, this.CreateNewtGemeinde_TypPoco).ToList();
 				}
 
 			}, Enumerable.Empty<GemeindeTypPoco>());
@@ -282,7 +282,7 @@ permissionSql, string.IsNullOrEmpty(orderBy) ? "" : " ORDER BY ", orderBy);
 				
 				using(var dbDataReader = connection.ExecuteReader(sql, CommandType.Text, CommandBehavior.Default))
 				{
-					return GetAll(dbDataReader, this.IstGemeinde_Typ, this.CreateNewtGemeinde_TypPoco).ToList();
+					return GetAll(dbDataReader, IstGemeinde_Typ, this.CreateNewtGemeinde_TypPoco).ToList();
 				}
 
 			}, Enumerable.Empty<GemeindeTypPoco>());
@@ -591,7 +591,7 @@ permissionSql, string.IsNullOrEmpty(orderBy) ? "" : " ORDER BY ", orderBy, " OPT
 					{
 						// A poco whose write was blocked by the version check produces no output
 						// row, so the result can hold fewer items than were passed in.
-						foreach(var res in GetAll(dbDataReader, this.IstGemeinde_Typ, this.CreateNewtGemeinde_TypPoco).ToList())
+						foreach(var res in GetAll(dbDataReader, IstGemeinde_Typ, this.CreateNewtGemeinde_TypPoco).ToList())
 							yield return res;
 					}
 				}

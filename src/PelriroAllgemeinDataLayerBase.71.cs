@@ -890,7 +890,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         /// Hook for the sort order; the default passes the given order through unchanged, including
         /// an empty one.
         /// </summary>
-        protected virtual string GettKonsBetWjDatenOrderBy(string orderBy)
+        protected virtual string GettKonsBetWjDatenOrderBy(string orderBy = "")
         {
             return orderBy;
         }

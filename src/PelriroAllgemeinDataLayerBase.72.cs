@@ -326,14 +326,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                                     },
                                 CommandType.Text,
                                 CommandBehavior.Default,
-                                createPoco:
+                                createBaseOutObjectFunction:
                                     (reader, state) =>
                                         {
                                             return CreateNewtKonsBetWjDatenPocoByTemplate(reader, (KonsBetWjDatenPoco)state);
                                         },
                                 extendedDataAction:extendedDataAction,
                                 extendedDataContext:extendedDataContext,
-                                state:template);
+                                poco:template);
 
                             // The stream is returned before rows are read. If setup throws, the
                             // handler returns null rather than an empty stream.
@@ -426,9 +426,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                                 sql:sql,
                                 commandType:CommandType.Text,
                                 commandBehavior:CommandBehavior.Default,
-                                createDbParameters:connection => new DbParameter[]
+                                dbParameter:connection => new DbParameter[]
                                                                      {connection.CreateParameter("@idKonsBetWjDaten", () => idKonsBetWjDaten, DbType.Int32, 4)},
-                                createPoco: dbDataReader => CreateNewtKonsBetWjDatenPoco(dbDataReader),
+                                createOutObject: dbDataReader => CreateNewtKonsBetWjDatenPoco(dbDataReader),
                                 extendedDataAction: extendedDataAction,
                                 extendedDataContext: extendedDataContext
                                 );
@@ -510,8 +510,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                                 sql:sql,
                                 commandType:CommandType.Text,
                                 commandBehavior:CommandBehavior.Default,
-                                createDbParameters:connection => new DbParameter[0],
-                                createPoco: dbDataReader => CreateNewtKonsBetWjDatenPoco(dbDataReader),
+                                dbParameter:connection => new DbParameter[0],
+                                createOutObject: dbDataReader => CreateNewtKonsBetWjDatenPoco(dbDataReader),
                                 extendedDataAction: extendedDataAction,
                                 extendedDataContext: extendedDataContext
                                 );

@@ -396,7 +396,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
     {
         public Int32 Kom_Mitt_Id { get; set { field = value; SetValid(); } }
         public String Kom_Mitt_Bezeichnung { get; set { field = value; SetValid(); } }
-        public Int32 Kom_Mitt_Typ { get; set { field = value; SetValid(); } }
+        public Int32? Kom_Mitt_Typ { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
     }
 

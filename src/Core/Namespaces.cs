@@ -1,5 +1,6 @@
 // Namespaces that the modules only name in a using directive. An empty namespace of a referenced
 // assembly is not visible to the compiler, so the framework's ones are declared here too.
+global using FilterConditionPoco = Daltetec.Framework.Shared.Core.BasicServices.FilterCondition;
 namespace Daltetec.Framework.Server.Core.Infrastructure.Extensions { }
 namespace Daltetec.Framework.Server.Core.Base { }
 namespace Daltetec.Framework.Server.Core.DataLayerInterfaces { }

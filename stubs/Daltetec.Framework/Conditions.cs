@@ -65,7 +65,7 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
             IEnumerable<FilterCondition> conditions,
             IDatabaseTableColumnInformation columnInformation,
             IDatabaseConnection connection,
-            Func<string, ConditionParameter, IDatabaseConnection, bool> setCustomConditionParameter)
+            Func<string, ConditionParameter, IDatabaseConnection, bool> addCustomCondition)
         {
             if (conditions == null || !conditions.Any())
             {
@@ -76,7 +76,7 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
             foreach (var condition in conditions)
             {
                 var conditionParameter = new ConditionParameter { Condition = condition, ParameterName = "@fc" + parameters.Count };
-                if (setCustomConditionParameter != null && setCustomConditionParameter(condition.PropertyName, conditionParameter, connection))
+                if (addCustomCondition != null && addCustomCondition(condition.PropertyName, conditionParameter, connection))
                 {
                     parts.Add(conditionParameter.Sql);
                     parameters.AddRange(conditionParameter.Parameters);

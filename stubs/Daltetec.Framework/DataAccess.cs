@@ -18,8 +18,8 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
     {
         Version GetDatabaseVersion();
 
-        DbParameter CreateParameter(string name, DbType dbType, int size, byte precision, byte scale);
-        DbParameter CreateParameter(string name, Func<object> value, DbType dbType, int size, byte precision, byte scale);
+        DbParameter CreateParameter(string parameterName, DbType type, int size, byte precision, byte scale);
+        DbParameter CreateParameter(string parameterName, Func<object> valueFunction, DbType type, int size, byte precision, byte scale);
         DbParameter CreateParameter(string name, Func<object> value);
         DbParameter CreateParameter(string name, DbType dbType, ParameterDirection direction);
 

@@ -25,7 +25,8 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
 {
     public interface IExceptionManager
     {
-        T Process<T>(Func<T> func, T defaultValue);
+        T Process<T>(Func<T> method, T onException);
+        T Process<T>(Func<T> method);
         void Process(Action action);
     }
 
@@ -36,19 +37,25 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
         public ExceptionManager(ILoggerFacade logger)
         {
             _Logger = logger;
+            Daltetec.Framework.Server.Core.Infrastructure.ExceptionManager.Current = this;
         }
 
-        public T Process<T>(Func<T> func, T defaultValue)
+        public T Process<T>(Func<T> method, T onException)
         {
             try
             {
-                return func();
+                return method();
             }
             catch (Exception e)
             {
                 _Logger.Log(e.ToString(), Category.Exception, Priority.High);
-                return defaultValue;
+                return onException;
             }
+        }
+
+        public T Process<T>(Func<T> method)
+        {
+            return Process(method, default(T));
         }
 
         public void Process(Action action)

@@ -44,6 +44,11 @@ namespace Daltetec.Framework.Shared.Core.BusinessEntities
             return ValidProperties != null && ValidProperties.Contains(propertyName);
         }
 
+        public bool GetIsValidFast(Enum property)
+        {
+            return GetIsValidFast(property.ToString());
+        }
+
         protected void SetValid([CallerMemberName] string propertyName = null)
         {
             (ValidProperties ?? (ValidProperties = new HashSet<string>())).Add(propertyName);

@@ -1,13 +1,14 @@
-// Stand-in for the Daltetec framework's small sequence helpers.
+// Stand-in for the Daltetec framework's small sequence helpers, in System.Linq where the data layers see them.
 using System;
 using System.Collections.Generic;
+using Daltetec.Framework.Shared.Core.BusinessEntities;
 
-namespace Daltetec.Framework.Shared.Core.SharedFunctions
+namespace System.Linq
 {
     public static class EnumerableExtensions
     {
         /// <summary>A single item as a sequence of one.</summary>
-        public static IEnumerable<T> AsEnumerable<T>(this T item)
+        public static IEnumerable<T> AsEnumerable<T>(this T item) where T : PocoBase
         {
             yield return item;
         }
