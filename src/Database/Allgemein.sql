@@ -14,34 +14,34 @@ CREATE TABLE [dbo].[Adresse] (
 GO
 CREATE TABLE [dbo].[Akten] (
     [Akt_Id] int NOT NULL,
-    [AVN_Id] int NOT NULL,
+    [AVN_Id] int NOT NULL DEFAULT (0),
     [Ps_Id] int NULL,
     [Akt_Bez] nvarchar(50) NULL,
     [Akt_Passwort] nvarchar(32) NULL,
-    [Akt_Papierkorb] smallint NOT NULL,
+    [Akt_Papierkorb] smallint NOT NULL DEFAULT (0),
     [flIDMit] int NULL,
-    [IsDefault] bit NOT NULL,
+    [IsDefault] bit NOT NULL DEFAULT (0),
     [ddtDeleted] datetime NULL,
     PRIMARY KEY ([Akt_Id])
 )
 GO
 CREATE TABLE [dbo].[Aktenstruktur] (
     [AS_Id] int NOT NULL,
-    [Akt_Id] int NOT NULL,
+    [Akt_Id] int NOT NULL DEFAULT (0),
     [DI_Id] int NULL,
     [Zt_Id] int NULL,
     [DokV_Id] int NULL,
     [Reg_Id] int NULL,
     [App_Id] int NULL,
     [AS_Text] nvarchar(50) NOT NULL,
-    [AS_Link] smallint NOT NULL,
+    [AS_Link] smallint NOT NULL DEFAULT (0),
     [AS_ParentId] int NULL,
-    [AS_SortNr] int NOT NULL,
-    [AS_System] smallint NOT NULL,
+    [AS_SortNr] int NOT NULL DEFAULT (0),
+    [AS_System] smallint NOT NULL DEFAULT (0),
     [dmProperties] ntext NULL,
     [flRegTree] int NULL,
     [FilterGroupId] uniqueidentifier NULL,
-    [ReleaseType] int NOT NULL,
+    [ReleaseType] int NOT NULL DEFAULT (0),
     [ReleaseId] uniqueidentifier NULL,
     [AS_LinkSourceId] int NULL,
     PRIMARY KEY ([AS_Id])
@@ -49,7 +49,7 @@ CREATE TABLE [dbo].[Aktenstruktur] (
 GO
 CREATE TABLE [dbo].[Anrede] (
     [AN_Id] int NOT NULL,
-    [Ps_Id] int NOT NULL,
+    [Ps_Id] int NOT NULL DEFAULT (0),
     [AN_Briefanrede] nvarchar(255) NULL,
     [AN_Adressanrede] nvarchar(255) NULL,
     [AN_Art] smallint NULL,
@@ -65,7 +65,7 @@ CREATE TABLE [dbo].[Ansprechpartner_Zeit] (
     [Asp_Telefon1] nvarchar(50) NULL,
     [Asp_Telefon2] nvarchar(50) NULL,
     [Asp_Fax] nvarchar(50) NULL,
-    [dbMain] smallint NOT NULL,
+    [dbMain] smallint NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([Pl_Id], [Zt_Id])
 )
@@ -93,8 +93,8 @@ CREATE TABLE [dbo].[DokumentInfo] (
     [Zt_Id] int NULL,
     [Ps_Id] int NULL,
     [DI_DocInfo] ntext NULL,
-    [DI_AngelegtDurch] int NOT NULL,
-    [DI_AngelegtAm] datetime NOT NULL,
+    [DI_AngelegtDurch] int NOT NULL DEFAULT (0),
+    [DI_AngelegtAm] datetime NOT NULL DEFAULT (0),
     [DI_BearbeitetDurch] int NULL,
     [DI_BearbeitetAm] datetime NULL,
     [DI_GeoeffnetDurch] int NULL,
@@ -104,74 +104,74 @@ CREATE TABLE [dbo].[DokumentInfo] (
     [DI_Status] smallint NULL,
     [DI_PrntOptText] ntext NULL,
     [DI_PrntOptGenText] ntext NULL,
-    [DI_PropShowOnStart] smallint NOT NULL,
-    [DI_NichtLoeschbar] smallint NOT NULL,
-    [DI_NichtVortragbar] smallint NOT NULL,
+    [DI_PropShowOnStart] smallint NOT NULL DEFAULT (0),
+    [DI_NichtLoeschbar] smallint NOT NULL DEFAULT (0),
+    [DI_NichtVortragbar] smallint NOT NULL DEFAULT (0),
     [DI_AktBuchMonat] int NULL,
     [dlIconNr] int NULL,
     [dlParentDocID] int NULL,
     [dcZustand] nvarchar(10) NULL,
-    [DokV_ID] int NOT NULL,
+    [DokV_ID] int NOT NULL DEFAULT (0),
     [flZustKanzlei] int NULL,
     [dcDummyInfo] nvarchar(255) NULL,
     [dcFilePath] nvarchar(300) NULL,
-    [dlFeatures] int NOT NULL,
+    [dlFeatures] int NOT NULL DEFAULT (0),
     [timestamp] rowversion NOT NULL,
     [dcDMSKey] varchar(100) NULL,
-    [dlEncryption] int NOT NULL,
+    [dlEncryption] int NOT NULL DEFAULT (0),
     PRIMARY KEY ([DI_Id])
 )
 GO
 CREATE TABLE [dbo].[Dokumentvorlagen] (
     [DokV_Id] int NOT NULL,
-    [Reg_Id] int NOT NULL,
-    [App_Id] int NOT NULL,
-    [DokV_Original] smallint NOT NULL,
+    [Reg_Id] int NOT NULL DEFAULT (0),
+    [App_Id] int NOT NULL DEFAULT (0),
+    [DokV_Original] smallint NOT NULL DEFAULT (0),
     [DokV_Titel] nvarchar(50) NOT NULL,
-    [DokV_Key] int NOT NULL,
-    [DokV_ResID] int NOT NULL,
-    [DokV_Einmalig] smallint NOT NULL,
-    [DokV_InArbeit] smallint NOT NULL,
+    [DokV_Key] int NOT NULL DEFAULT (0),
+    [DokV_ResID] int NOT NULL DEFAULT (0),
+    [DokV_Einmalig] smallint NOT NULL DEFAULT (0),
+    [DokV_InArbeit] smallint NOT NULL DEFAULT (0),
     [DokV_Aktenbereich] smallint NULL,
-    [DokV_Druckbar] smallint NOT NULL,
-    [DokV_PropShowOnStart] smallint NOT NULL,
-    [DokV_DocProperties] smallint NOT NULL,
+    [DokV_Druckbar] smallint NOT NULL DEFAULT (0),
+    [DokV_PropShowOnStart] smallint NOT NULL DEFAULT (0),
+    [DokV_DocProperties] smallint NOT NULL DEFAULT (0),
     [DokV_DocPropTabCaptions] nvarchar(255) NULL,
-    [DokV_DocPrntOpt] smallint NOT NULL,
+    [DokV_DocPrntOpt] smallint NOT NULL DEFAULT (0),
     [DokV_DocPrntOptTabCs] nvarchar(50) NULL,
-    [DokV_Properties] smallint NOT NULL,
+    [DokV_Properties] smallint NOT NULL DEFAULT (0),
     [DokV_PropTabCaptions] nvarchar(255) NULL,
     [DokV_PropString] ntext NULL,
-    [DokV_PrntOpt] smallint NOT NULL,
+    [DokV_PrntOpt] smallint NOT NULL DEFAULT (0),
     [DokV_PrntOptTabCs] nvarchar(50) NULL,
     [DokV_PrntOptText] ntext NULL,
     [DokV_PrntOptGenText] ntext NULL,
-    [DokV_Bilanzbericht] smallint NOT NULL,
+    [DokV_Bilanzbericht] smallint NOT NULL DEFAULT (0),
     [DokV_PrntCaps] int NULL,
     [DokV_PrntDlgInfo] nvarchar(255) NULL,
-    [dlDvAktenversion] int NOT NULL,
-    [diAEDokumentstufe] smallint NOT NULL,
-    [dlDvAuslagern] int NOT NULL,
-    [diCreateNodeOnImport] smallint NOT NULL,
-    [dlDokVListeFunctions] int NOT NULL,
+    [dlDvAktenversion] int NOT NULL DEFAULT (0),
+    [diAEDokumentstufe] smallint NOT NULL DEFAULT (0),
+    [dlDvAuslagern] int NOT NULL DEFAULT (0),
+    [diCreateNodeOnImport] smallint NOT NULL DEFAULT (0),
+    [dlDokVListeFunctions] int NOT NULL DEFAULT (0),
     [flChangedBy] int NULL,
     [ddChanged] datetime NULL,
-    [diInheritPropsJahresakte] smallint NOT NULL,
+    [diInheritPropsJahresakte] smallint NOT NULL DEFAULT (0),
     [flZustKanzlei] int NULL,
-    [dbNoCboZustKanzlei] smallint NOT NULL,
+    [dbNoCboZustKanzlei] smallint NOT NULL DEFAULT (0),
     [flParentRegDauerakte] int NULL,
     [flParentRegJahresakte] int NULL,
     [dlNotifyOnAction] int NULL,
-    [dbDeleted] smallint NOT NULL,
+    [dbDeleted] smallint NOT NULL DEFAULT (0),
     [diDokTyp] smallint NULL,
-    [dbPosteingang] smallint NOT NULL,
-    [dbPostausgang] smallint NOT NULL,
+    [dbPosteingang] smallint NOT NULL DEFAULT (0),
+    [dbPostausgang] smallint NOT NULL DEFAULT (0),
     [dcMatchcode] nvarchar(10) NULL,
-    [dbIntern] smallint NOT NULL,
-    [dlFeatures] int NOT NULL,
-    [dlAPIContainer] int NOT NULL,
+    [dbIntern] smallint NOT NULL DEFAULT (0),
+    [dlFeatures] int NOT NULL DEFAULT (0),
+    [dlAPIContainer] int NOT NULL DEFAULT (0),
     [dcDvDatenserver] nvarchar(255) NULL,
-    [dbDefault] smallint NOT NULL,
+    [dbDefault] smallint NOT NULL DEFAULT (0),
     [dcGUID] varchar(36) NULL,
     [ResxKeyTitle] varchar(255) NULL,
     [ResxNameTitle] varchar(255) NULL,
@@ -208,15 +208,15 @@ GO
 CREATE TABLE [dbo].[Kind_Zeit] (
     [Pl_Id] int NOT NULL,
     [Zt_Id] int NOT NULL,
-    [dbSteuerrelevant] smallint NOT NULL,
+    [dbSteuerrelevant] smallint NOT NULL DEFAULT (0),
     PRIMARY KEY ([Pl_Id], [Zt_Id])
 )
 GO
 CREATE TABLE [dbo].[Kommunikation] (
     [Km_Id] int NOT NULL,
-    [Kom_Mitt_Id] int NOT NULL,
+    [Kom_Mitt_Id] int NOT NULL DEFAULT (0),
     [Km_Bemerkung] nvarchar(50) NULL,
-    [Km_Hauptflag] smallint NOT NULL,
+    [Km_Hauptflag] smallint NOT NULL DEFAULT (0),
     [Km_Nummer] nvarchar(255) NULL,
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([Km_Id])
@@ -225,18 +225,18 @@ GO
 CREATE TABLE [dbo].[Kommunikationsmittel] (
     [Kom_Mitt_Id] int NOT NULL,
     [Kom_Mitt_Bezeichnung] nvarchar(255) NULL,
-    [Kom_Mitt_Typ] int NOT NULL,
+    [Kom_Mitt_Typ] int NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([Kom_Mitt_Id])
 )
 GO
 CREATE TABLE [dbo].[KostKKK] (
     [KKk_Id] int NOT NULL,
-    [Ps_Id] int NOT NULL,
+    [Ps_Id] int NOT NULL DEFAULT (0),
     [KKk_DiffKostId] int NULL,
     [KKk_Bez] nvarchar(255) NULL,
     [KKk_Kurz] nvarchar(20) NOT NULL,
-    [KKk_Sort] int NOT NULL,
+    [KKk_Sort] int NOT NULL DEFAULT (0),
     [KKk_Eing] int NULL,
     [KKk_Maske] nvarchar(20) NULL,
     [KKk_KsNrvon] nvarchar(16) NULL,
@@ -281,9 +281,9 @@ GO
 CREATE TABLE [dbo].[Mandant_Zeit] (
     [Pl_Id] int NOT NULL,
     [Zt_Id] int NOT NULL,
-    [MaZt_Kanzlei] smallint NOT NULL,
-    [diYear] smallint NOT NULL,
-    [dbCurrentYear] smallint NOT NULL,
+    [MaZt_Kanzlei] smallint NOT NULL DEFAULT (0),
+    [diYear] smallint NOT NULL DEFAULT (0),
+    [dbCurrentYear] smallint NOT NULL DEFAULT (0),
     PRIMARY KEY ([Pl_Id], [Zt_Id])
 )
 GO
@@ -292,29 +292,29 @@ CREATE TABLE [dbo].[Person_Adresse] (
     [Adr_Id] int NOT NULL,
     [Ps_Id] int NOT NULL,
     [Adr_Typ] int NULL,
-    [dbElster] smallint NOT NULL,
+    [dbElster] smallint NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([Adr_Id], [Ps_Id], [Zt_Id])
 )
 GO
 CREATE TABLE [dbo].[Person_Bankkonto] (
     [Zt_Id] int NOT NULL,
-    [Ps_Id] int NOT NULL,
-    [Bk_Id] int NOT NULL,
+    [Ps_Id] int NOT NULL DEFAULT (0),
+    [Bk_Id] int NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([Zt_Id])
 )
 GO
 CREATE TABLE [dbo].[Person_Wirtschaftsjahr] (
     [WJ_Id] int NOT NULL,
-    [PS_Id] int NOT NULL,
-    [Zt_Id] int NOT NULL,
+    [PS_Id] int NOT NULL DEFAULT (0),
+    [Zt_Id] int NOT NULL DEFAULT (0),
     [Kr_Id] int NULL,
     [KKr_Id] int NULL,
     [KKk_Id_1] int NULL,
     [KKk_Id_2] int NULL,
     [KKk_Id_3] int NULL,
-    [WJ_EUR] smallint NOT NULL,
+    [WJ_EUR] smallint NOT NULL DEFAULT (0),
     [WJ_BuchForm] smallint NULL,
     [WJ_Bezeichnung] nvarchar(255) NULL,
     [WJ_Sachkto_von] int NULL,
@@ -330,29 +330,29 @@ CREATE TABLE [dbo].[Person_Wirtschaftsjahr] (
     [Wj_VerarbKa] smallint NULL,
     [Wj_OPBuchhaltung] smallint NULL,
     [Wj_Personenkonten] smallint NULL,
-    [Wj_Istversteuerung] smallint NOT NULL,
+    [Wj_Istversteuerung] smallint NOT NULL DEFAULT (0),
     [WJ_Datum] datetime NULL,
     [WJ_Mitarbeiter] int NULL,
     [WJ_Basis] smallint NULL,
     [WJ_KostAufw] int NULL,
     [WJ_KostErtrag] int NULL,
     [WJ_KostPerson] int NULL,
-    [diBuchungskreise] smallint NOT NULL,
-    [diKKK1Zuord] smallint NOT NULL,
-    [diKKK2Zuord] smallint NOT NULL,
-    [diKKK3Zuord] smallint NOT NULL,
+    [diBuchungskreise] smallint NOT NULL DEFAULT (0),
+    [diKKK1Zuord] smallint NOT NULL DEFAULT (0),
+    [diKKK2Zuord] smallint NOT NULL DEFAULT (0),
+    [diKKK3Zuord] smallint NOT NULL DEFAULT (0),
     [flFremdKrId] int NULL,
-    [dbMitDevisen] smallint NOT NULL,
+    [dbMitDevisen] smallint NOT NULL DEFAULT (0),
     [dzKursDiffErtrag] decimal(12,0) NULL,
     [dzKursDiffAufwand] decimal(12,0) NULL,
-    [diLenFibuendnr] smallint NOT NULL,
-    [dbEingabeFibuendnr] smallint NOT NULL,
-    [diGewinneinkunftsart] smallint NOT NULL,
-    [dbKoreMitLeistungsmonat] smallint NOT NULL,
-    [dbGutschrMitFaell] smallint NOT NULL,
-    [dlWJTyp] int NOT NULL,
-    [dbKkeErweitert] smallint NOT NULL,
-    [dbFibuLeistungsmonat] smallint NOT NULL,
+    [diLenFibuendnr] smallint NOT NULL DEFAULT (0),
+    [dbEingabeFibuendnr] smallint NOT NULL DEFAULT (0),
+    [diGewinneinkunftsart] smallint NOT NULL DEFAULT (0),
+    [dbKoreMitLeistungsmonat] smallint NOT NULL DEFAULT (0),
+    [dbGutschrMitFaell] smallint NOT NULL DEFAULT (0),
+    [dlWJTyp] int NOT NULL DEFAULT (0),
+    [dbKkeErweitert] smallint NOT NULL DEFAULT (0),
+    [dbFibuLeistungsmonat] smallint NOT NULL DEFAULT (0),
     PRIMARY KEY ([WJ_Id])
 )
 GO
@@ -378,7 +378,7 @@ CREATE TABLE [dbo].[Person_v4] (
     [dcStempeltext] nvarchar(256) NULL,
     [dcHomepage] nvarchar(500) NULL,
     [diGeschlecht] smallint NULL,
-    [dbKonzernbuchh] smallint NOT NULL,
+    [dbKonzernbuchh] smallint NOT NULL DEFAULT (0),
     [flKonzernmutter] int NULL,
     [dcTIN] varchar(12) NULL,
     [AutoMandatOption] varchar(50) NULL,
@@ -429,11 +429,11 @@ CREATE TABLE [dbo].[Personalie] (
 GO
 CREATE TABLE [dbo].[RE_NotizArt] (
     [idNotizArt] int NOT NULL,
-    [NotizObjekt] int NOT NULL,
+    [NotizObjekt] int NOT NULL DEFAULT (0),
     [NotizArt] varchar(255) NOT NULL,
     [NotizDefault] varchar(255) NULL,
-    [Datum] datetime NOT NULL,
-    [Mitarbeiter] int NOT NULL,
+    [Datum] datetime NOT NULL DEFAULT (0),
+    [Mitarbeiter] int NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([idNotizArt])
 )
@@ -460,9 +460,9 @@ GO
 CREATE TABLE [dbo].[Religion] (
     [Rel_Id] int NOT NULL,
     [Rel_Bezeichnung] nvarchar(50) NOT NULL,
-    [Rel_Schluessel] int NOT NULL,
+    [Rel_Schluessel] int NOT NULL DEFAULT (0),
     [Rel_Kuerzel] varchar(25) NULL,
-    [dbOriginal] smallint NOT NULL,
+    [dbOriginal] smallint NOT NULL DEFAULT (0),
     [dcKey] varchar(2) NOT NULL,
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([Rel_Id])
@@ -531,7 +531,7 @@ CREATE TABLE [dbo].[tBank] (
     [flMitarbeiter] int NULL,
     [ddDatum] datetime NULL,
     [dcSWIFTCode] nvarchar(20) NULL,
-    [dlAusland] int NOT NULL,
+    [dlAusland] int NOT NULL DEFAULT (0),
     [flAnredeschluessel] int NULL,
     [dcBriefanrede] varchar(255) NULL,
     [dcAdressanrede] varchar(255) NULL,
@@ -541,10 +541,10 @@ CREATE TABLE [dbo].[tBank] (
 GO
 CREATE TABLE [dbo].[tBankAnsprechpartner] (
     [idBankAsp] int NOT NULL,
-    [flBank] int NOT NULL,
-    [flPlIDAsp] int NOT NULL,
-    [dbDefault] smallint NOT NULL,
-    [flZeit] int NOT NULL,
+    [flBank] int NOT NULL DEFAULT (0),
+    [flPlIDAsp] int NOT NULL DEFAULT (0),
+    [dbDefault] smallint NOT NULL DEFAULT (0),
+    [flZeit] int NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([idBankAsp])
 )
@@ -553,13 +553,13 @@ CREATE TABLE [dbo].[tBankBasis] (
     [IdBank] int NOT NULL,
     [dcBLZ] nvarchar(255) NULL,
     [dcAltBLZ] nvarchar(255) NULL,
-    [dbHauptstelle] smallint NOT NULL,
+    [dbHauptstelle] smallint NOT NULL DEFAULT (0),
     [dcBezeichnung] nvarchar(255) NULL,
     [dcKurzbezeichnung] nvarchar(255) NULL,
     [dlLoeschdatum] smallint NULL,
     [dcPLZ] nvarchar(255) NULL,
     [dcOrt] nvarchar(255) NULL,
-    [dlLfdNr] int NOT NULL,
+    [dlLfdNr] int NOT NULL DEFAULT (0),
     [dcBic] nvarchar(255) NULL,
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([IdBank])
@@ -568,7 +568,7 @@ GO
 CREATE TABLE [dbo].[tBank_Adresse] (
     [fiBank] int NOT NULL,
     [diAdrTyp] int NOT NULL,
-    [fiAdresse] int NOT NULL,
+    [fiAdresse] int NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([diAdrTyp], [fiBank])
 )
@@ -582,24 +582,24 @@ CREATE TABLE [dbo].[tBank_Kommunikation] (
 GO
 CREATE TABLE [dbo].[tDokVGueltigkeit] (
     [idDokVGueltigkeit] int NOT NULL,
-    [flIDApp] int NOT NULL,
-    [dlDokVKey] int NOT NULL,
-    [dlYearValidFrom] int NOT NULL,
-    [dlYearValidUntil] int NOT NULL,
-    [diPeriod] smallint NOT NULL,
-    [dlYearReplaced] int NOT NULL,
-    [dlYearReplacedUntil] int NOT NULL,
+    [flIDApp] int NOT NULL DEFAULT (0),
+    [dlDokVKey] int NOT NULL DEFAULT (0),
+    [dlYearValidFrom] int NOT NULL DEFAULT (0),
+    [dlYearValidUntil] int NOT NULL DEFAULT (0),
+    [diPeriod] smallint NOT NULL DEFAULT (0),
+    [dlYearReplaced] int NOT NULL DEFAULT (0),
+    [dlYearReplacedUntil] int NOT NULL DEFAULT (0),
     [flIDDokVReplace] int NULL,
-    [dlAktentyp] int NOT NULL,
+    [dlAktentyp] int NOT NULL DEFAULT (0),
     PRIMARY KEY ([idDokVGueltigkeit])
 )
 GO
 CREATE TABLE [dbo].[tFinanzamtAnsprechpartner] (
     [idFaAsp] int NOT NULL,
-    [flFinanzamt] int NOT NULL,
-    [flPlIDAsp] int NOT NULL,
-    [dbDefault] smallint NOT NULL,
-    [flZeit] int NOT NULL,
+    [flFinanzamt] int NOT NULL DEFAULT (0),
+    [flPlIDAsp] int NOT NULL DEFAULT (0),
+    [dbDefault] smallint NOT NULL DEFAULT (0),
+    [flZeit] int NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([idFaAsp])
 )
@@ -629,10 +629,10 @@ CREATE TABLE [dbo].[tFinanzamt_Kommunikation] (
 GO
 CREATE TABLE [dbo].[tGemeindeAnsprechpartner] (
     [idGmdAsp] int NOT NULL,
-    [flGemeinde] int NOT NULL,
-    [flPlIDAsp] int NOT NULL,
-    [dbDefault] smallint NOT NULL,
-    [flZeit] int NOT NULL,
+    [flGemeinde] int NOT NULL DEFAULT (0),
+    [flPlIDAsp] int NOT NULL DEFAULT (0),
+    [dbDefault] smallint NOT NULL DEFAULT (0),
+    [flZeit] int NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
     PRIMARY KEY ([idGmdAsp])
 )
@@ -646,10 +646,10 @@ CREATE TABLE [dbo].[tGemeinde_Bankkonto] (
 GO
 CREATE TABLE [dbo].[tGemeinde_Hebesatz] (
     [IdHebesatz] int NOT NULL,
-    [flGemeinde] int NOT NULL,
-    [ddJahr] datetime NOT NULL,
+    [flGemeinde] int NOT NULL DEFAULT (0),
+    [ddJahr] datetime NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
-    [ddSatz] float NOT NULL,
+    [ddSatz] float NOT NULL DEFAULT (0),
     PRIMARY KEY ([IdHebesatz])
 )
 GO
@@ -669,11 +669,11 @@ CREATE TABLE [dbo].[tGemeinde_Typ] (
 GO
 CREATE TABLE [dbo].[tKonsBetWjDaten] (
     [idKonsBetWjDaten] int IDENTITY(1,1) NOT NULL,
-    [flKonsBeteiligung] int NOT NULL,
-    [ddWjVon] datetime NOT NULL,
-    [ddWjBis] datetime NOT NULL,
-    [diTeilkonzern] smallint NOT NULL,
-    [diAbwWj] smallint NOT NULL,
+    [flKonsBeteiligung] int NOT NULL DEFAULT (0),
+    [ddWjVon] datetime NOT NULL DEFAULT (0),
+    [ddWjBis] datetime NOT NULL DEFAULT (0),
+    [diTeilkonzern] smallint NOT NULL DEFAULT (0),
+    [diAbwWj] smallint NOT NULL DEFAULT (0),
     [ddAbwWjVon] datetime NULL,
     [ddAbwWjBis] datetime NULL,
     PRIMARY KEY ([idKonsBetWjDaten])
@@ -681,15 +681,15 @@ CREATE TABLE [dbo].[tKonsBetWjDaten] (
 GO
 CREATE TABLE [dbo].[tKonsBeteiligung] (
     [idKonsBeteiligung] int IDENTITY(1,1) NOT NULL,
-    [flKonzOrganGes] int NOT NULL,
+    [flKonzOrganGes] int NOT NULL DEFAULT (0),
     [ddKonzernVon] datetime NULL,
     [ddKonzernBis] datetime NULL,
-    [dzKtoBeteiligung] decimal(18,0) NOT NULL,
+    [dzKtoBeteiligung] decimal(18,0) NOT NULL DEFAULT (0),
     [dcInfo] varchar(255) NULL,
     [diNichtAktiv] smallint NULL,
-    [flMitCreated] int NOT NULL,
+    [flMitCreated] int NOT NULL DEFAULT (0),
     [flMitUpdated] int NULL,
-    [ddCreated] datetime NOT NULL,
+    [ddCreated] datetime NOT NULL DEFAULT (0),
     [ddUpdated] datetime NULL,
     PRIMARY KEY ([idKonsBeteiligung])
 )
@@ -697,16 +697,16 @@ GO
 CREATE TABLE [dbo].[tKonzOrganGes] (
     [idKonzOrganGes] int IDENTITY(1,1) NOT NULL,
     [dcKey] varchar(50) NULL,
-    [flMandant] int NOT NULL,
-    [flMandantParent] int NOT NULL,
-    [dlLfdNr] int NOT NULL,
+    [flMandant] int NOT NULL DEFAULT (0),
+    [flMandantParent] int NOT NULL DEFAULT (0),
+    [dlLfdNr] int NOT NULL DEFAULT (0),
     [ddGueltigVon] datetime NULL,
     [ddGueltigBis] datetime NULL,
-    [dlTyp] int NOT NULL,
+    [dlTyp] int NOT NULL DEFAULT (0),
     [dcInfo] varchar(255) NULL,
-    [flMitCreated] int NOT NULL,
+    [flMitCreated] int NOT NULL DEFAULT (0),
     [flMitUpdated] int NULL,
-    [ddCreated] datetime NOT NULL,
+    [ddCreated] datetime NOT NULL DEFAULT (0),
     [ddUpdated] datetime NULL,
     PRIMARY KEY ([idKonzOrganGes])
 )

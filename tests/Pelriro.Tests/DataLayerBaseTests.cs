@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
+using Daltetec.Framework.Shared.Core.BasicServices;
+using Daltetec.Framework.Shared.Core.BusinessEntities;
+using Daltetec.Framework.Shared.Core.SharedFunctions;
+using Daltetec.Pelriro.Server.Modules.Allgemein;
+using Daltetec.Pelriro.Shared.Core.Allgemein;
+using Microsoft.Practices.ServiceLocation;
+using Xunit;
+
+namespace Pelriro.Tests
+{
+    /// <summary>The per-table calls of PelriroAllgemeinDataLayerBase, built by the host's container.</summary>
+    public sealed class DataLayerBaseTests : IDisposable
+    {
+        public sealed class DataLayer : PelriroAllgemeinDataLayerBase
+        {
+            public DataLayer(IServiceLocator serviceLocator, IDatabaseConnectionsManager databaseConnectionsManager, IExceptionManager exceptionManager)
+                : base(serviceLocator, databaseConnectionsManager, exceptionManager)
+            {
+            }
+        }
+
+        private readonly TestHost _Test = new TestHost();
+        private readonly DataLayer _Layer;
+
+        public DataLayerBaseTests()
+        {
+            _Layer = _Test.Get<DataLayer>();
+        }
+
+        public void Dispose()
+        {
+            _Test.Dispose();
+        }
+
+        private static T Where<T>(T template, string property, ConditionOperator op, object value = null) where T : PocoBase
+        {
+            template.FilterConditions.Add(new FilterCondition { PropertyName = property, Operator = op, Value = value });
+            return template;
+        }
+
+        /// <summary>Write, find by a filter, refuse a stale write, delete.</summary>
+        private static void RoundTrip<T>(T poco, Func<T, T> write, Func<T, IEnumerable<T>> read, Action<IEnumerable<T>> delete,
+            string filterProperty, object filterValue, Func<T, object> key, Action<T> makeStale, Func<T, string> text) where T : PocoBase, new()
+        {
+            var stored = write(poco);
+            Assert.Equal(key(poco), key(stored));
+            Assert.Equal(8, ((byte[])typeof(T).GetProperty("RowVersion").GetValue(stored)).Length);
+            var found = read(Where(new T(), filterProperty, ConditionOperator.Equal, filterValue)).Single();
+            Assert.Equal(key(poco), key(found));
+
+            makeStale(poco);
+            typeof(T).GetProperty("RowVersion").SetValue(poco, new byte[8]);
+            Assert.Null(write(poco));
+            Assert.Equal(text(stored), text(read(Where(new T(), filterProperty, ConditionOperator.Equal, filterValue)).Single()));
+
+            delete(new[] { found });
+            Assert.Empty(read(Where(new T(), filterProperty, ConditionOperator.Equal, filterValue)));
+        }
+
+        private BankPoco Bank(string blz)
+        {
+            return _Layer.InsertOrUpdateBank(new BankPoco { IdBank = _Layer.GetLookupIdBank(false).Value, dcBLZ = blz, dcBezeichnung = "Bank " + blz });
+        }
+
+        [Fact]
+        public void BanksCountriesAndFiscalYearsRoundTrip()
+        {
+            RoundTrip(new BankPoco { IdBank = _Layer.GetLookupIdBank(false).Value, dcBLZ = "10020030", dcBezeichnung = "Testbank" },
+                _Layer.InsertOrUpdateBank, _Layer.GetBankByTemplate, _Layer.DeletePreparedBank,
+                "dcBLZ", "10020030", b => b.IdBank, b => b.dcBezeichnung = "Stale", b => b.dcBezeichnung);
+            RoundTrip(new LandPoco { La_Id = 49, La_Name = "Deutschland", dcISO2 = "DE" },
+                _Layer.InsertOrUpdateLand, _Layer.GetLandByTemplate, _Layer.DeletePreparedLand,
+                "dcISO2", "DE", l => l.La_Id, l => l.La_Name = "Stale", l => l.La_Name);
+            RoundTrip(new PersonWirtschaftsjahrPoco { WJ_Id = _Layer.GetLookupIdPersonWirtschaftsjahr(false).Value, PS_Id = 1, Zt_Id = 2, WJ_Bezeichnung = "2026" },
+                _Layer.InsertOrUpdatePersonWirtschaftsjahr, _Layer.GetPersonWirtschaftsjahrByTemplate, _Layer.DeletePreparedPersonWirtschaftsjahr,
+                "PS_Id", 1, w => w.WJ_Id, w => w.WJ_Bezeichnung = "Stale", w => w.WJ_Bezeichnung);
+        }
+
+        [Fact]
+        public void PlacesAreWrittenAndWatched()
+        {
+            var place = _Layer.InsertOrUpdateOrt(new OrtPoco { idPLZ = 1, dcPLZ = "10115", dcOrt = "Berlin" });
+            Assert.Equal("Berlin", place.dcOrt);
+            var changes = new List<ChangeKind>();
+            using (var watcher = _Layer.CreateOrtWatcher())
+            using (var changed = new ManualResetEventSlim())
+            {
+                watcher.DataChanged += (sender, e) => { changes.Add(e.ChangeKind); changed.Set(); };
+                Thread.Sleep(500);
+                _Layer.InsertOrUpdateOrt(new OrtPoco { idPLZ = 1, dcOrt = "Berlin-Mitte", RowVersion = place.RowVersion });
+                Assert.True(changed.Wait(5000));
+            }
+            Assert.Equal(ChangeKind.Update, changes.First());
+        }
+
+        [Fact]
+        public void BanksStreamAsTheCountedRead()
+        {
+            Bank("20030040");
+            Bank("30040050");
+            using (var reader = new StreamReader(_Layer.GetAllBankAsStream()))
+            {
+                var json = reader.ReadToEnd();
+                Assert.Contains("\"Bank 20030040\"", json);
+                Assert.Contains("\"Bank 30040050\"", json);
+            }
+        }
+
+        [Fact]
+        public void TemplatesSelectTheirValidColumnsAndFilterNullableOnes()
+        {
+            var bank = Bank("40050060");
+            var only = _Layer.GetBankByTemplate(Where(new BankPoco { dcBLZ = null }, "IdBank", ConditionOperator.Equal, bank.IdBank)).Single();
+            Assert.Equal("40050060", only.dcBLZ);
+            Assert.False(only.GetIsValidFast("dcBezeichnung"));
+
+            Assert.Single(_Layer.GetBankByTemplate(Where(new BankPoco(), "flMitarbeiter", ConditionOperator.IsNull)));
+            Assert.Empty(_Layer.GetBankByTemplate(Where(new BankPoco(), "flMitarbeiter", ConditionOperator.IsNotNull)));
+
+            Assert.Empty(_Layer.GetBankByTemplate(Where(new BankPoco(), "IdBank", ConditionOperator.IsNull)));
+            Assert.Contains(_Test.Log, l => l.Contains("IdBank cannot be NULL"));
+        }
+    }
+}
