@@ -104,3 +104,5 @@ namespace Daltetec.Pelriro.Shared.Core.Register { }
 namespace Daltetec.Pelriro.Shared.Core.Schriftgut { }
 namespace Microsoft.Practices.Composite.Events { }
 namespace Microsoft.Practices.Composite.Presentation.Events { }
+namespace Daltetec.Pelriro.Shared.Core.Allgemein.DokumentEigenschaften { }
+namespace Daltetec.Framework.Server.Core.Infrastructure.CallContext { }

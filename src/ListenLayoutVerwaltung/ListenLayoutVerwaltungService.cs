@@ -43,7 +43,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ListenLayoutVerwaltung
             var dal = ServiceLocator.GetInstance<IListenLayoutVerwaltungDataLayer>();
             // ToList materialises the result before it leaves the service, so the caller gets a
             // concrete list.
-            return dal.GetAllListenLayoutVerwaltung(principal_Id).ToList();       
+            return dal.GetAllListenLayoutVerwaltungByPrincipal(principal_Id).ToList();       
         }
 
         public List<ListenLayoutVerwaltungPoco> GetAllListenLayoutVerwaltung()

@@ -38,6 +38,7 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
             public Type Implementation;
             public ContainerExtensions.LifetimePolicy Lifetime;
             public object Instance;
+            public bool Built;
         }
 
         private readonly ConcurrentDictionary<(Type, string), Registration> _Registrations = new ConcurrentDictionary<(Type, string), Registration>();
@@ -80,7 +81,12 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
             }
             lock (registration)
             {
-                return registration.Instance ?? (registration.Instance = Build(registration.Implementation));
+                if (registration.Instance == null)
+                {
+                    registration.Instance = Build(registration.Implementation);
+                    registration.Built = true;
+                }
+                return registration.Instance;
             }
         }
 
@@ -107,10 +113,10 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
         public TService GetInstance<TService>(string key) { return (TService)GetInstance(typeof(TService), key); }
         public object GetService(Type serviceType) { return GetInstance(serviceType, null); }
 
-        /// <summary>Disposes the singletons it holds.</summary>
+        /// <summary>Disposes the singletons it built.</summary>
         public void Dispose()
         {
-            foreach (var instance in Instances.Where(i => i != this).OfType<IDisposable>())
+            foreach (var instance in _Registrations.Values.Where(r => r.Built).Select(r => r.Instance).Distinct().OfType<IDisposable>())
             {
                 instance.Dispose();
             }

@@ -4,7 +4,7 @@ using System;
 
 namespace Daltetec.Framework.Shared.Core.BasicServices
 {
-    public enum ModuleServiceKind { Process, SessionHosted }
+    public enum ModuleServiceKind { Process, SessionHosted, Public }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class ModuleServiceContractAttribute : Attribute

@@ -13,7 +13,7 @@ namespace Pelriro.Tests
     {
         private static ExternalApplicationPoco Application(string title, int? employee)
         {
-            return new ExternalApplicationPoco { Title = title, Executable = title + ".exe", Ps_Id = employee };
+            return new ExternalApplicationPoco { idAkteProgramm = 0, Title = title, Executable = title + ".exe", Ps_Id = employee };
         }
 
         [Fact]
@@ -44,7 +44,7 @@ namespace Pelriro.Tests
         {
             using (var test = new TestHost())
             {
-                var written = test.Host.Call("IExternalApplicationsService WriteExternalApplication [{\"Title\":\"Editor\",\"Executable\":\"ed\"}]");
+                var written = test.Host.Call("IExternalApplicationsService WriteExternalApplication [{\"idAkteProgramm\":0,\"Title\":\"Editor\",\"Executable\":\"ed\"}]");
                 Assert.Contains("\"idAkteProgramm\":1", written);
                 Assert.Contains("\"Title\":\"Editor\"", test.Host.Call("IExternalApplicationsService GetAllExternalApplications []"));
                 Assert.StartsWith("fault:", test.Host.Call("IExternalApplicationsService NoSuchMethod []"));
