@@ -8,6 +8,8 @@ using System.Text.Json;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer;
 using Daltetec.Framework.Shared.Core.AccessControl;
+using Daltetec.Framework.Shared.Core.BasicServices.Common;
+using Daltetec.Framework.Shared.Core.BasicServices.Configuration;
 using Daltetec.Framework.Shared.Core.SharedFunctions;
 using Microsoft.Practices.Composite.Logging;
 using Microsoft.Practices.Composite.Modularity;
@@ -33,6 +35,9 @@ namespace Pelriro.Host
     {
         public const string ModulesAssembly = "Daltetec.Pelriro.Server.Modules.Allgemein";
 
+        /// <summary>The application server's own modules, which it sets up before the modules of src/.</summary>
+        public static readonly string[] HostModules = { "TopicBasedPublishSubscribeModule" };
+
         public ApplicationHost(HostSettings settings, ILoggerFacade logger = null)
         {
             Settings = settings;
@@ -41,20 +46,30 @@ namespace Pelriro.Host
                 SqlServerConnection.CreateDatabase(settings.DatabaseFile, SchemaScripts());
             }
             Container = new ServiceContainer();
-            Container.RegisterInstance(typeof(ILoggerFacade), logger ?? new TextLogger(), null);
+            Container.RegisterInstance(typeof(ILoggerFacade), LoggingHelper.Logger = logger ?? new TextLogger(), null);
             Container.RegisterInstance(typeof(DatabaseSettings), new DatabaseSettings { DatabaseFile = settings.DatabaseFile }, null);
-            Container.RegisterInstance(typeof(IPrincipalCmc), new SessionPrincipalCmc { CurrentPrincipal = new SessionPrincipal(settings.UserId, settings.UserName) }, null);
             Container.RegisterType<IExceptionManager, ExceptionManager>(ContainerExtensions.LifetimePolicy.Singleton);
             Container.RegisterType<IDatabaseConnectionsManager, DatabaseConnectionsManager>(ContainerExtensions.LifetimePolicy.Singleton);
+            Container.RegisterInstance(typeof(IPrincipalCmc), new SessionPrincipalCmc { CurrentPrincipal = new SessionPrincipal(settings.UserId, settings.UserName), Connections = Container.GetInstance<IDatabaseConnectionsManager>() }, null);
+            Container.Register(typeof(ServerOperationModeChangedEvent), typeof(ServerOperationModeChangedEvent), ContainerExtensions.LifetimePolicy.Singleton, null);
+            Container.Register(typeof(LogOnValidationEvent), typeof(LogOnValidationEvent), ContainerExtensions.LifetimePolicy.Singleton, null);
+            Container.RegisterInstance(typeof(ITopicBasedClientManager), Sessions = new TopicBasedClientManager(), null);
             foreach (var module in ModulesInDependencyOrder())
             {
                 ((IModule)Container.GetInstance(module)).Initialize();
+            }
+            foreach (var instance in Container.Instances.OfType<IContainerInitialized>())
+            {
+                instance.ContainerInitializeInstance();
             }
         }
 
         public HostSettings Settings { get; private set; }
 
         public ServiceContainer Container { get; private set; }
+
+        /// <summary>The sessions logged on, as TopicBasedPublishSubscribeModule keeps them.</summary>
+        public TopicBasedClientManager Sessions { get; private set; }
 
         public static Assembly Modules
         {
@@ -78,7 +93,12 @@ namespace Pelriro.Host
             {
                 Type module;
                 if (!modules.TryGetValue(name, out module) || ordered.Contains(module)) return;
-                foreach (var dependency in module.GetCustomAttributes<ModuleDependencyAttribute>()) visit(dependency.ModuleName);
+                foreach (var dependency in module.GetCustomAttributes<ModuleDependencyAttribute>())
+                {
+                    if (!modules.ContainsKey(dependency.ModuleName) && !HostModules.Contains(dependency.ModuleName))
+                        throw new InvalidOperationException(module.Name + " depends on the missing module " + dependency.ModuleName);
+                    visit(dependency.ModuleName);
+                }
                 ordered.Add(module);
             };
             foreach (var name in modules.Keys.OrderBy(n => n)) visit(name);
@@ -93,13 +113,35 @@ namespace Pelriro.Host
         }
 
         /// <summary>
+        /// Logs a session on as the application server does: the logon validation event is published
+        /// first, and a subscriber that throws rejects the logon.
+        /// </summary>
+        public void LogOn(string userName, string pcName)
+        {
+            Container.GetInstance<LogOnValidationEvent>().Publish(EventArgs.Empty);
+            Sessions.Add(new LoggedOnUserPoco { UserName = userName, PcName = pcName });
+        }
+
+        /// <summary>
         /// Serves one call as the WCF endpoint would: "contract method [JSON arguments]"; gives the
-        /// result as JSON, or the fault.
+        /// result as JSON, or the fault. "logon user [pc]" logs a session on.
         /// </summary>
         public string Call(string line)
         {
             var parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length < 2) return "fault: expected <contract> <method> <JSON array of arguments>";
+            if (parts[0] == "logon")
+            {
+                try
+                {
+                    LogOn(parts[1], parts.Length > 2 ? parts[2] : Environment.MachineName);
+                    return "ok";
+                }
+                catch (Exception e)
+                {
+                    return Fault(e);
+                }
+            }
             var contract = Contract(parts[0]);
             if (contract == null) return "fault: unknown contract " + parts[0];
             var arguments = JsonDocument.Parse(parts.Length > 2 ? parts[2] : "[]").RootElement.EnumerateArray().ToList();
@@ -115,9 +157,14 @@ namespace Pelriro.Host
             }
             catch (Exception e)
             {
-                while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-                return String.Format("fault: {0}: {1}", e.GetType().Name, e.Message);
+                return Fault(e);
             }
+        }
+
+        private static string Fault(Exception e)
+        {
+            while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+            return String.Format("fault: {0}: {1}", e.GetType().Name, e.Message);
         }
 
         public void Dispose()

@@ -66,7 +66,6 @@ namespace Daltetec.Framework.Shared.Core.BusinessEntities.TableChanges { }
 namespace Daltetec.Framework.Shared.Core.CodedValueService { }
 namespace Daltetec.Framework.Shared.Core.Constants { }
 namespace Daltetec.Framework.Shared.Core.Data { }
-namespace Daltetec.Framework.Shared.Core.Encryption { }
 namespace Daltetec.Framework.Shared.Core.Entities { }
 namespace Daltetec.Framework.Shared.Core.ExportImport { }
 namespace Daltetec.Framework.Shared.Core.Extensions { }

@@ -113,9 +113,12 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
         public TService GetInstance<TService>(string key) { return (TService)GetInstance(typeof(TService), key); }
         public object GetService(Type serviceType) { return GetInstance(serviceType, null); }
 
-        /// <summary>Disposes the singletons it built.</summary>
+        public event EventHandler Disposing;
+
+        /// <summary>Tells the Disposing subscribers, then disposes the singletons it built.</summary>
         public void Dispose()
         {
+            Disposing?.Invoke(this, EventArgs.Empty);
             foreach (var instance in _Registrations.Values.Where(r => r.Built).Select(r => r.Instance).Distinct().OfType<IDisposable>())
             {
                 instance.Dispose();

@@ -7,7 +7,7 @@ using Microsoft.Practices.Composite.Logging;
 
 namespace Daltetec.Framework.Shared.Core.BasicServices
 {
-    public class ErrorInfo
+    public partial class ErrorInfo
     {
         public ErrorInfo() { }
         public ErrorInfo(string message) { Message = message; }

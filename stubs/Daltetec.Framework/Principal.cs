@@ -5,7 +5,7 @@ using Daltetec.Framework.Shared.Core.BusinessEntities;
 
 namespace Daltetec.Framework.Shared.Core.AccessControl
 {
-    public interface IPrincipalCmc
+    public partial interface IPrincipalCmc
     {
         IPrincipal CurrentPrincipal { get; }
     }
@@ -24,7 +24,7 @@ namespace Daltetec.Framework.Shared.Core.AccessControl
     }
 
     /// <summary>The host's session settings: whose session it is.</summary>
-    public class SessionPrincipalCmc : IPrincipalCmc
+    public partial class SessionPrincipalCmc : IPrincipalCmc
     {
         public IPrincipal CurrentPrincipal { get; set; }
     }

@@ -2,7 +2,7 @@
 // service contracts it serves, and what the host hands each service.
 using System;
 
-namespace Daltetec.Framework.Shared.Core.BasicServices
+namespace Daltetec.Framework.Shared.Core.SharedFunctions
 {
     public enum ModuleServiceKind { Process, SessionHosted, Public }
 
@@ -18,7 +18,10 @@ namespace Daltetec.Framework.Shared.Core.BasicServices
         public Type ServiceContract { get; private set; }
         public ModuleServiceKind Kind { get; private set; }
     }
+}
 
+namespace Daltetec.Framework.Shared.Core.BasicServices
+{
     public interface ITimeoutSettings
     {
         TimeSpan OperationTimeout { get; }
