@@ -23,9 +23,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
             // On an exception ExceptionManager.Process returns the fallback given as its second
             // argument, here an empty sequence, so callers cannot tell a failure apart from no
             // rows.
-            return Daltetec.Framework.Server.Core.Infrastructure.ExceptionManager.Process(() =>
+            return ExceptionManager.Process(() =>
             {
-                using (Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection = Daltetec.Framework.Server.Core.Infrastructure.DataAccess.DatabaseConnectionsManager.CreateConnection()) {
+                using (Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection = DatabaseConnectionsManager.CreateConnection()) {
                     return this.GetAllFinanzamtBezirk(connection, idFinanzbezirk);
                 }
             }, System.Linq.Enumerable.Empty<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco>());
@@ -38,7 +38,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
         /// <param name="idFinanzbezirk">The idFinanzbezirk parameter is part of the WHERE clause.</param>
         /// <returns>An enumerable of FinanzamtBezirkPoco.</returns>
         public System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco> GetAllFinanzamtBezirk(Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection, int idFinanzbezirk) {
-            return Daltetec.Framework.Server.Core.Infrastructure.ExceptionManager.Process(() =>
+            return ExceptionManager.Process(() =>
             {
                 string permissionSql = this.GeneratePermissionSqltFinanzamt_Bezirk();
                 string defaultFinanzamt_BezirkSortOrder = this.GettFinanzamt_BezirkOrderBy("");
@@ -69,7 +69,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
         /// <param name="extendedDataContext">A optional context object for the optional extenedDataAction callback.</param>
         /// <returns>An Stream containing the data.</returns>
         public System.IO.Stream GetAllFinanzamtBezirkAsStream(int idFinanzbezirk, System.Action<object, object> extendedDataAction = null, object extendedDataContext = null) {
-            return Daltetec.Framework.Server.Core.Infrastructure.ExceptionManager.Process(() =>
+            return ExceptionManager.Process(() =>
             {
                 string permissionSql = this.GeneratePermissionSqltFinanzamt_Bezirk();
                 string defaultFinanzamt_BezirkSortOrder = this.GettFinanzamt_BezirkOrderBy("");
@@ -95,9 +95,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
         /// </summary>
         /// <returns>An enumerable of FinanzamtBezirkPoco.</returns>
         public System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco> GetAllFinanzamtBezirk() {
-            return Daltetec.Framework.Server.Core.Infrastructure.ExceptionManager.Process(() =>
+            return ExceptionManager.Process(() =>
             {
-                using (Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection = Daltetec.Framework.Server.Core.Infrastructure.DataAccess.DatabaseConnectionsManager.CreateConnection()) {
+                using (Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection = DatabaseConnectionsManager.CreateConnection()) {
                     return this.GetAllFinanzamtBezirk(connection);
                 }
             }, System.Linq.Enumerable.Empty<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco>());
@@ -109,7 +109,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
         /// <param name="connection">An open database connection.</param>
         /// <returns>An enumerable of FinanzamtBezirkPoco.</returns>
         public System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco> GetAllFinanzamtBezirk(Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection) {
-            return Daltetec.Framework.Server.Core.Infrastructure.ExceptionManager.Process(() =>
+            return ExceptionManager.Process(() =>
             {
                 string permissionSql = this.GeneratePermissionSqltFinanzamt_Bezirk();
                 string defaultFinanzamt_BezirkSortOrder = this.GettFinanzamt_BezirkOrderBy("");
@@ -130,7 +130,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
         /// <param name="extendedDataContext">A optional context object for the optional extenedDataAction callback.</param>
         /// <returns>An Stream containing the data.</returns>
         public System.IO.Stream GetAllFinanzamtBezirkAsStream(System.Action<object, object> extendedDataAction = null, object extendedDataContext = null) {
-            return Daltetec.Framework.Server.Core.Infrastructure.ExceptionManager.Process(() =>
+            return ExceptionManager.Process(() =>
             {
                 string permissionSql = this.GeneratePermissionSqltFinanzamt_Bezirk();
                 string defaultFinanzamt_BezirkSortOrder = this.GettFinanzamt_BezirkOrderBy("");
@@ -414,7 +414,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
         /// <param name="pocos">The list of entities to save.</param>
         /// <returns>The list of updated entities as enumerable.</returns>
         public System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco> InsertOrUpdatePreparedFinanzamtBezirk(System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco> pocos) {
-            using (Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection = Daltetec.Framework.Server.Core.Infrastructure.DataAccess.DatabaseConnectionsManager.CreateConnection()) {
+            using (Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection = DatabaseConnectionsManager.CreateConnection()) {
                 // ToList forces the lazy iterator to finish before the using block disposes the
                 // connection; returning the lazy sequence would run it later on a disposed
                 // connection.
@@ -478,7 +478,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
         /// </summary>
         /// <param name="pocos">The list of entities to delete.</param>
         public void DeletePreparedFinanzamtBezirk(System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco> pocos) {
-            using (Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection = Daltetec.Framework.Server.Core.Infrastructure.DataAccess.DatabaseConnectionsManager.CreateConnection()) {
+            using (Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection = DatabaseConnectionsManager.CreateConnection()) {
                 this.DeletePreparedFinanzamtBezirk(connection, pocos);
             }
         }
@@ -514,7 +514,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
         /// </summary>
         /// <returns>If failed a null object otherwise a nullable int as next free lookup id</returns>
         public int? GetLookupIdFinanzamtBezirk(bool startTransaction) {
-            using (Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection = Daltetec.Framework.Server.Core.Infrastructure.DataAccess.DatabaseConnectionsManager.CreateConnection()) {
+            using (Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection = DatabaseConnectionsManager.CreateConnection()) {
                 return this.GetLookupIdFinanzamtBezirk(connection, startTransaction);
             }
         }

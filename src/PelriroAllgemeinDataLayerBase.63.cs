@@ -524,7 +524,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 		/// <remarks>Please note: The actual number of updated records may differ depending on the number of records for cascading deletions</remarks>
 		public IEnumerable<AnredePoco> InsertOrUpdatePreparedAnrede(IEnumerable<AnredePoco> pocos)
 		{
-			using (var connection = Daltetec.Framework.Server.Core.Infrastructure.DatabaseConnectionsManager.CreateConnection())
+			using (var connection = DatabaseConnectionsManager.CreateConnection())
 			{
 				// ToList forces the lazy iterator to finish while the connection created here is
 				// still open; returning the sequence unenumerated would run it after disposal.
@@ -626,7 +626,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 		/// <remarks>Please note: The actual number of updated records may differ depending on the number of records for cascading deletions</remarks>
 		public void DeletePreparedAnrede(IEnumerable<AnredePoco> pocos)
 		{
-			using (var connection = Daltetec.Framework.Server.Core.Infrastructure.DatabaseConnectionsManager.CreateConnection())
+			using (var connection = DatabaseConnectionsManager.CreateConnection())
 			{
 				DeletePreparedAnrede(connection, pocos);
 			}
@@ -670,7 +670,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 		/// <returns>the lookup id</returns>
 		public int? GetLookupIdAnrede(bool startTransaction)
 		{
-			using (var connection = Daltetec.Framework.Server.Core.Infrastructure.DatabaseConnectionsManager.CreateConnection())
+			using (var connection = DatabaseConnectionsManager.CreateConnection())
 			{
 				return GetLookupIdAnrede(connection, startTransaction);
 			}

@@ -23,18 +23,11 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
         public DatabaseConnectionsManager(DatabaseSettings settings)
         {
             _Settings = settings;
-            Infrastructure.DatabaseConnectionsManager.Current = this;
         }
 
         IDatabaseConnection IDatabaseConnectionsManager.CreateConnection()
         {
             return new SqlServerConnection(_Settings.DatabaseFile);
-        }
-
-        /// <summary>A connection of the host's connection manager, for callers without one of their own.</summary>
-        public static IDatabaseConnection CreateConnection()
-        {
-            return Infrastructure.DatabaseConnectionsManager.CreateConnection();
         }
     }
 }

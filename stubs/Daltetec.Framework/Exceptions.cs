@@ -37,7 +37,6 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
         public ExceptionManager(ILoggerFacade logger)
         {
             _Logger = logger;
-            Daltetec.Framework.Server.Core.Infrastructure.ExceptionManager.Current = this;
         }
 
         public T Process<T>(Func<T> method, T onException)

@@ -44,20 +44,27 @@ namespace Pelriro.Tests
             return template;
         }
 
-        /// <summary>Write, find by a filter, refuse a stale write, delete.</summary>
+        /// <summary>Write, find by a filter, refuse a stale write (tables with a row version), delete.</summary>
         private static void RoundTrip<T>(T poco, Func<T, T> write, Func<T, IEnumerable<T>> read, Action<IEnumerable<T>> delete,
             string filterProperty, object filterValue, Func<T, object> key, Action<T> makeStale, Func<T, string> text) where T : PocoBase, new()
         {
             var stored = write(poco);
             Assert.Equal(key(poco), key(stored));
-            Assert.Equal(8, ((byte[])typeof(T).GetProperty("RowVersion").GetValue(stored)).Length);
             var found = read(Where(new T(), filterProperty, ConditionOperator.Equal, filterValue)).Single();
             Assert.Equal(key(poco), key(found));
-
+            var version = typeof(T).GetProperty("RowVersion");
             makeStale(poco);
-            typeof(T).GetProperty("RowVersion").SetValue(poco, new byte[8]);
-            Assert.Null(write(poco));
-            Assert.Equal(text(stored), text(read(Where(new T(), filterProperty, ConditionOperator.Equal, filterValue)).Single()));
+            if (version != null)
+            {
+                Assert.Equal(8, ((byte[])version.GetValue(stored)).Length);
+                version.SetValue(poco, new byte[8]);
+                Assert.Null(write(poco));
+                Assert.Equal(text(stored), text(read(Where(new T(), filterProperty, ConditionOperator.Equal, filterValue)).Single()));
+            }
+            else
+            {
+                Assert.Equal(text(poco), text(write(poco)));
+            }
 
             delete(new[] { found });
             Assert.Empty(read(Where(new T(), filterProperty, ConditionOperator.Equal, filterValue)));
@@ -79,7 +86,7 @@ namespace Pelriro.Tests
                 "dcISO2", "DE", l => l.La_Id, l => l.La_Name = "Stale", l => l.La_Name);
             RoundTrip(new PersonWirtschaftsjahrPoco { WJ_Id = _Layer.GetLookupIdPersonWirtschaftsjahr(false).Value, PS_Id = 1, Zt_Id = 2, WJ_Bezeichnung = "2026" },
                 _Layer.InsertOrUpdatePersonWirtschaftsjahr, _Layer.GetPersonWirtschaftsjahrByTemplate, _Layer.DeletePreparedPersonWirtschaftsjahr,
-                "PS_Id", 1, w => w.WJ_Id, w => w.WJ_Bezeichnung = "Stale", w => w.WJ_Bezeichnung);
+                "PS_Id", 1, w => w.WJ_Id, w => w.WJ_Bezeichnung = "2027", w => w.WJ_Bezeichnung);
         }
 
         [Fact]
