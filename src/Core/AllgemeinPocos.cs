@@ -15,6 +15,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public String dcNrZusatz { get; set { field = value; SetValid(); } }
         public String dcAufbereitet { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public LandPoco Land { get; set; }
     }
 
     public class AktenPoco : PocoBase
@@ -50,6 +51,10 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 ReleaseType { get; set { field = value; SetValid(); } }
         public Guid? ReleaseId { get; set { field = value; SetValid(); } }
         public Int32? AS_LinkSourceId { get; set { field = value; SetValid(); } }
+        public String DI_DocInfo { get; set; }
+        public String DokV_PropString { get; set; }
+        public Int32? DokV_Key { get; set; }
+        public Int32? dlNotifyOnAction { get; set; }
     }
 
     public class AnredePoco : PocoBase
@@ -73,6 +78,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public String Asp_Fax { get; set { field = value; SetValid(); } }
         public Int16 dbMain { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public Int32 Ps_Id { get; set; }
     }
 
     public class BankAdressePoco : PocoBase
@@ -81,6 +87,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 fiBank { get; set { field = value; SetValid(); } }
         public Int32 fiAdresse { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public AdressePoco Adresse { get; set; }
     }
 
     public class BankAnsprechpartnerPoco : PocoBase
@@ -92,6 +99,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 flZeit { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
         public enum Properties { idBankAsp, flBank, flPlIDAsp, dbDefault, flZeit, RowVersion }
+        public AnsprechpartnerPoco Ansprechpartner { get; set; }
     }
 
     public class BankBasisPoco : PocoBase
@@ -115,6 +123,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 flBank { get; set { field = value; SetValid(); } }
         public Int32 flKommunikation { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public KommunikationPoco Kommunikation { get; set; }
     }
 
     public class BankPoco : PocoBase
@@ -169,6 +178,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32? flAdresse { get; set { field = value; SetValid(); } }
         public Int16? dbSRZChanged { get; set { field = value; SetValid(); } }
         public DateTime? ddtSRZChanged { get; set { field = value; SetValid(); } }
+        public BankPoco Bank { get; set; }
     }
 
     public class DokVGueltigkeitPoco : PocoBase
@@ -183,6 +193,11 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 dlYearReplacedUntil { get; set { field = value; SetValid(); } }
         public Int32? flIDDokVReplace { get; set { field = value; SetValid(); } }
         public Int32 dlAktentyp { get; set { field = value; SetValid(); } }
+        public Int32? DokV_App_Id { get; set; }
+        public Int32? DokV_Reg_Id { get; set; }
+        public Int32? DokV_Key { get; set; }
+        public String DokV_Titel { get; set; }
+        public String DokV_PropString { get; set; }
     }
 
     public class DokumentInfoPoco : PocoBase
@@ -310,6 +325,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int16 dbDefault { get; set { field = value; SetValid(); } }
         public Int32 flZeit { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public AnsprechpartnerPoco Ansprechpartner { get; set; }
     }
 
     public class FinanzamtBankkontoPoco : PocoBase
@@ -333,6 +349,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 flFinanzamt { get; set { field = value; SetValid(); } }
         public Int32 flKommunikation { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public KommunikationPoco Kommunikation { get; set; }
     }
 
     public class GemeindeAnsprechpartnerPoco : PocoBase
@@ -343,6 +360,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int16 dbDefault { get; set { field = value; SetValid(); } }
         public Int32 flZeit { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public AnsprechpartnerPoco Ansprechpartner { get; set; }
     }
 
     public class GemeindeBankkontoPoco : PocoBase
@@ -366,6 +384,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 flGemeinde { get; set { field = value; SetValid(); } }
         public Int32 flKommunikation { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public KommunikationPoco Kommunikation { get; set; }
     }
 
     public class GemeindeTypPoco : PocoBase
@@ -380,6 +399,8 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 Pl_Id { get; set { field = value; SetValid(); } }
         public Int32 Zt_Id { get; set { field = value; SetValid(); } }
         public Int16 dbSteuerrelevant { get; set { field = value; SetValid(); } }
+        public Int32 Ps_Id { get; set; }
+        public DateTime? Ps_GebDat { get; set; }
     }
 
     public class KommunikationPoco : PocoBase
@@ -390,6 +411,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int16 Km_Hauptflag { get; set { field = value; SetValid(); } }
         public String Km_Nummer { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public KommunikationsmittelPoco Kommunikationsmittel { get; set; }
     }
 
     public class KommunikationsmittelPoco : PocoBase
@@ -473,6 +495,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public DateTime? LapZt_Religion_Eintritt { get; set { field = value; SetValid(); } }
         public DateTime? LapZt_Religion_Austritt { get; set { field = value; SetValid(); } }
         public String LapZt_Beruf { get; set { field = value; SetValid(); } }
+        public Int32 Ps_Id { get; set; }
     }
 
     public class LandPoco : PocoBase
@@ -538,6 +561,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32? Adr_Typ { get; set { field = value; SetValid(); } }
         public Int16 dbElster { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public AdressePoco Adresse { get; set; }
     }
 
     public class PersonBankkontoPoco : PocoBase
@@ -630,6 +654,8 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 dlWJTyp { get; set { field = value; SetValid(); } }
         public Int16 dbKkeErweitert { get; set { field = value; SetValid(); } }
         public Int16 dbFibuLeistungsmonat { get; set { field = value; SetValid(); } }
+        public DateTime ZeitraumVon { get; set; }
+        public DateTime ZeitraumBis { get; set; }
     }
 
     public class PersonaliePoco : PocoBase

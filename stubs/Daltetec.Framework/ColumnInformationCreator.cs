@@ -1,5 +1,6 @@
 // Stand-in for the Daltetec framework's column maps made from a Poco type: each public property
-// of the named Poco is a column of the same name, typed and nullable as the property.
+// of a column type on the named Poco is a column of the same name, typed and nullable as the property
+// (Pocos and lists of joined rows are not).
 using System;
 using System.Collections.Concurrent;
 using System.Data;
@@ -22,12 +23,14 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
                 var information = new DatabaseTableColumnInformation();
                 foreach (var property in type.GetProperties().Where(p => p.DeclaringType == type))
                 {
-                    information.TableName = tableName(property.Name);
                     var propertyType = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                    var dataType = DbType.Binary;
+                    if (propertyType != typeof(byte[]) && !Enum.TryParse(propertyType.Name, out dataType)) continue;
+                    information.TableName = tableName(property.Name);
                     information.Columns.Add(property.Name, new DatabaseColumnInformation
                     {
                         ColumnName = "[" + property.Name + "]",
-                        DataType = propertyType == typeof(byte[]) ? DbType.Binary : (DbType)Enum.Parse(typeof(DbType), propertyType.Name),
+                        DataType = dataType,
                         IsNullable = !property.PropertyType.IsValueType || propertyType != property.PropertyType,
                     });
                 }

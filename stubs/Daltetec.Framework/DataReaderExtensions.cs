@@ -23,6 +23,8 @@ namespace System.Data.Common
         public static DateTime? GetNullableDateTime(this DbDataReader reader, string name) { return Nullable<DateTime>(reader, name); }
         public static Decimal? GetNullableDecimal(this DbDataReader reader, string name) { return Nullable<Decimal>(reader, name); }
         public static Boolean? GetNullableBoolean(this DbDataReader reader, string name) { return Nullable<Boolean>(reader, name); }
+        public static Int64? GetNullableInt64(this DbDataReader reader, string name) { return Nullable<Int64>(reader, name); }
+        public static Double? GetNullableDouble(this DbDataReader reader, string name) { return Nullable<Double>(reader, name); }
         public static Single? GetNullableSingle(this DbDataReader reader, string name) { return Nullable<Single>(reader, name); }
         public static Byte[] GetBinary(this DbDataReader reader, string name) { return (Byte[])Value(reader, name); }
 

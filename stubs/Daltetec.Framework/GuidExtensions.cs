@@ -10,5 +10,10 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
         {
             return Convert.ToInt32(guid.ToString("N").Substring(24), 16);
         }
+
+        public static Guid ToGuid(this int id)
+        {
+            return Guid.Parse(((uint)id).ToString("X32"));
+        }
     }
 }
