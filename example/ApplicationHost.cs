@@ -8,20 +8,24 @@ using System.Text.Json;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer;
 using Daltetec.Framework.Shared.Core.AccessControl;
+using Daltetec.Framework.Shared.Core.BasicServices;
 using Daltetec.Framework.Shared.Core.SharedFunctions;
+using Daltetec.Pelriro.Server.Modules.Allgemein;
+using Daltetec.Pelriro.Shared.Core.Allgemein;
 using Microsoft.Practices.Composite.Logging;
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.ServiceLocation;
 
 namespace Pelriro.Host
 {
-    /// <summary>The host's settings: the database file and the session's user and company.</summary>
+    /// <summary>The host's settings: the database file, the session's user and company, the transaction-data folder.</summary>
     public class HostSettings
     {
         public string DatabaseFile { get; set; }
         public int UserId { get; set; } = 1;
         public string UserName { get; set; } = "admin";
         public int CompanyId { get; set; } = 1;
+        public string TransactionDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "Pelriro", "Bewegungsdaten");
     }
 
     /// <summary>
@@ -46,6 +50,9 @@ namespace Pelriro.Host
             Container.RegisterInstance(typeof(IPrincipalCmc), new SessionPrincipalCmc { CurrentPrincipal = new SessionPrincipal(settings.UserId, settings.UserName) }, null);
             Container.RegisterType<IExceptionManager, ExceptionManager>(ContainerExtensions.LifetimePolicy.Singleton);
             Container.RegisterType<IDatabaseConnectionsManager, DatabaseConnectionsManager>(ContainerExtensions.LifetimePolicy.Singleton);
+            Container.RegisterInstance(typeof(INavigationContextProvider), new NavigationContextProvider { Context = new NavigationContext { ContextId = settings.CompanyId.ToGuid() } }, null);
+            Container.RegisterInstance(typeof(PelriroSettings), new PelriroSettings { TransactionDataPath = settings.TransactionDataPath }, null);
+            Container.RegisterInstance(typeof(VersionPoco), DatabaseVersion(), "Daltetec.Framework.Server.Core.DataAccess.DefaultDatabase");
             foreach (var module in ModulesInDependencyOrder())
             {
                 ((IModule)Container.GetInstance(module)).Initialize();
@@ -53,6 +60,17 @@ namespace Pelriro.Host
         }
 
         public HostSettings Settings { get; private set; }
+
+        /// <summary>The version the database's schema scripts stored.</summary>
+        private VersionPoco DatabaseVersion()
+        {
+            using (var connection = Container.GetInstance<IDatabaseConnectionsManager>().CreateConnection())
+            using (var reader = connection.ExecuteReader("SELECT [Major], [Minor], [Build], [Revision] FROM [dbo].[SYSt_Version]"))
+            {
+                reader.Read();
+                return new VersionPoco { Major = reader.GetInt32(0), Minor = reader.GetInt32(1), Build = reader.GetInt32(2), Revision = reader.GetInt32(3) };
+            }
+        }
 
         public ServiceContainer Container { get; private set; }
 

@@ -729,3 +729,155 @@ CREATE TABLE [dbo].[tPostleitzahlen] (
     PRIMARY KEY ([idPLZ])
 )
 GO
+CREATE TABLE [dbo].[tBuchungskreis] (
+    [idBukreis] int NOT NULL,
+    [dlLfdNr] int NULL,
+    [dcBezeichnung] nvarchar(50) NULL,
+    [dcKurzBezeichnung] nvarchar(10) NULL,
+    [ddGueltigVon] datetime NULL,
+    [ddGueltigBis] datetime NULL,
+    [dlTyp] int NULL,
+    [dlUeberleitung] int NULL,
+    [dbVorbelegen] smallint NOT NULL DEFAULT (0),
+    PRIMARY KEY ([idBukreis])
+)
+GO
+CREATE TABLE [dbo].[tBuchungskreisMandant] (
+    [idBuKreisBez] int NOT NULL,
+    [flBuKreisId] int NOT NULL DEFAULT (0),
+    [flPersonId] int NOT NULL DEFAULT (0),
+    [dcBezeichnung] nvarchar(50) NULL,
+    [dcKurzBezeichnung] nvarchar(10) NULL,
+    [dbNichtBeruecksichtigen] smallint NOT NULL DEFAULT (0),
+    [TypNichtVerwenden] smallint NULL,
+    [dbVorbelegen] smallint NOT NULL DEFAULT (0),
+    PRIMARY KEY ([idBuKreisBez])
+)
+GO
+CREATE TABLE [dbo].[Bundesland] (
+    [Bul_Id] int NOT NULL,
+    [Bul_Name] nvarchar(50) NULL,
+    [dcKey] nvarchar(10) NULL,
+    [RowVersion] rowversion NOT NULL,
+    PRIMARY KEY ([Bul_Id])
+)
+GO
+CREATE TABLE [dbo].[tAnredeschluessel] (
+    [idAnredeSchluessel] int NOT NULL,
+    [dbOriginal] smallint NOT NULL DEFAULT (0),
+    [dcAdressanrede] nvarchar(100) NULL,
+    [dcBriefanrede] nvarchar(100) NULL,
+    [RowVersion] rowversion NOT NULL,
+    PRIMARY KEY ([idAnredeSchluessel])
+)
+GO
+CREATE TABLE [dbo].[RE_Kategorie] (
+    [ID] int NOT NULL,
+    [ResID] int NULL,
+    [Farbe] int NULL,
+    [Bezeichnung] nvarchar(255) NULL,
+    PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[RE_NotizBuchungssatz] (
+    [idNotizBuchungssatz] int NOT NULL,
+    [Bus_Id] int NOT NULL,
+    [idNotizArt] int NOT NULL,
+    [Notiz] varchar(255) NULL,
+    [Datum] datetime NOT NULL DEFAULT (GETDATE()),
+    [Mitarbeiter] int NOT NULL DEFAULT (0),
+    [RowVersion] rowversion NOT NULL,
+    PRIMARY KEY ([idNotizBuchungssatz])
+)
+GO
+CREATE TABLE [dbo].[Person_Kommunikation] (
+    [Km_Id] int NOT NULL,
+    [Ps_Id] int NOT NULL,
+    [Zt_Id] int NOT NULL DEFAULT (0),
+    [Ps_Kom_KanzleiIntern] smallint NULL,
+    [dlSteuerbereich] int NULL,
+    [RowVersion] rowversion NOT NULL,
+    PRIMARY KEY ([Km_Id])
+)
+GO
+CREATE TABLE [dbo].[KuLief_Zeit] (
+    [Pl_Id] int NOT NULL,
+    [Zt_Id] int NOT NULL,
+    PRIMARY KEY ([Pl_Id], [Zt_Id])
+)
+GO
+-- Installation types (licensed when dbIALizenz is -1) and the templates and subject areas they hold.
+CREATE TABLE [dbo].[tInstArt] (
+    [idIA] int NOT NULL PRIMARY KEY,
+    [dcBezeichnung] nvarchar(100) NULL,
+    [dbIALizenz] smallint NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo].[Register] (
+    [Reg_Id] int NOT NULL PRIMARY KEY,
+    [Reg_Name] nvarchar(100) NULL
+)
+GO
+CREATE TABLE [dbo].[tIADokvorlagen] (
+    [fiIA] int NOT NULL,
+    [fiDokV] int NOT NULL,
+    PRIMARY KEY ([fiIA], [fiDokV])
+)
+GO
+CREATE TABLE [dbo].[tIARegister] (
+    [fiIA] int NOT NULL,
+    [fiReg] int NOT NULL,
+    PRIMARY KEY ([fiIA], [fiReg])
+)
+GO
+CREATE TABLE [dbo].[tFinanzamt_Adresse] (
+    [flFinanzamt] int NOT NULL,
+    [fiAdresse] int NOT NULL,
+    PRIMARY KEY ([flFinanzamt], [fiAdresse])
+)
+GO
+CREATE TABLE [dbo].[tGemeinde_Adresse] (
+    [flGemeinde] int NOT NULL,
+    [fiAdresse] int NOT NULL,
+    PRIMARY KEY ([flGemeinde], [fiAdresse])
+)
+GO
+CREATE TABLE [dbo].[tOnlineKonto] (
+    [idOnlineKonto] int IDENTITY(1, 1) NOT NULL PRIMARY KEY,
+    [flIdZeit] int NOT NULL,
+    [flIdPs] int NOT NULL,
+    [dlKontotyp] int NULL,
+    [dcAccount] nvarchar(100) NULL,
+    [ddBankkonto] int NULL,
+    [dcAbwInhaber] nvarchar(100) NULL,
+    [flAdresse] int NULL,
+    [dcAnsprechp] nvarchar(100) NULL,
+    [dcTelefon] nvarchar(50) NULL,
+    [dlTeilnahmeAOC] int NULL,
+    [flBankingProvider] int NULL,
+    [flBankingKontotyp] int NULL,
+    [dcGuid] nvarchar(50) NULL
+)
+GO
+-- The client browser: one row per company and year, rebuilt by SYSp_MandantenBrowser.
+CREATE TABLE [dbo].[tMandantenBrowser] (
+    [Ps_Id] int NOT NULL,
+    [diYear] smallint NOT NULL,
+    [Pl_Name] nvarchar(50) NULL,
+    [dbCurrentYear] smallint NOT NULL DEFAULT (0),
+    PRIMARY KEY ([Ps_Id], [diYear])
+)
+GO
+-- Rebuilds the client browser rows of company @lIDMan from its client periods.
+CREATE PROCEDURE [dbo].[SYSp_MandantenBrowser]
+    @lIDMan int
+AS
+BEGIN
+    DELETE FROM [dbo].[tMandantenBrowser] WHERE [Ps_Id] = @lIDMan
+    INSERT INTO [dbo].[tMandantenBrowser] ([Ps_Id], [diYear], [Pl_Name], [dbCurrentYear])
+    SELECT [dbo].[Personalie].[Ps_Id], [dbo].[Mandant_Zeit].[diYear], MAX([dbo].[Personalie].[Pl_Name]), MIN([dbo].[Mandant_Zeit].[dbCurrentYear])
+    FROM [dbo].[Mandant_Zeit] INNER JOIN [dbo].[Personalie] ON [dbo].[Mandant_Zeit].[Pl_Id] = [dbo].[Personalie].[Pl_Id]
+    WHERE [dbo].[Personalie].[Ps_Id] = @lIDMan
+    GROUP BY [dbo].[Personalie].[Ps_Id], [dbo].[Mandant_Zeit].[diYear]
+END
+GO

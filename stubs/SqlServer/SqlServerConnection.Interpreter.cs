@@ -576,10 +576,16 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
                 {
                     int end = TSql.Match(t, i + 1), p = 0;
                     var args = TSql.Split(t, i + 2, end);
-                    var type = CastType(TSql.ReadType(args[0], ref p));
-                    o.Add("CAST ( " + Rw(args[1], sc) + " AS " + type + " )");
-                    closed = "CAST " + type;
+                    var type = TSql.ReadType(args[0], ref p);
+                    o.Add(Cast(Rw(args[1], sc), type));
+                    closed = "CAST " + CastType(type);
                     i = end;
+                }
+                else if (k.Is("CAST") && next != null && next.IsSym("(") && BinaryOrGuid(t, i + 1, out var asAt, out var castType))
+                {
+                    o.Add(Cast(Rw(TSql.Range(t, i + 2, asAt), sc), castType));
+                    closed = "CAST " + CastType(castType);
+                    i = TSql.Match(t, i + 1);
                 }
                 else if (k.Kind == TokenKind.Variable) o.Add(sc.Tables.TryGetValue(k.Text, out var temp) ? "temp." + temp : ParamName(k.Text));
                 else if (k.Is("WITH") && next != null && next.IsSym("(") && i + 2 < t.Count && t[i + 2].IsAny(Hints)) i = TSql.Match(t, i + 1);
@@ -638,6 +644,24 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
         private static bool IsText(Token k, Scope sc) =>
             (k.Kind == TokenKind.Literal && k.Text.StartsWith("'")) ||
             (k.Kind == TokenKind.Variable && sc.Types.TryGetValue(k.Text, out var type) && ClrType(DeclType(type)) == typeof(string));
+
+        /// <summary>Whether CAST( at open converts to a binary type or uniqueidentifier, which SQLite's CAST cannot.</summary>
+        private static bool BinaryOrGuid(List<Token> t, int open, out int asAt, out string type)
+        {
+            int p = (asAt = TSql.FindTop(t, open + 1, TSql.Match(t, open), "AS")) + 1;
+            type = asAt < 0 ? null : TSql.ReadType(t, ref p);
+            return type != null && TSql.BaseType(type) is "binary" or "varbinary" or "uniqueidentifier";
+        }
+
+        /// <summary>A conversion in SQLite: binary and uniqueidentifier through the functions that do SQL Server's byte layout.</summary>
+        private static string Cast(string expr, string type)
+        {
+            var b = TSql.BaseType(type);
+            if (b == "uniqueidentifier") return "__ss_guid ( " + expr + " )";
+            if (b != "binary" && b != "varbinary") return "CAST ( " + expr + " AS " + CastType(type) + " )";
+            var length = type.Contains("(") && !type.Contains("max") ? type.Split('(', ')')[1] : b == "binary" ? "30" : "0";
+            return "__ss_binary ( " + expr + " , " + length + " , " + (b == "binary" ? 1 : 0) + " )";
+        }
 
         private static string CastType(string type)
         {

@@ -227,8 +227,28 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
             _db.CreateFunction("LEFT", (object s, object n) => Text(s, n, (x, k) => x.Substring(0, Math.Min(k, x.Length))));
             _db.CreateFunction("RIGHT", (object s, object n) => Text(s, n, (x, k) => x.Substring(Math.Max(0, x.Length - k))));
             _db.CreateFunction("REPLICATE", (object s, object n) => Text(s, n, (x, k) => string.Concat(Enumerable.Repeat(x, Math.Max(0, k)))));
+            _db.CreateFunction("__ss_binary", (object v, long length, long isFixed) => v is DBNull ? null : ToBinary(v, (int)length, isFixed == 1));
+            _db.CreateFunction("__ss_guid", (object v) => v is DBNull ? null : (v is byte[] g ? new Guid(g) : Guid.Parse(Convert.ToString(v, Inv))).ToString("D").ToUpperInvariant());
             _db.CreateFunction("CHARINDEX", (object find, object s) => find is DBNull || s is DBNull ? null
                 : (object)(long)(Convert.ToString(s, Inv).IndexOf(Convert.ToString(find, Inv), StringComparison.OrdinalIgnoreCase) + 1));
+        }
+
+        /// <summary>
+        /// CAST(v AS [var]binary(n)) as SQL Server lays it out: numbers big-endian (int in 4 bytes), text as UTF-16;
+        /// binary(n) pads numbers on the left and other values on the right, and cuts to n keeping a number's low bytes.
+        /// </summary>
+        private static byte[] ToBinary(object v, int length, bool isFixed)
+        {
+            bool number = !(v is byte[] || v is string);
+            var bytes = v is byte[] b ? b : v is string s ? System.Text.Encoding.Unicode.GetBytes(s)
+                : v is long l && l >= int.MinValue && l <= int.MaxValue ? BitConverter.GetBytes((int)l) : BitConverter.GetBytes(Convert.ToInt64(v, Inv));
+            if (number && BitConverter.IsLittleEndian) Array.Reverse(bytes);
+            if (length <= 0 || bytes.Length == length || (!isFixed && bytes.Length < length)) return bytes;
+            var result = new byte[length];
+            int n = Math.Min(length, bytes.Length);
+            if (number) Array.Copy(bytes, bytes.Length - n, result, length - n, n);
+            else Array.Copy(bytes, result, n);
+            return result;
         }
 
         private static object Date(object d, Func<DateTime, object> f) => d is DBNull || d == null ? null : f((DateTime)FromSqlite(d, typeof(DateTime)));

@@ -6,31 +6,21 @@ using System.Threading;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 using Daltetec.Framework.Shared.Core.BasicServices;
 using Daltetec.Framework.Shared.Core.BusinessEntities;
-using Daltetec.Framework.Shared.Core.SharedFunctions;
 using Daltetec.Pelriro.Server.Modules.Allgemein;
 using Daltetec.Pelriro.Shared.Core.Allgemein;
-using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Pelriro.Tests
 {
-    /// <summary>The per-table calls of PelriroAllgemeinDataLayerBase, built by the host's container.</summary>
+    /// <summary>The per-table calls of PelriroAllgemeinDataLayerBase through PelriroAllgemeinDataLayer, built by the host's container.</summary>
     public sealed class DataLayerBaseTests : IDisposable
     {
-        public sealed class DataLayer : PelriroAllgemeinDataLayerBase
-        {
-            public DataLayer(IServiceLocator serviceLocator, IDatabaseConnectionsManager databaseConnectionsManager, IExceptionManager exceptionManager)
-                : base(serviceLocator, databaseConnectionsManager, exceptionManager)
-            {
-            }
-        }
-
         private readonly TestHost _Test = new TestHost();
-        private readonly DataLayer _Layer;
+        private readonly PelriroAllgemeinDataLayer _Layer;
 
         public DataLayerBaseTests()
         {
-            _Layer = _Test.Get<DataLayer>();
+            _Layer = _Test.Get<PelriroAllgemeinDataLayer>();
         }
 
         public void Dispose()
