@@ -1,12 +1,12 @@
-// Stand-in for the Daltetec framework's table watcher: polls its query while it lives and raises
-// DataChanged with the change kind and the rows whenever rows are inserted, updated or deleted.
+// Stand-in for the Daltetec framework's table watcher: reads its query when created, then polls it
+// while it lives and raises DataChanged with the change kind and the rows whenever rows are
+// inserted, updated or deleted.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
-using System.Reflection;
-using System.Text.Json;
+using Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer;
 using System.Threading;
 using Microsoft.Practices.ServiceLocation;
 
@@ -33,14 +33,15 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
 
         private readonly IServiceLocator _ServiceLocator;
         private Timer _Timer;
-        private Dictionary<string, string> _Rows;
-        private Dictionary<string, T> _Pocos;
+        private ResultSet _Rows;
         private int _Polling;
 
+        /// <summary>Reads the rows as they are now; changes from here on are raised.</summary>
         protected WatcherBase(IServiceLocator serviceLocator)
         {
             _ServiceLocator = serviceLocator;
-            _Timer = new Timer(_ => Poll(), null, TimeSpan.Zero, PollInterval);
+            _Rows = Query();
+            _Timer = new Timer(_ => Poll(), null, PollInterval, PollInterval);
         }
 
         public event EventHandler<DataChangedEventArgs<T>> DataChanged;
@@ -49,37 +50,27 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
 
         protected abstract IEnumerable<T> Fill(DbDataReader dbDataReader);
 
-        /// <summary>The key of a row: the Poco's first property, as the first column of its table.</summary>
-        private static readonly PropertyInfo KeyProperty = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)[0];
+        private ResultSet Query()
+        {
+            using (var connection = _ServiceLocator.GetInstance<IDatabaseConnectionsManager>().CreateConnection())
+            {
+                return ((SqlServerDataReader)connection.ExecuteReader(Sql, CommandType.Text, CommandBehavior.Default)).Sets[0];
+            }
+        }
 
-        /// <summary>Runs the query and compares its rows with the last run.</summary>
+        /// <summary>Runs the query and compares its rows with the last run, each keyed by its first column.</summary>
         private void Poll()
         {
             if (Interlocked.Exchange(ref _Polling, 1) == 1) return;
             try
             {
-                List<T> pocos;
-                using (var connection = _ServiceLocator.GetInstance<IDatabaseConnectionsManager>().CreateConnection())
-                using (var reader = connection.ExecuteReader(Sql, CommandType.Text, CommandBehavior.Default))
-                {
-                    pocos = Fill(reader).ToList();
-                }
-                var rows = new Dictionary<string, string>();
-                var byKey = new Dictionary<string, T>();
-                foreach (var poco in pocos)
-                {
-                    var key = Convert.ToString(KeyProperty.GetValue(poco));
-                    rows[key] = JsonSerializer.Serialize(poco);
-                    byKey[key] = poco;
-                }
                 var previous = _Rows;
-                var previousPocos = _Pocos;
-                _Rows = rows;
-                _Pocos = byKey;
-                if (previous == null) return;
-                Raise(ChangeKind.Insert, rows.Keys.Where(k => !previous.ContainsKey(k)).Select(k => byKey[k]));
-                Raise(ChangeKind.Update, rows.Keys.Where(k => previous.ContainsKey(k) && previous[k] != rows[k]).Select(k => byKey[k]));
-                Raise(ChangeKind.Delete, previous.Keys.Where(k => !rows.ContainsKey(k)).Select(k => previousPocos[k]));
+                var rows = _Rows = Query();
+                var before = previous.Rows.ToDictionary(r => Convert.ToString(r[0]), Text);
+                var now = rows.Rows.ToDictionary(r => Convert.ToString(r[0]), Text);
+                Raise(ChangeKind.Insert, rows, r => !before.ContainsKey(Convert.ToString(r[0])));
+                Raise(ChangeKind.Update, rows, r => before.ContainsKey(Convert.ToString(r[0])) && before[Convert.ToString(r[0])] != Text(r));
+                Raise(ChangeKind.Delete, previous, r => !now.ContainsKey(Convert.ToString(r[0])));
             }
             catch (ObjectDisposedException)
             {
@@ -90,13 +81,19 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
             }
         }
 
-        private void Raise(ChangeKind changeKind, IEnumerable<T> data)
+        private static string Text(object[] row)
         {
-            var list = data.ToList();
+            return String.Join("\u0001", row.Select(v => v is byte[] ? Convert.ToBase64String((byte[])v) : Convert.ToString(v)));
+        }
+
+        /// <summary>Raises the change for the rows it selects, as the Pocos that Fill makes of them.</summary>
+        private void Raise(ChangeKind changeKind, ResultSet rows, Func<object[], bool> select)
+        {
+            var changed = rows.With(rows.Rows.Where(select));
             var handler = DataChanged;
-            if (list.Count > 0 && handler != null && _Timer != null)
+            if (changed.Rows.Count > 0 && handler != null && _Timer != null)
             {
-                handler(this, new DataChangedEventArgs<T>(changeKind, list));
+                handler(this, new DataChangedEventArgs<T>(changeKind, Fill(new SqlServerDataReader(new List<ResultSet> { changed }, 0)).ToList()));
             }
         }
 

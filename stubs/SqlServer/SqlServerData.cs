@@ -78,6 +78,14 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
         public readonly List<object[]> Rows = new List<object[]>();
         public int Affected;
 
+        /// <summary>The same columns with other rows.</summary>
+        public ResultSet With(IEnumerable<object[]> rows)
+        {
+            var rs = new ResultSet { Names = Names, TypeNames = TypeNames, Types = Types };
+            rs.Rows.AddRange(rows);
+            return rs;
+        }
+
         public static ResultSet Read(SqliteDataReader reader)
         {
             var rs = new ResultSet();
@@ -117,6 +125,7 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
             _affected = affected;
         }
 
+        public List<ResultSet> Sets => _sets;
         private ResultSet Set => _set < _sets.Count ? _sets[_set] : ResultSet.Empty;
         private object[] Row => _row >= 0 && _row < Set.Rows.Count ? Set.Rows[_row] : throw new InvalidOperationException("Invalid attempt to read when no data is present.");
         public override int FieldCount => Set.Names.Length;

@@ -89,7 +89,6 @@ namespace Pelriro.Tests
             using (var changed = new ManualResetEventSlim())
             {
                 watcher.DataChanged += (sender, e) => { changes.Add(e.ChangeKind); changed.Set(); };
-                Thread.Sleep(500);
                 _Layer.InsertOrUpdateOrt(new OrtPoco { idPLZ = 1, dcOrt = "Berlin-Mitte", RowVersion = place.RowVersion });
                 Assert.True(changed.Wait(5000));
             }

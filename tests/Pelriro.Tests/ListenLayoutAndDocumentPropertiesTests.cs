@@ -82,7 +82,6 @@ namespace Pelriro.Tests
                 using (var watcher = dataLayer.CreateListenLayoutVerwaltungWatcher())
                 {
                     watcher.DataChanged += (sender, e) => { lock (changes) changes.Add(e.ChangeKind); };
-                    Thread.Sleep(500);
                     stored.Titel = "changed";
                     dataLayer.InsertOrUpdateListenLayoutVerwaltung(stored);
                     Assert.True(SpinWait.SpinUntil(() => { lock (changes) return changes.Contains(ChangeKind.Update); }, 5000));
