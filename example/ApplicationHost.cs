@@ -32,7 +32,7 @@ namespace Pelriro.Host
 
     /// <summary>
     /// Does the application server's part: builds the container with the framework services, opens
-    /// the database (created from the schema when new), loads the modules in dependency order and
+    /// the database (created from the schema when new), loads the modules in dependency order (those on demand that serve no contract when asked for) and
     /// serves calls on their service contracts.
     /// </summary>
     public sealed class ApplicationHost : IDisposable
@@ -55,15 +55,19 @@ namespace Pelriro.Host
             Container.RegisterType<IExceptionManager, ExceptionManager>(ContainerExtensions.LifetimePolicy.Singleton);
             Container.RegisterType<IDatabaseConnectionsManager, DatabaseConnectionsManager>(ContainerExtensions.LifetimePolicy.Singleton);
             Container.RegisterInstance(typeof(IPrincipalCmc), new SessionPrincipalCmc { CurrentPrincipal = new SessionPrincipal(settings.UserId, settings.UserName), Connections = Container.GetInstance<IDatabaseConnectionsManager>() }, null);
+            Container.RegisterType<IAccessControlCmc, SessionAccessControlCmc>(ContainerExtensions.LifetimePolicy.Singleton);
             Container.Register(typeof(ServerOperationModeChangedEvent), typeof(ServerOperationModeChangedEvent), ContainerExtensions.LifetimePolicy.Singleton, null);
             Container.Register(typeof(LogOnValidationEvent), typeof(LogOnValidationEvent), ContainerExtensions.LifetimePolicy.Singleton, null);
             Container.RegisterInstance(typeof(ITopicBasedClientManager), Sessions = new TopicBasedClientManager(), null);
             Container.RegisterInstance(typeof(INavigationContextProvider), new NavigationContextProvider { Context = new NavigationContext { ContextId = settings.CompanyId.ToGuid() } }, null);
             Container.RegisterInstance(typeof(PelriroSettings), new PelriroSettings { TransactionDataPath = settings.TransactionDataPath }, null);
             Container.RegisterInstance(typeof(VersionPoco), DatabaseVersion(), "Daltetec.Framework.Server.Core.DataAccess.DefaultDatabase");
-            foreach (var module in ModulesInDependencyOrder())
+            var modules = ModulesInDependencyOrder();
+            var moduleManager = new ModuleManager(Container, modules);
+            Container.RegisterInstance(typeof(IModuleManager), moduleManager, null);
+            foreach (var module in modules.Where(m => !m.GetCustomAttribute<ModuleAttribute>().OnDemand || m.IsDefined(typeof(ModuleServiceContractAttribute))))
             {
-                ((IModule)Container.GetInstance(module)).Initialize();
+                moduleManager.LoadModule(module.GetCustomAttribute<ModuleAttribute>().ModuleName);
             }
             foreach (var instance in Container.Instances.OfType<IContainerInitialized>())
             {

@@ -1295,6 +1295,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                                // node without a template gets NULL here. That is why DokV_Key and
                                // dlNotifyOnAction are read as nullable ints.
                                aktenstrukturPoco.DI_DocInfo = dbDataReader.GetString("DI_DocInfo");
+                               aktenstrukturPoco.DI_NichtVortragbar = dbDataReader.GetNullableInt16("DI_NichtVortragbar");
                                aktenstrukturPoco.DokV_PropString = dbDataReader.GetString("DokV_PropString");
                                aktenstrukturPoco.DokV_Key = dbDataReader.GetNullableInt32("DokV_Key");
                                aktenstrukturPoco.dlNotifyOnAction = dbDataReader.GetNullableInt32("dlNotifyOnAction");

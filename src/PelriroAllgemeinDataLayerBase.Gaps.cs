@@ -1525,7 +1525,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return new STMBKtoZusatzPoco
             {
                 BKZ_Id = dbDataReader.GetInt32("BKZ_Id"),
-                BKZ_Bk_Id = dbDataReader.GetNullableInt32("BKZ_Bk_Id"),
+                BKZ_Bk_Id = dbDataReader.GetInt32("BKZ_Bk_Id"),
                 BKZ_ScheckNr = dbDataReader.GetNullableInt32("BKZ_ScheckNr"),
                 BKZ_UeberwNr = dbDataReader.GetNullableInt32("BKZ_UeberwNr"),
                 BKZ_LastschNr = dbDataReader.GetNullableInt32("BKZ_LastschNr"),
@@ -1575,7 +1575,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             if (template == null || template.ValidProperties == null) return CreateNewSTM_BKtoZusatzPoco(dbDataReader);
             var poco = new STMBKtoZusatzPoco();
             if (template.GetIsValidFast("BKZ_Id")) poco.BKZ_Id = dbDataReader.GetInt32("BKZ_Id");
-            if (template.GetIsValidFast("BKZ_Bk_Id")) poco.BKZ_Bk_Id = dbDataReader.GetNullableInt32("BKZ_Bk_Id");
+            if (template.GetIsValidFast("BKZ_Bk_Id")) poco.BKZ_Bk_Id = dbDataReader.GetInt32("BKZ_Bk_Id");
             if (template.GetIsValidFast("BKZ_ScheckNr")) poco.BKZ_ScheckNr = dbDataReader.GetNullableInt32("BKZ_ScheckNr");
             if (template.GetIsValidFast("BKZ_UeberwNr")) poco.BKZ_UeberwNr = dbDataReader.GetNullableInt32("BKZ_UeberwNr");
             if (template.GetIsValidFast("BKZ_LastschNr")) poco.BKZ_LastschNr = dbDataReader.GetNullableInt32("BKZ_LastschNr");

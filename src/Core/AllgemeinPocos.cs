@@ -52,6 +52,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Guid? ReleaseId { get; set { field = value; SetValid(); } }
         public Int32? AS_LinkSourceId { get; set { field = value; SetValid(); } }
         public String DI_DocInfo { get; set; }
+        public Int16? DI_NichtVortragbar { get; set; }
         public String DokV_PropString { get; set; }
         public Int32? DokV_Key { get; set; }
         public Int32? dlNotifyOnAction { get; set; }
@@ -710,7 +711,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
     public class STMBKtoZusatzPoco : PocoBase
     {
         public Int32 BKZ_Id { get; set { field = value; SetValid(); } }
-        public Int32? BKZ_Bk_Id { get; set { field = value; SetValid(); } }
+        public Int32 BKZ_Bk_Id { get; set { field = value; SetValid(); } }
         public Int32? BKZ_ScheckNr { get; set { field = value; SetValid(); } }
         public Int32? BKZ_UeberwNr { get; set { field = value; SetValid(); } }
         public Int32? BKZ_LastschNr { get; set { field = value; SetValid(); } }

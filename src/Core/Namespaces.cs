@@ -105,3 +105,4 @@ namespace Microsoft.Practices.Composite.Events { }
 namespace Microsoft.Practices.Composite.Presentation.Events { }
 namespace Daltetec.Pelriro.Shared.Core.Allgemein.DokumentEigenschaften { }
 namespace Daltetec.Framework.Server.Core.Infrastructure.CallContext { }
+namespace Daltetec.Framework.Shared.Core.BusinessEntities.Navigation { }

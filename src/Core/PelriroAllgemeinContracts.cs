@@ -58,6 +58,9 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
     public interface IPelriroService
     {
         string GetTransactionDataPath();
+
+        /// <summary>The company's document structure of the year: a root above the file-structure nodes of its files.</summary>
+        DocumentPoco GetDocumentStructure(Guid companyPsId, int year);
     }
 
     /// <summary>The current company's general data, through the general service of the session.</summary>

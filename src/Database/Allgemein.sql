@@ -182,7 +182,7 @@ CREATE TABLE [dbo].[Dokumentvorlagen] (
 )
 GO
 CREATE TABLE [dbo].[FiBuWirtschaftsjahr] (
-    [BWJId] int NOT NULL,
+    [BWJId] int IDENTITY(1, 1) NOT NULL,
     [Ps_Id] int NULL,
     [WJ_Id] int NULL,
     [StSchl_Id_VSt] int NULL,
@@ -302,7 +302,7 @@ CREATE TABLE [dbo].[Person_Bankkonto] (
     [Ps_Id] int NOT NULL DEFAULT (0),
     [Bk_Id] int NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
-    PRIMARY KEY ([Zt_Id])
+    PRIMARY KEY ([Bk_Id], [Ps_Id], [Zt_Id])
 )
 GO
 CREATE TABLE [dbo].[Person_Wirtschaftsjahr] (
@@ -470,7 +470,7 @@ CREATE TABLE [dbo].[Religion] (
 GO
 CREATE TABLE [dbo].[STM_BKtoZusatz] (
     [BKZ_Id] int NOT NULL,
-    [BKZ_Bk_Id] int NULL,
+    [BKZ_Bk_Id] int NOT NULL,
     [BKZ_ScheckNr] int NULL,
     [BKZ_UeberwNr] int NULL,
     [BKZ_LastschNr] int NULL,
@@ -797,7 +797,7 @@ CREATE TABLE [dbo].[Person_Kommunikation] (
     [Ps_Kom_KanzleiIntern] smallint NULL,
     [dlSteuerbereich] int NULL,
     [RowVersion] rowversion NOT NULL,
-    PRIMARY KEY ([Km_Id])
+    PRIMARY KEY ([Km_Id], [Ps_Id], [Zt_Id])
 )
 GO
 CREATE TABLE [dbo].[KuLief_Zeit] (

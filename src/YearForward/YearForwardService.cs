@@ -368,7 +368,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
 
                             // The new id is assigned before the insert so that the parent map can
                             // be filled in now.
-                            newPoco.AS_Id = (int)_PelriroAllgemeinDataLayer.GetLookupIdAktenstruktur(connection).Value;
+                            newPoco.AS_Id = (int)_PelriroAllgemeinDataLayer.GetLookupIdAktenstruktur(connection, false).Value;
                             newPoco.Zt_Id = targetZeitraum.Zt_Id;
 
                             // Add throws on a duplicate old id, which can happen if the same node
@@ -489,7 +489,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
 
         private ZeitraumPoco CreateNewZeitraum(IDatabaseConnection connection, DateTime from, DateTime to)
         {
-            int lookupId = _PelriroAllgemeinDataLayer.GetLookupIdZeitraum(connection).Value;
+            int lookupId = _PelriroAllgemeinDataLayer.GetLookupIdZeitraum(connection, false).Value;
             var targetZeitraum = new ZeitraumPoco()
             {
                 Zt_Von = from,
@@ -659,7 +659,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
             Dictionary<int, int> tempIds = new Dictionary<int, int>();
             foreach (BankkontoPoco bankkonto in _PelriroAllgemeinDataLayer.GetAllBankkontoByPsIdAndZtId(connection, psId, zeitIdSource))
             {
-                int newBankkntoID = (int)_PelriroAllgemeinDataLayer.GetLookupIdBankkonto(connection).Value;
+                int newBankkntoID = (int)_PelriroAllgemeinDataLayer.GetLookupIdBankkonto(connection, false).Value;
                 tempIds.Add(bankkonto.Bk_Id, newBankkntoID);
                 bankkonto.Bk_Id = newBankkntoID;
                 _PelriroAllgemeinDataLayer.InsertOrUpdateBankkonto(connection, bankkonto);
@@ -677,7 +677,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
 
             foreach (STMBKtoZusatzPoco stmBkto in _PelriroAllgemeinDataLayer.GetAllBankkontoZusatzByPsIdAndZtId(connection, psId, zeitIdSource))
             {
-                int lookupId = _PelriroAllgemeinDataLayer.GetLookupIdSTMBKtoZusatz(connection).Value;
+                int lookupId = _PelriroAllgemeinDataLayer.GetLookupIdSTMBKtoZusatz(connection, false).Value;
                 // Throws KeyNotFoundException if the extra data points to an account that was not
                 // copied above, which aborts the transaction.
                 int retValue = tempIds[stmBkto.BKZ_Bk_Id];
@@ -772,7 +772,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
             targetWjPoco.WJ_Mitarbeiter = currentUserId;
             // The new row gets its id from the lookup before the insert, together with a freshly
             // created period of its own.
-            targetWjPoco.WJ_Id = _PelriroAllgemeinDataLayer.GetLookupIdPersonWirtschaftsjahr(connection).Value;
+            targetWjPoco.WJ_Id = _PelriroAllgemeinDataLayer.GetLookupIdPersonWirtschaftsjahr(connection, false).Value;
             targetWjPoco.Zt_Id = CreateNewZeitraum(connection, zeitraumVon, zeitraumBis).Zt_Id;
 
             targetWjPoco = _PelriroAllgemeinDataLayer.InsertOrUpdatePersonWirtschaftsjahr(connection, targetWjPoco);

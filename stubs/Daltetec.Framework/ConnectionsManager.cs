@@ -1,5 +1,5 @@
 // Stand-in for the Daltetec framework's connection manager: opens connections on the SQL Server
-// stand-in, on the database file the host's setting names.
+// stand-in, on the database file the host's setting names; runs work within one transaction.
 using System;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer;
 
@@ -14,6 +14,7 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
     public interface IDatabaseConnectionsManager
     {
         IDatabaseConnection CreateConnection();
+        T ProcessWithinTransaction<T>(Func<IDatabaseConnection, T> work);
     }
 
     public class DatabaseConnectionsManager : IDatabaseConnectionsManager
@@ -28,6 +29,26 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
         IDatabaseConnection IDatabaseConnectionsManager.CreateConnection()
         {
             return new SqlServerConnection(_Settings.DatabaseFile);
+        }
+
+        /// <summary>Commits what the work wrote when it returns; rolls it back when it throws.</summary>
+        public T ProcessWithinTransaction<T>(Func<IDatabaseConnection, T> work)
+        {
+            using (var connection = new SqlServerConnection(_Settings.DatabaseFile))
+            {
+                connection.BeginTransaction();
+                try
+                {
+                    var result = work(connection);
+                    connection.Commit();
+                    return result;
+                }
+                catch
+                {
+                    connection.Rollback();
+                    throw;
+                }
+            }
         }
     }
 }

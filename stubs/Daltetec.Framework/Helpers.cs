@@ -20,14 +20,20 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
         {
             return String.IsNullOrEmpty(value);
         }
+
+        public static bool ToBool(this IConvertible value)
+        {
+            return value != null && Convert.ToBoolean(value);
+        }
     }
 
     public static class LoggingHelper
     {
         public static ILoggerFacade Logger { get; set; }
 
-        public static void Write(TraceEventType type, string message)
+        public static void Write(TraceEventType type, string message, params object[] args)
         {
+            if (args.Length > 0) message = String.Format(message, args);
             var category = type <= TraceEventType.Error ? Category.Exception : type == TraceEventType.Warning ? Category.Warn : type == TraceEventType.Information ? Category.Info : Category.Debug;
             Logger?.Log(message, category, type <= TraceEventType.Warning ? Priority.High : Priority.Low);
         }

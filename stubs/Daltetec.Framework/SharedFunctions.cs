@@ -1,6 +1,7 @@
 // Stand-in for the Daltetec framework's small sequence helpers, in System.Linq where the data layers see them.
 using System;
 using System.Collections.Generic;
+using Daltetec.Framework.Shared.Core.BasicServices;
 using Daltetec.Framework.Shared.Core.BusinessEntities;
 
 namespace System.Linq
@@ -9,6 +10,11 @@ namespace System.Linq
     {
         /// <summary>A single item as a sequence of one.</summary>
         public static IEnumerable<T> AsEnumerable<T>(this T item) where T : PocoBase
+        {
+            yield return item;
+        }
+
+        public static IEnumerable<ErrorInfo> AsEnumerable(this ErrorInfo item)
         {
             yield return item;
         }

@@ -12,7 +12,7 @@ using Microsoft.Practices.ServiceLocation;
 
 namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
 {
-    public enum ChangeKind { Insert, Update, Delete }
+    public enum ChangeKind { Insert, Update, Delete, Created = Insert, Changed = Update }
 
     public class DataChangedEventArgs<T> : EventArgs
     {

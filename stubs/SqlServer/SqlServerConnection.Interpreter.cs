@@ -1,5 +1,5 @@
 // Stand-in for SQL Server running on SQLite: the T-SQL interpreter. Control flow, variables, table
-// variables, OUTPUT, MERGE, stored procedures and scalar functions are run here; every plain statement
+// variables, OUTPUT, MERGE, AFTER triggers, stored procedures and scalar functions are run here; every plain statement
 // is rewritten into SQLite syntax (Rw) and run with the T-SQL variables bound as parameters.
 using System;
 using System.Collections.Concurrent;
@@ -24,6 +24,7 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
         private readonly HashSet<string> _functions = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, List<(string Name, string Type)>> _columns = new Dictionary<string, List<(string, string)>>(StringComparer.OrdinalIgnoreCase);
         private int _tempCount;
+        private bool _inTrigger;
 
         /// <summary>The variables, table variables and results of one batch, procedure or function call.</summary>
         private sealed class Scope
@@ -298,7 +299,8 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
             if (insert && n < t.Count && t[n].IsSym("(")) t = Unqualify(t, n + 1, TSql.Match(t, n), false);
             int set = update ? TSql.FindTop(t, n, t.Count, "SET") : -1, end = update ? TSql.FindTop(t, set + 1, t.Count, "WHERE", "FROM", "OPTION") : -1;
             if (update) t = Unqualify(t, set + 1, end < 0 ? t.Count : end, true);
-            if (output == null) { Count(sc, Query(Rw(t, sc), sc).Affected); return; }
+            var triggers = Triggers(target, t[0].Text);
+            if (output == null && triggers.Count == 0) { Count(sc, Query(Rw(t, sc), sc).Affected); return; }
             var cols = Columns(target, sc, out var table);
             Capture(cols);
             int where = TSql.FindTop(t, n, t.Count, "WHERE");
@@ -307,7 +309,33 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
             var keys = insert ? string.Join(", ", rs.Rows.Select(r => r[0])) : "SELECT __k FROM temp.__ss_del";
             if (insert || update) Exec($"INSERT INTO temp.__ss_ins SELECT rowid, * FROM {table} WHERE rowid IN ({keys})");
             Count(sc, insert ? rs.Rows.Count : rs.Affected);
-            Output(output.Value, cols, sc);
+            if (output != null) Output(output.Value, cols, sc);
+            Fire(triggers);
+        }
+
+        /// <summary>The schema's AFTER triggers of a table for the statement (MERGE: any event), parsed.</summary>
+        private List<List<Stmt>> Triggers(List<Token> target, string statement)
+        {
+            var last = target[target.Count - 1];
+            if (last.Kind == TokenKind.Variable || _inTrigger) return new List<List<Stmt>>();
+            return Query("SELECT definition FROM dbo.__ss_catalog WHERE kind = 'TR' AND parent = " + Quote(last.Name), new Scope()).Rows
+                .Select(r => TSql.Tokenize((string)r[0]))
+                .Where(d => statement.Equals("MERGE", StringComparison.OrdinalIgnoreCase) || TSql.Range(d, 0, TSql.FindTop(d, 1, d.Count, "AS")).Any(k => k.Is(statement)))
+                .Select(d => TSqlParser.ParseBatch(TSql.Range(d, TSql.FindTop(d, 1, d.Count, "AS") + 1, d.Count))).ToList();
+        }
+
+        /// <summary>Runs triggers on the captured rows as inserted and deleted; they do not fire themselves again.</summary>
+        private void Fire(List<List<Stmt>> triggers)
+        {
+            if (triggers.Count == 0) return;
+            Exec("DROP TABLE IF EXISTS temp.inserted; DROP TABLE IF EXISTS temp.deleted; " +
+                 "CREATE TEMP TABLE inserted AS SELECT * FROM temp.__ss_ins; CREATE TEMP TABLE deleted AS SELECT * FROM temp.__ss_del");
+            _inTrigger = true;
+            try
+            {
+                foreach (var body in triggers) Run(body, new Scope());
+            }
+            finally { _inTrigger = false; }
         }
 
         /// <summary>
@@ -373,6 +401,7 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
             }
             Count(sc, affected);
             if (output != null) Output(output.Value, cols, sc);
+            Fire(Triggers(target, "MERGE"));
         }
 
         /// <summary>Removes OUTPUT exprs [INTO target [(cols)]] from the statement and returns it.</summary>
