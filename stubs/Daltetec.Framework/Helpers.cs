@@ -1,6 +1,7 @@
 // Stand-in for the Daltetec framework's small helpers: value comparisons, the logging helper,
 // which writes to the logger the host sets, and a reader on text with parameters.
 using System;
+using System.Threading;
 using System.Data;
 using System.Data.Common;
 using System.Diagnostics;
@@ -29,7 +30,10 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
 
     public static class LoggingHelper
     {
-        public static ILoggerFacade Logger { get; set; }
+        private static readonly AsyncLocal<ILoggerFacade> _Logger = new AsyncLocal<ILoggerFacade>();
+
+        /// <summary>The logger of the host that set it, for the calls that flow from there.</summary>
+        public static ILoggerFacade Logger { get { return _Logger.Value; } set { _Logger.Value = value; } }
 
         public static void Write(TraceEventType type, string message, params object[] args)
         {

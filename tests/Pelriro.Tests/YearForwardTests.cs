@@ -11,14 +11,10 @@ using Xunit;
 namespace Pelriro.Tests
 {
     /// <summary>Alone: the warning goes to LoggingHelper's one logger, which the last host built sets.</summary>
-    [CollectionDefinition(nameof(YearForwardTests), DisableParallelization = true)]
-    public class YearForwardCollection { }
-
     /// <summary>
     /// Year forward of company person 1 (client data 10, contact person 2 with client data 20, file 5)
     /// from 2024 into 2025, through the loaded module.
     /// </summary>
-    [Collection(nameof(YearForwardTests))]
     public sealed class YearForwardTests : IDisposable
     {
         private const string Topic = "Daltetec.Pelriro.Shared.Core.Allgemein.YearForward";
