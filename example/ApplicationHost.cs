@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.ServiceModel;
 using System.Text.Json;
+using Daltetec.Framework.Server.Core.AccessControl;
+using Daltetec.Framework.Server.Core.DataAccess;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer;
 using Daltetec.Framework.Shared.Core.AccessControl;
@@ -27,6 +29,7 @@ namespace Pelriro.Host
         public int UserId { get; set; } = 1;
         public string UserName { get; set; } = "admin";
         public int CompanyId { get; set; } = 1;
+        public bool CmcCache { get; set; }
         public string TransactionDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "Pelriro", "Bewegungsdaten");
     }
 
@@ -54,6 +57,9 @@ namespace Pelriro.Host
             Container.RegisterInstance(typeof(DatabaseSettings), new DatabaseSettings { DatabaseFile = settings.DatabaseFile }, null);
             Container.RegisterType<IExceptionManager, ExceptionManager>(ContainerExtensions.LifetimePolicy.Singleton);
             Container.RegisterType<IDatabaseConnectionsManager, DatabaseConnectionsManager>(ContainerExtensions.LifetimePolicy.Singleton);
+            Container.RegisterType<ITransactionManager<IDatabaseConnection>, TransactionManager>(ContainerExtensions.LifetimePolicy.Singleton);
+            Container.RegisterType<IPrincipalDataLayer, PrincipalDataLayer>(ContainerExtensions.LifetimePolicy.Singleton);
+            Container.RegisterInstance(typeof(ICmcCacheManager), CmcCache = new CmcCacheManager { IsEnabled = settings.CmcCache }, null);
             Container.RegisterInstance(typeof(IPrincipalCmc), new SessionPrincipalCmc { CurrentPrincipal = new SessionPrincipal(settings.UserId, settings.UserName), Connections = Container.GetInstance<IDatabaseConnectionsManager>() }, null);
             Container.Register(typeof(ServerOperationModeChangedEvent), typeof(ServerOperationModeChangedEvent), ContainerExtensions.LifetimePolicy.Singleton, null);
             Container.Register(typeof(LogOnValidationEvent), typeof(LogOnValidationEvent), ContainerExtensions.LifetimePolicy.Singleton, null);
@@ -85,6 +91,9 @@ namespace Pelriro.Host
         }
 
         public ServiceContainer Container { get; private set; }
+
+        /// <summary>The host's switch for the Cmc caches.</summary>
+        public CmcCacheManager CmcCache { get; private set; }
 
         /// <summary>The sessions logged on, as TopicBasedPublishSubscribeModule keeps them.</summary>
         public TopicBasedClientManager Sessions { get; private set; }
@@ -142,12 +151,17 @@ namespace Pelriro.Host
 
         /// <summary>
         /// Serves one call as the WCF endpoint would: "contract method [JSON arguments]"; gives the
-        /// result as JSON, or the fault. "logon user [pc]" logs a session on.
+        /// result as JSON, or the fault. "logon user [pc]" logs a session on; "cache on|off" switches the Cmc caches.
         /// </summary>
         public string Call(string line)
         {
             var parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length < 2) return "fault: expected <contract> <method> <JSON array of arguments>";
+            if (parts[0] == "cache")
+            {
+                CmcCache.IsEnabled = parts[1] == "on";
+                return "ok";
+            }
             if (parts[0] == "logon")
             {
                 try
@@ -170,8 +184,8 @@ namespace Pelriro.Host
                 var values = method.GetParameters().Select((p, i) => arguments[i].Deserialize(p.ParameterType)).ToArray();
                 var result = method.Invoke(Container.GetInstance(contract), values);
                 if (method.ReturnType == typeof(void)) return "ok";
-                var stream = result as Stream;
-                return stream != null ? new StreamReader(stream).ReadToEnd() : JsonSerializer.Serialize(result, method.ReturnType);
+                if (!(result is Stream)) return JsonSerializer.Serialize(result, method.ReturnType);
+                using (var reader = new StreamReader((Stream)result)) return reader.ReadToEnd();
             }
             catch (Exception e)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Daltetec.Framework.Shared.Core.BusinessEntities;
 
 namespace Daltetec.Pelriro.Shared.Core.Allgemein
@@ -141,6 +142,10 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public String dcBriefanrede { get; set { field = value; SetValid(); } }
         public String dcAdressanrede { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public BankAdressePoco HausAddresse { get; set; }
+        public BankAdressePoco PostAddresse { get; set; }
+        public List<BankKommunikationPoco> BankKommunikations { get; set; }
+        public List<BankAnsprechpartnerPoco> BankAnsprechpartners { get; set; }
     }
 
     public class BankkontoMandatPoco : PocoBase
@@ -333,6 +338,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 flBankkonto { get; set { field = value; SetValid(); } }
         public Int32 flFinanzamt { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public BankkontoPoco Bankkonto { get; set; }
     }
 
     public class FinanzamtBezirkPoco : PocoBase
@@ -368,6 +374,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 flBankkonto { get; set { field = value; SetValid(); } }
         public Int32 flGemeinde { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public BankkontoPoco Bankkonto { get; set; }
     }
 
     public class GemeindeHebesatzPoco : PocoBase
@@ -570,6 +577,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public Int32 Ps_Id { get; set { field = value; SetValid(); } }
         public Int32 Bk_Id { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }
+        public BankkontoPoco Bankkonto { get; set; }
     }
 
     public class PersonPoco : PocoBase

@@ -105,3 +105,12 @@ namespace Microsoft.Practices.Composite.Events { }
 namespace Microsoft.Practices.Composite.Presentation.Events { }
 namespace Daltetec.Pelriro.Shared.Core.Allgemein.DokumentEigenschaften { }
 namespace Daltetec.Framework.Server.Core.Infrastructure.CallContext { }
+namespace AO.DataAccess { }
+namespace Daltetec.Framework.Server.Core.DataLayerInterfaces.DataAccess.Entities.Allgemein { }
+namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.DataAccess { }
+namespace Daltetec.Pelriro.Server.Core.Allgemein { }
+namespace Daltetec.Pelriro.Server.Core.DataLayerInterfaces.Allgemein { }
+namespace Daltetec.Pelriro.Server.Core.DataLayerInterfaces.DataAccess.Entities.Allgemein { }
+namespace Daltetec.Pelriro.Server.Core.DataLayerInterfaces.Zmvh { }
+namespace Daltetec.Pelriro.Shared.Core.Allgemein.Mandant { }
+namespace Daltetec.Pelriro.Shared.Core.Zmvh { }

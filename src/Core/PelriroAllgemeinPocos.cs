@@ -84,6 +84,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
         public AnredePoco Anrede { get; set; }
         public List<PersonKommunikationPoco> PersonKommunikations { get; set; }
         public bool IsStandartAnsprechspartner { get; set; }
+        public Guid UniqueKey { get; set; }
     }
 
     public class VersionPoco : PocoBase

@@ -302,7 +302,7 @@ CREATE TABLE [dbo].[Person_Bankkonto] (
     [Ps_Id] int NOT NULL DEFAULT (0),
     [Bk_Id] int NOT NULL DEFAULT (0),
     [RowVersion] rowversion NOT NULL,
-    PRIMARY KEY ([Zt_Id])
+    PRIMARY KEY ([Zt_Id], [Ps_Id], [Bk_Id])
 )
 GO
 CREATE TABLE [dbo].[Person_Wirtschaftsjahr] (
@@ -831,15 +831,19 @@ CREATE TABLE [dbo].[tIARegister] (
 )
 GO
 CREATE TABLE [dbo].[tFinanzamt_Adresse] (
-    [flFinanzamt] int NOT NULL,
-    [fiAdresse] int NOT NULL,
-    PRIMARY KEY ([flFinanzamt], [fiAdresse])
+    [fiFinanzamt] int NOT NULL,
+    [diAdrTyp] int NOT NULL,
+    [fiAdresse] int NOT NULL DEFAULT (0),
+    [RowVersion] rowversion NOT NULL,
+    PRIMARY KEY ([diAdrTyp], [fiFinanzamt])
 )
 GO
 CREATE TABLE [dbo].[tGemeinde_Adresse] (
-    [flGemeinde] int NOT NULL,
-    [fiAdresse] int NOT NULL,
-    PRIMARY KEY ([flGemeinde], [fiAdresse])
+    [fiGemeinde] int NOT NULL,
+    [diAdrTyp] int NOT NULL,
+    [fiAdresse] int NOT NULL DEFAULT (0),
+    [RowVersion] rowversion NOT NULL,
+    PRIMARY KEY ([diAdrTyp], [fiGemeinde])
 )
 GO
 CREATE TABLE [dbo].[tOnlineKonto] (

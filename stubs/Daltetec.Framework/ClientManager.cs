@@ -1,6 +1,10 @@
 // Stand-in for the Daltetec framework's topic-based client manager (TopicBasedPublishSubscribeModule):
-// the sessions logged on to the host.
+// the sessions logged on to the host, and the messages published to them by topic.
+using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
+using Daltetec.Framework.Shared.Core.BasicServices.Common;
 
 namespace Daltetec.Framework.Shared.Core.BasicServices.Common
 {
@@ -9,15 +13,29 @@ namespace Daltetec.Framework.Shared.Core.BasicServices.Common
         public string UserName { get; set; }
         public string PcName { get; set; }
     }
+}
+
+namespace Daltetec.Framework.Shared.Core.BasicServices
+{
+    /// <summary>A change sent to the clients: its kind, without the rows.</summary>
+    public class ChangeInfo
+    {
+        public ChangeKind ChangeKind { get; set; }
+    }
 
     public interface ITopicBasedClientManager
     {
         List<LoggedOnUserPoco> GetLoggedOnUsers();
+
+        Task PublishAsync(string topic, List<ChangeInfo> changes);
     }
 
     public class TopicBasedClientManager : ITopicBasedClientManager
     {
         private readonly List<LoggedOnUserPoco> _Sessions = new List<LoggedOnUserPoco>();
+
+        /// <summary>Raised for every message, as the sessions subscribed to its topic receive it.</summary>
+        public event Action<string, List<ChangeInfo>> Published;
 
         public void Add(LoggedOnUserPoco session)
         {
@@ -27,6 +45,11 @@ namespace Daltetec.Framework.Shared.Core.BasicServices.Common
         public List<LoggedOnUserPoco> GetLoggedOnUsers()
         {
             lock (_Sessions) return new List<LoggedOnUserPoco>(_Sessions);
+        }
+
+        public Task PublishAsync(string topic, List<ChangeInfo> changes)
+        {
+            return Task.Run(() => Published?.Invoke(topic, changes));
         }
     }
 }

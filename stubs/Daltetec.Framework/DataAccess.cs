@@ -18,6 +18,10 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
     {
         Version GetDatabaseVersion();
 
+        void BeginTransaction();
+        void Commit();
+        void Rollback();
+
         DbParameter CreateParameter(string parameterName, DbType type, int size, byte precision, byte scale);
         DbParameter CreateParameter(string parameterName, Func<object> valueFunction, DbType type, int size, byte precision, byte scale);
         DbParameter CreateParameter(string name, Func<object> value);

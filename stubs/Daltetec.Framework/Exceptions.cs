@@ -27,7 +27,7 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
     {
         T Process<T>(Func<T> method, T onException);
         T Process<T>(Func<T> method);
-        void Process(Action action);
+        bool Process(Action action);
     }
 
     public class ExceptionManager : IExceptionManager
@@ -57,9 +57,9 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
             return Process(method, default(T));
         }
 
-        public void Process(Action action)
+        public bool Process(Action action)
         {
-            Process(() => { action(); return true; }, false);
+            return Process(() => { action(); return true; }, false);
         }
     }
 }

@@ -26,11 +26,6 @@ namespace Daltetec.Framework.Shared.Core.BasicServices
 
 namespace Daltetec.Framework.Shared.Core.BusinessEntities
 {
-    public interface IPrimaryKeyInfo<T>
-    {
-        T this[int index] { get; }
-    }
-
     public abstract class PocoBase : IFilterConditions
     {
         /// <summary>The names of the properties set so far; null while none is set.</summary>

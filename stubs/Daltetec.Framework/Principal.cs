@@ -1,10 +1,14 @@
 // Stand-in for the Daltetec framework's principal Cmc: the user of the current session, which the
 // host sets; its primary key is the employee id.
 using System.Security.Principal;
-using Daltetec.Framework.Shared.Core.BusinessEntities;
 
 namespace Daltetec.Framework.Shared.Core.AccessControl
 {
+    public interface IPrimaryKeyInfo<T>
+    {
+        T this[int index] { get; }
+    }
+
     public partial interface IPrincipalCmc
     {
         IPrincipal CurrentPrincipal { get; }

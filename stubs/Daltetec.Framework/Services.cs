@@ -4,7 +4,7 @@ using System;
 
 namespace Daltetec.Framework.Shared.Core.SharedFunctions
 {
-    public enum ModuleServiceKind { Process, SessionHosted, Public }
+    public enum ModuleServiceKind { Process, SessionHosted, Public, Server }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class ModuleServiceContractAttribute : Attribute
