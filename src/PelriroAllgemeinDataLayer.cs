@@ -1050,7 +1050,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return new AnsprechpartnerPoco
                        {
                            Person = new PersonPoco { Ps_Id = dbDataReader.GetInt32("Person_Ps_Id")
-                                        , diGeschlecht = dbDataReader.GetInt16("diGeschlecht")
+                                        , diGeschlecht = dbDataReader.GetNullableInt16("diGeschlecht")
                                         , RowVersion = dbDataReader.GetBinary("RowVersionPerson")
                                     },
                            Personalie = new PersonaliePoco
@@ -1063,7 +1063,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                                                 , Ps_Id = dbDataReader.GetInt32("Ps_Id")
                                                 , RowVersion = dbDataReader.GetBinary("RowVersionPersonalie")
                                             },
-                            Anrede = CreateNewAnredePoco(dbDataReader),
+                            Anrede = dbDataReader.IsDBNull(dbDataReader.GetOrdinal("AN_Id")) ? null : CreateNewAnredePoco(dbDataReader),
                            PersonKommunikations = new List<PersonKommunikationPoco>(),
                        };
         }

@@ -23,7 +23,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         public PersonPoco InsertOrUpdatePerson(IDatabaseConnection connection, PersonPoco poco)
         {
-            return Merge(connection, poco.AsEnumerable(), Person_v4TableName, "Ps_Id").FirstOrDefault();
+            return Merge(connection, poco.AsEnumerable(), Person_v4TableName, Person_v4DefaulSqlColums, "Ps_Id").FirstOrDefault();
         }
 
         public void DeletePreparedPerson(IDatabaseConnection connection, IEnumerable<PersonPoco> pocos)
@@ -43,7 +43,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         public IEnumerable<PersonKommunikationPoco> InsertOrUpdatePreparedPersonKommunikation(IDatabaseConnection connection, IEnumerable<PersonKommunikationPoco> pocos)
         {
-            return Merge(connection, pocos, Person_KommunikationTableName, "Km_Id");
+            return Merge(connection, pocos, Person_KommunikationTableName, Person_KommunikationDefaulSqlColums, "Km_Id");
         }
 
         public void DeletePreparedPersonKommunikation(IDatabaseConnection connection, IEnumerable<PersonKommunikationPoco> pocos)
@@ -53,7 +53,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         public IEnumerable<PersonBankkontoPoco> InsertOrUpdatePreparedPersonBankkonto(IDatabaseConnection connection, IEnumerable<PersonBankkontoPoco> pocos)
         {
-            return Merge(connection, pocos, Person_BankkontoTableName, "Zt_Id", "Ps_Id", "Bk_Id");
+            return Merge(connection, pocos, Person_BankkontoTableName, Person_BankkontoDefaulSqlColums, "Zt_Id", "Ps_Id", "Bk_Id");
         }
 
         public void DeletePreparedPersonBankkonto(IDatabaseConnection connection, IEnumerable<PersonBankkontoPoco> pocos)
@@ -133,7 +133,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 {
                     var columns = DatabaseTableColumnInformationCreator.GetDatabaseTableColumnInformation(nameof(RechtsformPoco), m => tRechtsformTableName);
                     return ReadByTemplate(connection, template, FilterCondition(connection, template, columns, ""),
-                        ColumnsFromTemplate(template, tRechtsformDefaulSqlColums, tRechtsformTableName, Columns(typeof(RechtsformPoco)).Select(p => p.Name).ToArray()),
+                        ColumnsFromTemplate(template, tRechtsformDefaulSqlColums, tRechtsformTableName, Columns(typeof(RechtsformPoco), tRechtsformDefaulSqlColums).Select(p => p.Name).ToArray()),
                         tRechtsformTableName, (reader, t) => ReadRow<RechtsformPoco>(reader));
                 }
             }, Enumerable.Empty<RechtsformPoco>());
@@ -170,7 +170,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         public FinanzamtPoco InsertOrUpdateFinanzamt(IDatabaseConnection connection, FinanzamtPoco poco)
         {
-            return Merge(connection, poco.AsEnumerable(), tFinanzamtTableName, "IdFinanzamt").FirstOrDefault();
+            return Merge(connection, poco.AsEnumerable(), tFinanzamtTableName, tFinanzamtDefaulSqlColums, "IdFinanzamt").FirstOrDefault();
         }
 
         public void DeletePreparedFinanzamt(IDatabaseConnection connection, IEnumerable<FinanzamtPoco> pocos)
@@ -190,7 +190,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         public FinanzamtAdressePoco InsertOrUpdateFinanzamtAdresse(IDatabaseConnection connection, FinanzamtAdressePoco poco)
         {
-            return Merge(connection, poco.AsEnumerable(), tFinanzamt_AdresseTableName, "diAdrTyp", "fiFinanzamt").FirstOrDefault();
+            return Merge(connection, poco.AsEnumerable(), tFinanzamt_AdresseTableName, tFinanzamt_AdresseDefaulSqlColums, "diAdrTyp", "fiFinanzamt").FirstOrDefault();
         }
 
         public void DeletePreparedFinanzamtAdresse(IDatabaseConnection connection, IEnumerable<FinanzamtAdressePoco> pocos)
@@ -224,7 +224,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         public GemeindePoco InsertOrUpdateGemeinde(IDatabaseConnection connection, GemeindePoco poco)
         {
-            return Merge(connection, poco.AsEnumerable(), tGemeindeTableName, "IdGemeinde").FirstOrDefault();
+            return Merge(connection, poco.AsEnumerable(), tGemeindeTableName, tGemeindeDefaulSqlColums, "IdGemeinde").FirstOrDefault();
         }
 
         public void DeletePreparedGemeinde(IDatabaseConnection connection, IEnumerable<GemeindePoco> pocos)
@@ -244,7 +244,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         public GemeindeAdressePoco InsertOrUpdateGemeindeAdresse(IDatabaseConnection connection, GemeindeAdressePoco poco)
         {
-            return Merge(connection, poco.AsEnumerable(), tGemeinde_AdresseTableName, "diAdrTyp", "fiGemeinde").FirstOrDefault();
+            return Merge(connection, poco.AsEnumerable(), tGemeinde_AdresseTableName, tGemeinde_AdresseDefaulSqlColums, "diAdrTyp", "fiGemeinde").FirstOrDefault();
         }
 
         public void DeletePreparedGemeindeAdresse(IDatabaseConnection connection, IEnumerable<GemeindeAdressePoco> pocos)
@@ -263,10 +263,10 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             { typeof(Double), "float" }, { typeof(Boolean), "bit" }, { typeof(Guid), "uniqueidentifier" }, { typeof(Byte[]), "binary(8)" },
         };
 
-        /// <summary>The Poco's column properties, in the order of the table's default column list.</summary>
-        private static IEnumerable<PropertyInfo> Columns(Type pocoType)
+        /// <summary>The Poco's properties that are columns of the default column list, in its order.</summary>
+        private static IEnumerable<PropertyInfo> Columns(Type pocoType, string defaultColumns)
         {
-            return pocoType.GetProperties().Where(p => p.DeclaringType == pocoType && SqlTypes.ContainsKey(Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType));
+            return pocoType.GetProperties().Where(p => p.DeclaringType == pocoType && defaultColumns.Contains("].[" + p.Name + "]"));
         }
 
         /// <summary>A row as the Poco, each column into the property of its name.</summary>
@@ -316,9 +316,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         /// row whose row version is not newer than the Poco's and inserts a missing one, giving the row
         /// as stored; none when the row version check stops the update.
         /// </summary>
-        private static IEnumerable<T> Merge<T>(IDatabaseConnection connection, IEnumerable<T> pocos, string table, params string[] keys) where T : PocoBase, new()
+        private static IEnumerable<T> Merge<T>(IDatabaseConnection connection, IEnumerable<T> pocos, string table, string defaultColumns, params string[] keys) where T : PocoBase, new()
         {
-            var all = Columns(typeof(T)).ToList();
+            var all = Columns(typeof(T), defaultColumns).ToList();
             var result = new List<T>();
             foreach (var poco in pocos)
             {

@@ -633,8 +633,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
             });
 
             // The Kommunikation rows are written before the link rows that reference them.
-            var newKom = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedKommunikation(conn, kommunikationen);
-            var newPk = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedPersonKommunikation(conn, personKommunikationen);
+            var newKom = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedKommunikation(conn, kommunikationen).ToList();
+            var newPk = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedPersonKommunikation(conn, personKommunikationen).ToList();
 
             if (newPk.Count() > 0)
             {
@@ -682,8 +682,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
             );
 
             // The Bankkonto rows are written before the link rows that reference them.
-            var newBankkonto = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedBankkonto(conn, bankkonten);
-            var newPbk = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedPersonBankkonto(conn, personBankkonten);
+            var newBankkonto = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedBankkonto(conn, bankkonten).ToList();
+            var newPbk = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedPersonBankkonto(conn, personBankkonten).ToList();
 
             if (newPbk.Count() > 0)
             {
@@ -732,8 +732,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
             );
 
             // The Adresse rows are written before the link rows that reference them.
-            var newAdresse = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedAdresse(conn, Adressen);
-            var newPba = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedPersonAdresse(conn, personAdressen);
+            var newAdresse = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedAdresse(conn, Adressen).ToList();
+            var newPba = PelriroAllgemeinDataLayer.InsertOrUpdatePreparedPersonAdresse(conn, personAdressen).ToList();
 
             if (newPba.Count() > 0)
             {
