@@ -245,12 +245,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 		{
             finanzamt.HausAddresse = this.GetFinanzamtAdresse(conn, finanzamt.IdFinanzamt, 0);
             finanzamt.PostAddresse = this.GetFinanzamtAdresse(conn, finanzamt.IdFinanzamt, 1);
-            // Office district and state are read only from the cache with no fallback loader, so
-            // they stay unresolved when FillCache has not run for this instance.
-            finanzamt.Finanzbezirk = GetCacheValue(this._FinanzamtBezirk, finanzamt.flFinanzbezirk, null);
+            // Office district and state come from the cache; when FillCache has not run for this
+            // instance, they are read on the connection, as the other parts are.
+            finanzamt.Finanzbezirk = GetCacheValue(this._FinanzamtBezirk, finanzamt.flFinanzbezirk, () => this.PelriroAllgemeinDataLayer.GetAllFinanzamtBezirk(conn, finanzamt.flFinanzbezirk).SingleOrDefault());
             // Reads Finanzbezirk right after it is set; a null district here throws, so the
             // district lookup has to succeed first.
-            finanzamt.Bundesland = GetCacheValue(this._Bundesland, finanzamt.Finanzbezirk.flBundesland.GetValueOrDefault(), null);
+            finanzamt.Bundesland = GetCacheValue(this._Bundesland, finanzamt.Finanzbezirk.flBundesland.GetValueOrDefault(), () => this.GetBundesland(finanzamt.Finanzbezirk.flBundesland)?.Bul_Name);
 			this.InitializeKommunikations(conn, finanzamt);
 			this.InitializeAnsprechpartners(conn, finanzamt);
             this.InitializeFinanzamtBankkontos(conn, finanzamt);

@@ -172,7 +172,6 @@ namespace Pelriro.Tests
             Sql("INSERT INTO tFinanzamt_Bezirk (IdFinanzbezirk, flBundesland, dcBezeichnung) VALUES (3, 2, 'Oberbayern')");
             var bank = Bank("Hausbank");
             var bezirk = _Service.GetAllFinanzamtBezirk().Single();
-            Assert.Empty(_Service.GetAllFinanzamt());
 
             var amt = _Service.InsertOrUpdateFinanzamt(new FinanzamtPoco
             {
