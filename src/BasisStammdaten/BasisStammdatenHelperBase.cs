@@ -367,7 +367,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
             
             if (anreden.Count > 0)
             {
-                PelriroAllgemeinDataLayer.DeletePreparedAnrede(anreden);
+                PelriroAllgemeinDataLayer.DeletePreparedAnrede(conn, anreden);
             }
 
             PelriroAllgemeinDataLayer.DeletePreparedPersonalie(conn, personalien);

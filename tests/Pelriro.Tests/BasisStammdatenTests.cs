@@ -125,7 +125,9 @@ namespace Pelriro.Tests
             var kommunikation = _Service.InsertOrUpdatePersonKommunikation(new List<PersonKommunikationPoco> { new PersonKommunikationPoco { Ps_Id = 50, Zt_Id = 1, Kommunikation = Telefon("089-1") } }).Single();
             kommunikation.Kommunikation.Km_Nummer = "089-2";
             Assert.Equal("089-2", _Service.InsertOrUpdatePersonKommunikation(new List<PersonKommunikationPoco> { kommunikation }).Single().Kommunikation.Km_Nummer);
-            var kontakt = _Service.InsertOrUpdateAnsprechpartner(new List<AnsprechpartnerPoco> { Kontakt("Schulz") }).Single();
+            var schulz = Kontakt("Schulz");
+            schulz.Anrede = new AnredePoco { AN_Briefanrede = "Sehr geehrter Herr Schulz" };
+            var kontakt = _Service.InsertOrUpdateAnsprechpartner(new List<AnsprechpartnerPoco> { schulz }).Single();
             var konto = _Service.InsertOrUpdatePersonBankkonto(new List<PersonBankkontoPoco> { new PersonBankkontoPoco { Ps_Id = 50, Zt_Id = 1, Bankkonto = new BankkontoPoco { Ba_Id = 9, dcIBAN = "DE02100200300000000001" } } }).Single();
             var adresse = _Service.InsertOrUpdatePersonAdresse(new List<PersonAdressePoco> { new PersonAdressePoco { Ps_Id = 50, Zt_Id = 1, Adr_Typ = 1, Adresse = Adresse("München") } }).Single();
             Assert.Equal("DE02100200300000000001", konto.Bankkonto.dcIBAN);
@@ -136,7 +138,7 @@ namespace Pelriro.Tests
             _Service.DeleteAnsprechpartner(new List<AnsprechpartnerPoco> { kontakt });
             _Service.DeletePersonBankkonto(new List<PersonBankkontoPoco> { konto });
             _Service.DeletePersonAdresse(new List<PersonAdressePoco> { adresse });
-            foreach (var table in new[] { "Person_Kommunikation", "Kommunikation", "Personalie", "Person_Bankkonto", "Bankkonto", "Person_Adresse", "Adresse" })
+            foreach (var table in new[] { "Person_Kommunikation", "Kommunikation", "Personalie", "Anrede", "Person_Bankkonto", "Bankkonto", "Person_Adresse", "Adresse" })
                 Assert.Equal(0, Count(table));
             Assert.Equal(1, Count("Person_v4"));
         }
