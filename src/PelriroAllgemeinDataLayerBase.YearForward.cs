@@ -23,11 +23,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return GetAllWhere(connection, "Person_Kommunikation", PsIdAndZtId, CreateNewPerson_KommunikationPoco, PsIdAndZtIdParameters(connection, psId, ztId));
         }
 
-        public PersonKommunikationPoco InsertOrUpdatePersonKommunikation(IDatabaseConnection connection, PersonKommunikationPoco poco)
-        {
-            return InsertOrUpdateRow(connection, "Person_Kommunikation", poco, CreateNewPerson_KommunikationPoco, null, "Km_Id", "Ps_Id", "Zt_Id");
-        }
-
         public IEnumerable<PersonFinanzamtPoco> GetAllPersonFinanzamtByPsIdAndZtId(IDatabaseConnection connection, int psId, int ztId)
         {
             return GetAllWhere(connection, "Person_Finanzamt", PsIdAndZtId, ReadPoco<PersonFinanzamtPoco>, PsIdAndZtIdParameters(connection, psId, ztId));
@@ -68,11 +63,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         public ZerlegungPoco InsertOrUpdateZerlegung(IDatabaseConnection connection, ZerlegungPoco poco)
         {
             return InsertOrUpdateRow(connection, "Zerlegung", poco, ReadPoco<ZerlegungPoco>, null, "ZL_Id");
-        }
-
-        public int? GetLookupIdBankkonto(IDatabaseConnection connection, bool startTransaction)
-        {
-            return GetLookupId(connection, "Bankkonto", startTransaction);
         }
 
         public IEnumerable<BankkontoMandatPoco> GetAllBankkontoMandatByBk_Id(IDatabaseConnection connection, int bk_Id)

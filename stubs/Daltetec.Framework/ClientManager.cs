@@ -1,10 +1,11 @@
 // Stand-in for the Daltetec framework's topic-based client manager (TopicBasedPublishSubscribeModule):
-// the sessions logged on to the host and the changes published to them by topic.
+// the sessions logged on to the host, and the messages published to them by topic.
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
+using Daltetec.Framework.Shared.Core.BasicServices.Common;
 
 namespace Daltetec.Framework.Shared.Core.BasicServices.Common
 {
@@ -13,7 +14,10 @@ namespace Daltetec.Framework.Shared.Core.BasicServices.Common
         public string UserName { get; set; }
         public string PcName { get; set; }
     }
+}
 
+namespace Daltetec.Framework.Shared.Core.BasicServices
+{
     public class IdInfo
     {
         public IdInfo(Func<object> id) { Id = id(); }
@@ -43,6 +47,9 @@ namespace Daltetec.Framework.Shared.Core.BasicServices.Common
     {
         private readonly List<LoggedOnUserPoco> _Sessions = new List<LoggedOnUserPoco>();
 
+        /// <summary>Raised for every message, as the sessions subscribed to its topic receive it.</summary>
+        public event Action<string, List<ChangeInfo>> Published;
+
         public void Add(LoggedOnUserPoco session)
         {
             lock (_Sessions) _Sessions.Add(session);
@@ -53,12 +60,9 @@ namespace Daltetec.Framework.Shared.Core.BasicServices.Common
             lock (_Sessions) return new List<LoggedOnUserPoco>(_Sessions);
         }
 
-        /// <summary>What was sent to the sessions, by topic, in order.</summary>
-        public List<KeyValuePair<string, List<ChangeInfo>>> Published { get; } = new List<KeyValuePair<string, List<ChangeInfo>>>();
-
         public Task PublishAsync(string topic, List<ChangeInfo> changes)
         {
-            lock (Published) Published.Add(new KeyValuePair<string, List<ChangeInfo>>(topic, changes));
+            Published?.Invoke(topic, changes);
             return Task.CompletedTask;
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.ServiceModel;
@@ -20,10 +21,12 @@ namespace Pelriro.Tests
         private const string Topic = "Daltetec.Pelriro.Shared.Core.Allgemein.YearForward";
         private readonly TestHost _Test = new TestHost();
         private readonly IYearForwardService _Service;
+        private readonly List<KeyValuePair<string, List<ChangeInfo>>> _Published = new List<KeyValuePair<string, List<ChangeInfo>>>();
 
         public YearForwardTests()
         {
             _Service = _Test.Get<IYearForwardService>();
+            _Test.Host.Sessions.Published += (topic, changes) => _Published.Add(new KeyValuePair<string, List<ChangeInfo>>(topic, changes));
             var year = new DateTime(2024, 1, 1);
             Sql("INSERT INTO Person_v4 (Ps_Id) VALUES (1), (2); INSERT INTO Personalie (Pl_Id, Ps_Id) VALUES (10, 1), (20, 2); INSERT INTO Akten (Akt_Id, Ps_Id) VALUES (5, 1)");
             Sql("INSERT INTO Zeitraum (Zt_Id, Zt_Von, Zt_Bis) VALUES (100, @p0, @p1), (101, @p0, @p1)", year, year.AddYears(1).AddDays(-1));
@@ -84,7 +87,7 @@ namespace Pelriro.Tests
                 "WHERE w.PS_Id = 1 AND w.dlWJTyp = 1 AND z.Zt_Von = @p0 AND w.WJ_Mitarbeiter = 7 AND f.BWJ_AktMonat IN (1, 12)", new DateTime(2025, 1, 1)));
             Assert.Equal(1, Count("Aktenstruktur WHERE Akt_Id = 5 AND Zt_Id = @p0 AND AS_Text = '2025' AND AS_ParentId IS NULL AND AS_SortNr = 1", zt));
             Assert.Equal(1, Count("Aktenstruktur c INNER JOIN Aktenstruktur p ON p.AS_Id = c.AS_ParentId WHERE c.Zt_Id = @p0 AND c.AS_Text = 'Belege' AND p.Zt_Id = @p0 AND c.AS_SortNr = 1", zt));
-            var published = Assert.Single(_Test.Host.Sessions.Published);
+            var published = Assert.Single(_Published);
             Assert.Equal(Topic, published.Key);
             Assert.Equal(ChangeKind.Created, Assert.Single(published.Value).ChangeKind);
         }
@@ -110,7 +113,7 @@ namespace Pelriro.Tests
             Assert.Throws<FaultException<MultipleErrorInfo>>(() => _Service.YearForward(Param(source: 0)));
             Assert.Throws<FaultException<MultipleErrorInfo>>(() => _Service.YearForward(Param(YearForwardType.None)));
             Assert.Equal(zeitraeume, Count("Zeitraum"));
-            Assert.Empty(_Test.Host.Sessions.Published);
+            Assert.Empty(_Published);
         }
 
         [Fact]
@@ -134,7 +137,7 @@ namespace Pelriro.Tests
 
             Assert.Equal(0, Count("Aktenstruktur WHERE Zt_Id = @p0", TargetZeitraum()));
             Assert.Contains(_Test.Log, l => l.Contains("SourceStruktureDoesNotExists"));
-            Assert.Equal(ChangeKind.Created, Assert.Single(Assert.Single(_Test.Host.Sessions.Published).Value).ChangeKind);
+            Assert.Equal(ChangeKind.Created, Assert.Single(Assert.Single(_Published).Value).ChangeKind);
         }
     }
 }
