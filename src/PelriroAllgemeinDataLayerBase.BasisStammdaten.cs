@@ -263,10 +263,11 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             { typeof(Double), "float" }, { typeof(Boolean), "bit" }, { typeof(Guid), "uniqueidentifier" }, { typeof(Byte[]), "binary(8)" },
         };
 
-        /// <summary>The Poco's properties that are columns of the default column list, in its order.</summary>
+        /// <summary>The Poco's properties that are columns of the default column list (no list: all its column properties).</summary>
         private static IEnumerable<PropertyInfo> Columns(Type pocoType, string defaultColumns)
         {
-            return pocoType.GetProperties().Where(p => p.DeclaringType == pocoType && defaultColumns.Contains("].[" + p.Name + "]"));
+            return pocoType.GetProperties().Where(p => p.DeclaringType == pocoType && SqlTypes.ContainsKey(Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType)
+                && (defaultColumns == null || defaultColumns.Contains("].[" + p.Name + "]")));
         }
 
         /// <summary>A row as the Poco, each column into the property of its name.</summary>
@@ -313,8 +314,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         /// <summary>
         /// Writes each Poco's valid columns as the siblings do: a MERGE on the key columns that updates a
-        /// row whose row version is not newer than the Poco's and inserts a missing one, giving the row
-        /// as stored; none when the row version check stops the update.
+        /// row whose row version is not newer than the Poco's and inserts a missing one (a single key of
+        /// 0 left to the table), giving the row as stored; none when the row version check stops the update.
         /// </summary>
         private static IEnumerable<T> Merge<T>(IDatabaseConnection connection, IEnumerable<T> pocos, string table, string defaultColumns, params string[] keys) where T : PocoBase, new()
         {
@@ -325,12 +326,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 var valid = all.Where(p => poco.GetIsValidFast(p.Name)).ToList();
                 var written = valid.Where(p => p.Name != "RowVersion").Select(p => p.Name).ToList();
                 var updated = written.Where(c => !keys.Contains(c)).DefaultIfEmpty(keys[0]);
+                var inserted = written.Where(c => keys.Length > 1 || c != keys[0] || !Equals(typeof(T).GetProperty(c).GetValue(poco), 0)).ToList();
                 var sql = "DECLARE @tmpTab table(" + string.Join(",", all.Select(p => "[" + p.Name + "] " + SqlTypes[Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType])) + "); " +
                     "MERGE " + table + " USING (SELECT " + string.Join(", ", valid.Select(p => "@" + p.Name + " AS [" + p.Name + "]")) + ") [source]" +
                     " ON " + string.Join(" AND ", keys.Select(k => table + ".[" + k + "] = [source].[" + k + "]")) +
                     " WHEN MATCHED" + (valid.Any(p => p.Name == "RowVersion") ? " AND " + table + ".[RowVersion] <= source.[RowVersion]" : "") +
                     " THEN UPDATE SET " + string.Join(", ", updated.Select(c => "[" + c + "] = source.[" + c + "]")) +
-                    " WHEN NOT MATCHED THEN INSERT(" + string.Join(", ", written.Select(c => "[" + c + "]")) + ") VALUES(" + string.Join(", ", written.Select(c => "@" + c)) + ")" +
+                    " WHEN NOT MATCHED THEN INSERT(" + string.Join(", ", inserted.Select(c => "[" + c + "]")) + ") VALUES(" + string.Join(", ", inserted.Select(c => "@" + c)) + ")" +
                     " OUTPUT " + string.Join(",", all.Select(p => "COALESCE(Inserted.[" + p.Name + "], Deleted.[" + p.Name + "]) AS [" + p.Name + "]")) + " INTO @tmpTab; SELECT * FROM @tmpTab; ";
                 var parameters = valid.Select(p => connection.CreateParameter("@" + p.Name, () => p.GetValue(poco))).ToArray();
                 using (var reader = connection.ExecuteReader(sql, CommandType.Text, CommandBehavior.Default, parameters))
