@@ -122,5 +122,12 @@ namespace Pelriro.Tests
             Assert.Empty(_Layer.GetBankByTemplate(Where(new BankPoco(), "IdBank", ConditionOperator.IsNull)));
             Assert.Contains(_Test.Log, l => l.Contains("IdBank cannot be NULL"));
         }
+
+        [Fact]
+        public void LookupIdsComeFromTheStoredProcedureOneAfterAnother()
+        {
+            Assert.Equal(new int?[] { 1, 2 }, new[] { _Layer.GetLookupIdBank(false), _Layer.GetLookupIdBank(false) });
+            Assert.Equal(1, _Layer.GetLookupIdAdresse(false));
+        }
     }
 }

@@ -76,26 +76,5 @@ namespace Pelriro.Tests
                 Assert.Contains(test.Log, entry => entry.Contains("Title cannot be NULL"));
             }
         }
-
-        [Fact]
-        public void StoredProcedureHandsOutIdsThroughItsOutputParameter()
-        {
-            using (var test = new TestHost())
-            using (var connection = test.Get<IDatabaseConnectionsManager>().CreateConnection())
-            {
-                var ids = new List<object>();
-                for (int i = 0; i < 2; i++)
-                {
-                    var parameters = new[]
-                    {
-                        connection.CreateParameter("@tableName", () => "tAkteProgramm"),
-                        connection.CreateParameter("@newId", DbType.Int32, ParameterDirection.Output),
-                    };
-                    connection.ExecuteNonQuery("sp10it_get_id", CommandType.StoredProcedure, parameters);
-                    ids.Add(parameters[1].Value);
-                }
-                Assert.Equal(new object[] { 1, 2 }, ids.Select(v => (object)System.Convert.ToInt32(v)));
-            }
-        }
     }
 }
