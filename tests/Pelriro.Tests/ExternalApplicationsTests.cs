@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
-using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 using Daltetec.Framework.Shared.Core.BasicServices;
 using Daltetec.Pelriro.Server.Modules.Allgemein.ExternalApplications;
 using Daltetec.Pelriro.Shared.Core.Allgemein.ExternalApplications;
