@@ -80,7 +80,7 @@ namespace Pelriro.Tests
         }
 
         [Fact]
-        public void PlacesAreWrittenAndWatched()
+        public void PlacesAreWrittenWatchedAndFound()
         {
             var place = _Layer.InsertOrUpdateOrt(new OrtPoco { idPLZ = 1, dcPLZ = "10115", dcOrt = "Berlin" });
             Assert.Equal("Berlin", place.dcOrt);
@@ -93,6 +93,9 @@ namespace Pelriro.Tests
                 Assert.True(changed.Wait(5000));
             }
             Assert.Equal(ChangeKind.Update, changes.First());
+
+            Assert.Null(_Layer.InsertOrUpdateOrt(new OrtPoco { idPLZ = 1, dcOrt = "stale", RowVersion = place.RowVersion }));
+            Assert.Equal("Berlin-Mitte", _Layer.GetOrtByTemplate(Where(new OrtPoco(), "dcPLZ", ConditionOperator.Equal, "10115")).Single().dcOrt);
         }
 
         [Fact]
