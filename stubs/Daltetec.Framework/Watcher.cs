@@ -8,6 +8,7 @@ using System.Data.Common;
 using System.Linq;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer;
 using System.Threading;
+using Daltetec.Framework.Shared.Core.SharedFunctions;
 using Microsoft.Practices.ServiceLocation;
 
 namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
@@ -58,22 +59,26 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
             }
         }
 
-        /// <summary>Runs the query and compares its rows with the last run, each keyed by its first column.</summary>
+        /// <summary>
+        /// Runs the query and compares its rows with the last run, each keyed by its first column;
+        /// what fails goes to the exception manager, and the next run tries again.
+        /// </summary>
         private void Poll()
         {
             if (Interlocked.Exchange(ref _Polling, 1) == 1) return;
             try
             {
-                var previous = _Rows;
-                var rows = _Rows = Query();
-                var before = previous.Rows.ToDictionary(r => Convert.ToString(r[0]), Text);
-                var now = rows.Rows.ToDictionary(r => Convert.ToString(r[0]), Text);
-                Raise(ChangeKind.Insert, rows, r => !before.ContainsKey(Convert.ToString(r[0])));
-                Raise(ChangeKind.Update, rows, r => before.ContainsKey(Convert.ToString(r[0])) && before[Convert.ToString(r[0])] != Text(r));
-                Raise(ChangeKind.Delete, previous, r => !now.ContainsKey(Convert.ToString(r[0])));
-            }
-            catch (ObjectDisposedException)
-            {
+                _ServiceLocator.GetInstance<IExceptionManager>().Process(() =>
+                {
+                    var previous = _Rows;
+                    var rows = Query();
+                    var before = previous.Rows.ToDictionary(r => Convert.ToString(r[0]), Text);
+                    var now = rows.Rows.ToDictionary(r => Convert.ToString(r[0]), Text);
+                    _Rows = rows;
+                    Raise(ChangeKind.Insert, rows, r => !before.ContainsKey(Convert.ToString(r[0])));
+                    Raise(ChangeKind.Update, rows, r => before.ContainsKey(Convert.ToString(r[0])) && before[Convert.ToString(r[0])] != Text(r));
+                    Raise(ChangeKind.Delete, previous, r => !now.ContainsKey(Convert.ToString(r[0])));
+                });
             }
             finally
             {
