@@ -259,7 +259,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return new FinanzamtBezirkPoco
             {
                 IdFinanzbezirk = dbDataReader.GetInt32("IdFinanzbezirk"),
-                flBundesland = dbDataReader.GetNullableInt32("flBundesland"),
+                flBundesland = dbDataReader.GetInt32("flBundesland"),
                 dlNummer = dbDataReader.GetNullableInt32("dlNummer"),
                 dcBezeichnung = dbDataReader.GetString("dcBezeichnung"),
                 RowVersion = dbDataReader.GetBinary("RowVersion"),
@@ -476,7 +476,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return new BankkontoPoco
             {
                 Bk_Id = dbDataReader.GetInt32("Bk_Id"),
-                Ba_Id = dbDataReader.GetNullableInt32("Ba_Id"),
+                Ba_Id = dbDataReader.GetInt32("Ba_Id"),
                 Bk_KtoNr = dbDataReader.GetString("Bk_KtoNr"),
                 Bk_Abw_Inhaber = dbDataReader.GetString("Bk_Abw_Inhaber"),
                 Bk_Asp = dbDataReader.GetString("Bk_Asp"),
@@ -1456,7 +1456,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             if (template == null || template.ValidProperties == null) return CreateNewBankkontoPoco(dbDataReader);
             var poco = new BankkontoPoco();
             if (template.GetIsValidFast("Bk_Id")) poco.Bk_Id = dbDataReader.GetInt32("Bk_Id");
-            if (template.GetIsValidFast("Ba_Id")) poco.Ba_Id = dbDataReader.GetNullableInt32("Ba_Id");
+            if (template.GetIsValidFast("Ba_Id")) poco.Ba_Id = dbDataReader.GetInt32("Ba_Id");
             if (template.GetIsValidFast("Bk_KtoNr")) poco.Bk_KtoNr = dbDataReader.GetString("Bk_KtoNr");
             if (template.GetIsValidFast("Bk_Abw_Inhaber")) poco.Bk_Abw_Inhaber = dbDataReader.GetString("Bk_Abw_Inhaber");
             if (template.GetIsValidFast("Bk_Asp")) poco.Bk_Asp = dbDataReader.GetString("Bk_Asp");

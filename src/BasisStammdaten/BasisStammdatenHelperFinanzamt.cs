@@ -250,7 +250,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
             finanzamt.Finanzbezirk = GetCacheValue(this._FinanzamtBezirk, finanzamt.flFinanzbezirk, () => this.PelriroAllgemeinDataLayer.GetAllFinanzamtBezirk(conn, finanzamt.flFinanzbezirk).SingleOrDefault());
             // Reads Finanzbezirk right after it is set; a null district here throws, so the
             // district lookup has to succeed first.
-            finanzamt.Bundesland = GetCacheValue(this._Bundesland, finanzamt.Finanzbezirk.flBundesland.GetValueOrDefault(), () => this.GetBundesland(finanzamt.Finanzbezirk.flBundesland)?.Bul_Name);
+            finanzamt.Bundesland = GetCacheValue(this._Bundesland, finanzamt.Finanzbezirk.flBundesland, () => this.GetBundesland(finanzamt.Finanzbezirk.flBundesland)?.Bul_Name);
 			this.InitializeKommunikations(conn, finanzamt);
 			this.InitializeAnsprechpartners(conn, finanzamt);
             this.InitializeFinanzamtBankkontos(conn, finanzamt);
@@ -347,7 +347,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 					// whatever Bank the data layer put on them.
 					if (this._BankkontosOfFinanzamt == null)
 					{
-						bankkontPoco.Bank = this.PelriroAllgemeinDataLayer.GetAllBank(conn, bankkontPoco.Ba_Id.GetValueOrDefault()).SingleOrDefault();
+						bankkontPoco.Bank = this.PelriroAllgemeinDataLayer.GetAllBank(conn, bankkontPoco.Ba_Id).SingleOrDefault();
 					}
 
 					finanzamtBankkonto.Bankkonto = bankkontPoco;

@@ -498,7 +498,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
                     // The bank is only loaded on the uncached path; with a filled cache Bank stays
                     // as the cached account row provides it.
                     if (_BankkontosOfGemeinde == null){
-                        bankkonto.Bank = PelriroAllgemeinDataLayer.GetAllBank(conn, bankkonto.Ba_Id.GetValueOrDefault()).SingleOrDefault();
+                        bankkonto.Bank = PelriroAllgemeinDataLayer.GetAllBank(conn, bankkonto.Ba_Id).SingleOrDefault();
                     }
                     
 

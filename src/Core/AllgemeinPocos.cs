@@ -171,7 +171,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
     public class BankkontoPoco : PocoBase
     {
         public Int32 Bk_Id { get; set { field = value; SetValid(); } }
-        public Int32? Ba_Id { get; set { field = value; SetValid(); } }
+        public Int32 Ba_Id { get; set { field = value; SetValid(); } }
         public String Bk_KtoNr { get; set { field = value; SetValid(); } }
         public String Bk_Abw_Inhaber { get; set { field = value; SetValid(); } }
         public String Bk_Asp { get; set { field = value; SetValid(); } }
@@ -345,7 +345,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
     public class FinanzamtBezirkPoco : PocoBase
     {
         public Int32 IdFinanzbezirk { get; set { field = value; SetValid(); } }
-        public Int32? flBundesland { get; set { field = value; SetValid(); } }
+        public Int32 flBundesland { get; set { field = value; SetValid(); } }
         public Int32? dlNummer { get; set { field = value; SetValid(); } }
         public String dcBezeichnung { get; set { field = value; SetValid(); } }
         public Byte[] RowVersion { get; set { field = value; SetValid(); } }

@@ -72,7 +72,7 @@ CREATE TABLE [dbo].[Ansprechpartner_Zeit] (
 GO
 CREATE TABLE [dbo].[Bankkonto] (
     [Bk_Id] int NOT NULL,
-    [Ba_Id] int NULL,
+    [Ba_Id] int NOT NULL,
     [Bk_KtoNr] nvarchar(20) NULL,
     [Bk_Abw_Inhaber] nvarchar(50) NULL,
     [Bk_Asp] nvarchar(50) NULL,
@@ -613,7 +613,7 @@ CREATE TABLE [dbo].[tFinanzamt_Bankkonto] (
 GO
 CREATE TABLE [dbo].[tFinanzamt_Bezirk] (
     [IdFinanzbezirk] int NOT NULL,
-    [flBundesland] int NULL,
+    [flBundesland] int NOT NULL,
     [dlNummer] int NULL,
     [dcBezeichnung] nvarchar(50) NULL,
     [RowVersion] rowversion NOT NULL,

@@ -138,7 +138,7 @@ namespace Pelriro.Tests
             Sql("INSERT INTO SYSt_Securable VALUES (@p0, @p1, @p2)", 6.ToGuid(), 1.ToGuid(), 5.ToGuid());
             Assert.Equal(new[] { 2 }, _Layer.GetAllNichtLizensierteSachgebiete());
 
-            _Layer.InsertOrUpdateBankkonto(new BankkontoPoco { Bk_Id = 1, Bk_KtoNr = "123" });
+            _Layer.InsertOrUpdateBankkonto(new BankkontoPoco { Bk_Id = 1, Ba_Id = 1, Bk_KtoNr = "123" });
             Sql("INSERT INTO Person_Bankkonto (Zt_Id, Ps_Id, Bk_Id) VALUES (9, 1, 1)");
             Assert.Equal("123", _Layer.GetAllBankkontoByPsIdAndZtId(1, 9).Single().Bk_KtoNr);
 

@@ -33,7 +33,7 @@ namespace Pelriro.Tests
             Sql("INSERT INTO Mandant_Zeit (Pl_Id, Zt_Id) VALUES (10, 100); INSERT INTO Ansprechpartner_Zeit (Pl_Id, Zt_Id) VALUES (20, 100); " +
                 "INSERT INTO Kommunikation (Km_Id) VALUES (30), (31); INSERT INTO Person_Kommunikation (Km_Id, Ps_Id, Zt_Id) VALUES (30, 1, 100), (31, 2, 100); " +
                 "INSERT INTO Adresse (Adr_Id) VALUES (40); INSERT INTO Person_Adresse (Zt_Id, Adr_Id, Ps_Id) VALUES (100, 40, 1); " +
-                "INSERT INTO Bankkonto (Bk_Id, Bk_KtoNr) VALUES (50, '123'); INSERT INTO Person_Bankkonto (Zt_Id, Ps_Id, Bk_Id) VALUES (100, 1, 50); " +
+                "INSERT INTO Bankkonto (Bk_Id, Ba_Id, Bk_KtoNr) VALUES (50, 1, '123'); INSERT INTO Person_Bankkonto (Zt_Id, Ps_Id, Bk_Id) VALUES (100, 1, 50); " +
                 "INSERT INTO Person_Wirtschaftsjahr (WJ_Id, PS_Id, Zt_Id, dlWJTyp, WJ_Bezeichnung) VALUES (60, 1, 101, 1, '2024'); " +
                 "INSERT INTO FiBuWirtschaftsjahr (Ps_Id, WJ_Id, BWJ_AktMonat) VALUES (1, 60, 12)");
         }
