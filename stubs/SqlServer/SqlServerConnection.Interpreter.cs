@@ -2,6 +2,7 @@
 // variables, OUTPUT, MERGE, AFTER triggers, stored procedures and scalar functions are run here; every plain statement
 // is rewritten into SQLite syntax (Rw) and run with the T-SQL variables bound as parameters.
 using System;
+using System.Globalization;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
@@ -556,7 +557,11 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
                         if (item[p].IsSym("-") || item[p].IsSym("+")) p++;
                         p = item[p].IsSym("(") ? TSql.Match(item, p) + 1 : p + 1;
                         if (p < item.Count && item[p].IsSym("(")) p = TSql.Match(item, p) + 1;
-                        def.Append(" DEFAULT (" + Rw(TSql.Range(item, s, p), new Scope()) + ")");
+                        var value = Rw(TSql.Range(item, s, p), new Scope());
+                        // A number as a datetime default is that many days after 1900-01-01, as SQL Server converts it.
+                        if (ClrType(TSql.BaseType(type)) == typeof(DateTime) && double.TryParse(value.Trim('(', ')', ' '), NumberStyles.Float, Inv, out var days))
+                            value = Quote(new DateTime(1900, 1, 1).AddDays(days).ToString(DateFormat, Inv));
+                        def.Append(" DEFAULT (" + value + ")");
                     }
                     else if (k.Is("PRIMARY")) { def.Append(" PRIMARY KEY"); p++; }
                     else if (k.Is("UNIQUE")) def.Append(" UNIQUE");

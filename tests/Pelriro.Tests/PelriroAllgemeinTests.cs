@@ -103,7 +103,7 @@ namespace Pelriro.Tests
         [Fact]
         public void BookingNotesAreReadInBatchesAndTakeTheirTypesDefault()
         {
-            Sql("INSERT INTO RE_NotizArt (idNotizArt, NotizArt, NotizDefault, Datum) VALUES (1, 'Hinweis', 'Bitte prüfen', @p0)", DateTime.Today);
+            Sql("INSERT INTO RE_NotizArt (idNotizArt, NotizArt, NotizDefault) VALUES (1, 'Hinweis', 'Bitte prüfen')");
             Sql("INSERT INTO RE_Kategorie (ID, Bezeichnung) VALUES (1, 'Rot')");
             var ids = Enumerable.Range(1, 300).ToList();
             Sql("WITH n AS (SELECT 1 AS i UNION ALL SELECT i + 1 FROM n WHERE i < 300) " +
