@@ -75,6 +75,11 @@ namespace Pelriro.Host
             {
                 moduleManager.LoadModule(module.GetCustomAttribute<ModuleAttribute>().ModuleName);
             }
+            // The service endpoints open: each contract's service is built once, so a singleton starts with the host.
+            foreach (var contract in modules.SelectMany(m => m.GetCustomAttributes<ModuleServiceContractAttribute>()))
+            {
+                Container.GetInstance(contract.ServiceContract);
+            }
             foreach (var instance in Container.Instances.OfType<IContainerInitialized>())
             {
                 instance.ContainerInitializeInstance();

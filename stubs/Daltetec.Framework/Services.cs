@@ -24,7 +24,6 @@ namespace Daltetec.Framework.Shared.Core.BasicServices
 {
     public interface ITimeoutSettings
     {
-        TimeSpan OperationTimeout { get; }
     }
 
     public interface IModuleServiceContract

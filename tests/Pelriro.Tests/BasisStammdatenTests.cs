@@ -300,7 +300,6 @@ namespace Pelriro.Tests
             var published = new List<string>();
             _Test.Host.Sessions.Published += (topic, changes) => { lock (published) published.Add(topic + " " + changes.Single().ChangeKind); };
             Assert.Equal("ok", _Test.Host.Call("cache on"));
-            _Service.GetAllBank(false);
             var bank = Bank("Watchbank");
             Sql("INSERT INTO tPostleitzahlen (idPLZ, dcPLZ, dcOrt) VALUES (1, '80331', 'München')");
             Thread.Sleep(600);
