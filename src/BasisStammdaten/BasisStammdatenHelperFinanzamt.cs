@@ -246,7 +246,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
             finanzamt.HausAddresse = this.GetFinanzamtAdresse(conn, finanzamt.IdFinanzamt, 0);
             finanzamt.PostAddresse = this.GetFinanzamtAdresse(conn, finanzamt.IdFinanzamt, 1);
             // Office district and state come from the cache; when FillCache has not run for this
-            // instance, they are read on the connection, as the other parts are.
+            // instance, they are loaded then, as the other parts are.
             finanzamt.Finanzbezirk = GetCacheValue(this._FinanzamtBezirk, finanzamt.flFinanzbezirk, () => this.PelriroAllgemeinDataLayer.GetAllFinanzamtBezirk(conn, finanzamt.flFinanzbezirk).SingleOrDefault());
             // Reads Finanzbezirk right after it is set; a null district here throws, so the
             // district lookup has to succeed first.
