@@ -275,7 +275,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
             _GemeindeAnsprechpartners = PelriroAllgemeinDataLayer.GetAllAnsprechpartnerOfGemeinde(conn).ToList().GroupBy(p => p.flGemeinde).ToDictionary(p => p.Key, p => p.ToList());
             // Grouped by person id, not municipality, because InitializeAnsprechpartners looks
             // contacts' communication entries up by Ps_Id.
-            _PersonKommunikations = PelriroAllgemeinDataLayer.GetAllAnsprechpartnerKommunikationOfFinanzamt(conn).ToList().GroupBy(p => p.Ps_Id).ToDictionary(p => p.Key, p => p.ToList());
+            _PersonKommunikations = PelriroAllgemeinDataLayer.GetAllAnsprechpartnerKommunikationOfGemeinde(conn).ToList().GroupBy(p => p.Ps_Id).ToDictionary(p => p.Key, p => p.ToList());
 
             _Hebesaetze = PelriroAllgemeinDataLayer.GetAllGemeindeHebesatz(conn).ToList().GroupBy(p => p.flGemeinde).ToDictionary(p => p.Key, p => p.ToList());
 
@@ -461,7 +461,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
                     // The fallback query is keyed by municipality id and then filtered to this
                     // contact's person id.
                     gemeindeAnsprechpartner.Ansprechpartner.PersonKommunikations = GetCacheValue(_PersonKommunikations, gemeindeAnsprechpartner.Ansprechpartner.Person.Ps_Id,
-                             () => PelriroAllgemeinDataLayer.GetAllAnsprechpartnerKommunikationOfFinanzamt(conn, gemeinde.IdGemeinde)
+                             () => PelriroAllgemeinDataLayer.GetAllAnsprechpartnerKommunikationOfGemeinde(conn, gemeinde.IdGemeinde)
                                  ?.Where(anspKommunikation => anspKommunikation.Ps_Id == gemeindeAnsprechpartner.Ansprechpartner.Person.Ps_Id).ToList());
                 }
             });

@@ -275,6 +275,7 @@ namespace Pelriro.Tests
         public void DeletingAMunicipalityDeletesItsDependants()
         {
             var bank = Bank("Gemeindebank");
+            var kommunikationen = Count("Kommunikation");
             var gemeinde = _Service.InsertOrUpdateGemeinde(new GemeindePoco
             {
                 dlNummer = 11000000, dcBezeichnung = "Berlin",
@@ -285,6 +286,7 @@ namespace Pelriro.Tests
                 GemeindeHebesatz = new List<GemeindeHebesatzPoco> { new GemeindeHebesatzPoco { ddJahr = new DateTime(2025, 1, 1), ddSatz = 410 } },
             });
 
+            Assert.Equal("0170-Krause", _Service.GetGemeinde(gemeinde.IdGemeinde, false).GemeindeAnsprechpartner.Single().Ansprechpartner.PersonKommunikations.Single().Kommunikation.Km_Nummer);
             _Service.DeleteGemeinde(_Service.GetGemeinde(gemeinde.IdGemeinde, false));
 
             Assert.Empty(_Service.GetAllGemeinde(false));
@@ -292,6 +294,7 @@ namespace Pelriro.Tests
                 Assert.Equal(0, Count(table));
             Assert.Equal(0, Count("Bankkonto"));
             Assert.Equal(1, Count("Adresse"));
+            Assert.Equal(kommunikationen, Count("Kommunikation"));
         }
 
         [Fact]
