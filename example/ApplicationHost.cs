@@ -185,11 +185,11 @@ namespace Pelriro.Host
             }
             var contract = Contract(parts[0]);
             if (contract == null) return "fault: unknown contract " + parts[0];
-            var arguments = JsonDocument.Parse(parts.Length > 2 ? parts[2] : "[]").RootElement.EnumerateArray().ToList();
-            var method = contract.GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == arguments.Count);
-            if (method == null) return String.Format("fault: {0} has no {1} with {2} arguments", parts[0], parts[1], arguments.Count);
             try
             {
+                var arguments = JsonDocument.Parse(parts.Length > 2 ? parts[2] : "[]").RootElement.EnumerateArray().ToList();
+                var method = contract.GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == arguments.Count);
+                if (method == null) return String.Format("fault: {0} has no {1} with {2} arguments", parts[0], parts[1], arguments.Count);
                 var values = method.GetParameters().Select((p, i) => arguments[i].Deserialize(p.ParameterType)).ToArray();
                 var result = method.Invoke(Container.GetInstance(contract), values);
                 if (method.ReturnType == typeof(void)) return "ok";
