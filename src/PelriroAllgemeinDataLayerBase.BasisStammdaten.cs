@@ -300,16 +300,10 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             }, new List<T>());
         }
 
-        /// <summary>The counted read as a stream: the row count, then the rows.</summary>
+        /// <summary>The counted read of every row as a stream: the row count, then the rows.</summary>
         private Stream RowsAsStream<T>(string columns, string from, Action<object, object> extendedDataAction, object extendedDataContext) where T : PocoBase, new()
         {
-            return ExceptionManager.Process(() =>
-            {
-                var stream = ServiceLocator.GetInstance<AsyncSerializePocoStream>();
-                stream.Initialize(string.Format("SELECT COUNT_BIG(*) FROM {1}; SELECT {0} FROM {1} OPTION (FAST 100)", columns, from), CommandType.Text, CommandBehavior.Default,
-                    connection => new DbParameter[0], ReadRow<T>, extendedDataAction, extendedDataContext);
-                return (Stream)stream;
-            }, (Stream)null);
+            return ExceptionManager.Process(() => StreamByTemplate<T>(null, connection => null, columns, from, (reader, template) => ReadRow<T>(reader), extendedDataAction, extendedDataContext), (Stream)null);
         }
 
         /// <summary>
