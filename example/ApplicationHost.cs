@@ -160,7 +160,8 @@ namespace Pelriro.Host
 
         /// <summary>
         /// Serves one call as the WCF endpoint would: "contract method [JSON arguments]"; gives the
-        /// result as JSON, or the fault. "logon user [pc]" logs a session on; "cache on|off" switches the Cmc caches.
+        /// result as JSON, or the fault. "logon user [pc]" logs a session on; "cache on|off" switches the Cmc caches;
+        /// "mode NAME" publishes the change of the server's operation mode to NAME (Ready, AdministrationMode, ...).
         /// </summary>
         public string Call(string line)
         {
@@ -171,11 +172,12 @@ namespace Pelriro.Host
                 CmcCache.IsEnabled = parts[1] == "on";
                 return "ok";
             }
-            if (parts[0] == "logon")
+            if (parts[0] == "logon" || parts[0] == "mode")
             {
                 try
                 {
-                    LogOn(parts[1], parts.Length > 2 ? parts[2] : Environment.MachineName);
+                    if (parts[0] == "mode") Container.GetInstance<ServerOperationModeChangedEvent>().Publish(new ServerOperationModeEventArgs { OperationMode = Enum.Parse<ServerOperationMode>(parts[1], true) });
+                    else LogOn(parts[1], parts.Length > 2 ? parts[2] : Environment.MachineName);
                     return "ok";
                 }
                 catch (Exception e)

@@ -601,13 +601,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
                 personGemeinde.Zt_Id = zeitIdTarget;
                 // Each copy gets a new id. The apportionment rows below are still read with the
                 // old id, which is saved before being overwritten.
+                int sourcePgId = personGemeinde.PG_Id;
                 personGemeinde.PG_Id = _PelriroAllgemeinDataLayer.GetLookupIdPersonGemeinde(false).Value;
                 PersonGemeindePoco retPersonGemeinde = _PelriroAllgemeinDataLayer.InsertOrUpdatePersonGemeinde(connection, personGemeinde);
                 if (retPersonGemeinde != null)
                 {
                     IEnumerable<ZerlegungPoco> zerlegungList;
-                    // This reads by the id just assigned, not by the source row's id.
-                    zerlegungList = _PelriroAllgemeinDataLayer.GetAllZerlegungByPG_Id(connection, personGemeinde.PG_Id);
+                    zerlegungList = _PelriroAllgemeinDataLayer.GetAllZerlegungByPG_Id(connection, sourcePgId);
                     foreach (ZerlegungPoco zerlegung in zerlegungList)
                     {
                         zerlegung.ZL_Id = _PelriroAllgemeinDataLayer.GetLookupIdZerlegung(false).Value;

@@ -1,5 +1,6 @@
 // Stand-in for the Daltetec framework's transaction manager: a connection with a transaction that
-// commits when its token is disposed, and work run within a transaction that rolls back on failure.
+// commits when its token is disposed, or rolls back when it is disposed during an exception, and work
+// run within a transaction that rolls back on failure.
 using System;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 
@@ -46,7 +47,9 @@ namespace Daltetec.Framework.Server.Core.DataAccess
             {
                 try
                 {
-                    if (_Transaction) Connection.Commit();
+                    // Disposed while an exception is on its way out: what the work wrote goes.
+                    if (_Transaction && System.Runtime.InteropServices.Marshal.GetExceptionPointers() != IntPtr.Zero) Connection.Rollback();
+                    else if (_Transaction) Connection.Commit();
                 }
                 finally
                 {

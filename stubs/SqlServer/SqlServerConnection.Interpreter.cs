@@ -45,6 +45,8 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
         /// <summary>Runs a batch or stored procedure; returns the rows affected and copies output parameters back.</summary>
         private int Execute(string text, CommandType type, IEnumerable<DbParameter> parameters, List<ResultSet> results = null)
         {
+            var runner = Runner;
+            if (runner != this) return runner.Execute(text, type, parameters, results);
             var ps = (parameters ?? Enumerable.Empty<DbParameter>()).Where(p => p != null).ToList();
             var args = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             foreach (var p in ps.Where(p => p.Direction != ParameterDirection.ReturnValue)) args[VariableName(p.ParameterName)] = ToSqlite(p.Value);
@@ -585,10 +587,11 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
         /// Rewrites T-SQL-only syntax into SQLite: variables become parameters (table variables their temp
         /// tables), table hints and OPTION go, TOP n becomes LIMIT n, COUNT_BIG/ISNULL are renamed, sys.X
         /// maps to the catalog views, dbo.F( to the registered function, date parts become text, CAST types
-        /// map to SQLite types.
+        /// map to SQLite types; an alias that would take a schema-qualified column from its table is renamed.
         /// </summary>
         private string Rw(List<Token> t, Scope sc)
         {
+            t = TSql.RenameAliasesOfQualifiedNames(t);
             var o = new List<string>();
             var limits = new Stack<KeyValuePair<int, string>>();
             var openers = new Stack<string>();

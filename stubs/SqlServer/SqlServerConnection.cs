@@ -1,6 +1,9 @@
 // Stand-in for SQL Server running on SQLite: the framework's IDatabaseConnection. A connection opens
 // SQLite in memory and attaches the database file as schema dbo, so [dbo].[T], dbo.T and T resolve;
 // the T-SQL the data layers build is run by the interpreter in SqlServerConnection.Interpreter.cs.
+// SQLite's transaction holds the whole file, so a connection with no transaction of its own runs its
+// statements in the open transaction of another connection to the same file on the same thread, as a
+// connection joining an ambient transaction does.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -17,14 +20,18 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
     {
         private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         private const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<(string, int), SqlServerConnection> Ambient =
+            new System.Collections.Concurrent.ConcurrentDictionary<(string, int), SqlServerConnection>();
         private readonly SqliteConnection _db;
+        private readonly string _file;
         private int _depth;
 
         public SqlServerConnection(string databaseFile)
         {
             _db = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = ":memory:", Pooling = false }.ToString());
             _db.Open();
-            Exec($"ATTACH DATABASE {Quote(Path.GetFullPath(databaseFile))} AS dbo; PRAGMA busy_timeout = 30000; PRAGMA dbo.journal_mode = WAL");
+            _file = Path.GetFullPath(databaseFile);
+            Exec($"ATTACH DATABASE {Quote(_file)} AS dbo; PRAGMA busy_timeout = 30000; PRAGMA dbo.journal_mode = WAL");
             if (Query("SELECT 1 FROM dbo.sqlite_master WHERE name = '__ss_catalog'", new Scope()).Rows.Count == 0)
             {
                 Exec("CREATE TABLE dbo.__ss_catalog (name TEXT PRIMARY KEY COLLATE NOCASE, kind TEXT NOT NULL, parent TEXT COLLATE NOCASE, definition TEXT NOT NULL); " +
@@ -60,22 +67,37 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
         public void BeginTransaction()
         {
             if (_depth == 0) Exec("BEGIN IMMEDIATE");
-            _depth++;
+            if (_depth++ == 0) Ambient.TryAdd(AmbientKey, this);
         }
 
         public void Commit()
         {
-            if (_depth > 0 && --_depth == 0) Exec("COMMIT");
+            if (_depth > 0 && --_depth == 0)
+            {
+                Ambient.TryRemove(new KeyValuePair<(string, int), SqlServerConnection>(AmbientKey, this));
+                Exec("COMMIT");
+            }
         }
 
         public void Rollback()
         {
             if (_depth == 0) return;
             _depth = 0;
+            Ambient.TryRemove(new KeyValuePair<(string, int), SqlServerConnection>(AmbientKey, this));
             if (SQLitePCL.raw.sqlite3_get_autocommit(_db.Handle) == 0) Exec("ROLLBACK");
         }
 
-        public void Dispose() => _db.Dispose();
+        private (string, int) AmbientKey => (_file, Environment.CurrentManagedThreadId);
+
+        /// <summary>The connection whose open transaction this one's statements join, or this one.</summary>
+        private SqlServerConnection Runner =>
+            _depth == 0 && Ambient.TryGetValue(AmbientKey, out var owner) && owner != this ? owner : this;
+
+        public void Dispose()
+        {
+            Rollback();
+            _db.Dispose();
+        }
         public Version GetDatabaseVersion() => new Version(10, 50, 0, 0);
 
         public DbParameter CreateParameter(string name, DbType dbType, int size, byte precision, byte scale) =>

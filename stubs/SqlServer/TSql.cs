@@ -101,6 +101,36 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
             return items;
         }
 
+        /// <summary>
+        /// SQL Server binds a schema-qualified column, schema.T.col, only to a table T without an alias;
+        /// SQLite also to a table aliased T. Such an alias is renamed, with the alias.col references
+        /// within the parentheses around its FROM or JOIN.
+        /// </summary>
+        public static List<Token> RenameAliasesOfQualifiedNames(List<Token> t)
+        {
+            var qualified = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            for (int i = 0; i + 4 < t.Count; i++)
+                if (t[i].IsName && t[i + 1].IsSym(".") && t[i + 2].IsName && t[i + 3].IsSym(".") && t[i + 4].IsName && (i == 0 || !t[i - 1].IsSym(".")))
+                    qualified.Add(t[i + 2].Name);
+            if (qualified.Count == 0) return t;
+            t = new List<Token>(t);
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (!t[i].IsAny("FROM", "JOIN")) continue;
+                int a = SkipName(t, i + 1);
+                if (a < t.Count && t[a].Is("AS")) a++;
+                if (a >= t.Count || a == i + 1 || !t[a].IsName || !qualified.Contains(t[a].Name)) continue;
+                int open = i, depth = 0;
+                while (--open >= 0 && !(t[open].IsSym("(") && depth-- == 0)) if (t[open].IsSym(")")) depth++;
+                var alias = t[a].Name;
+                var renamed = new Token(TokenKind.QuotedName, "[__ss_" + alias + "]", "__ss_" + alias);
+                for (int j = open + 1, end = open < 0 ? t.Count : Match(t, open); j < end; j++)
+                    if (j == a || (t[j].IsName && t[j].Name.Equals(alias, StringComparison.OrdinalIgnoreCase) && j + 1 < end && t[j + 1].IsSym(".") && (j == 0 || !t[j - 1].IsSym("."))))
+                        t[j] = renamed;
+            }
+            return t;
+        }
+
         /// <summary>Index after a (possibly schema-qualified) name such as [dbo].[T], dbo.T, T or @t.</summary>
         public static int SkipName(List<Token> t, int p)
         {

@@ -12,6 +12,7 @@ using Daltetec.Pelriro.Server.Modules.Allgemein.Finanzamt;
 using Daltetec.Pelriro.Shared.Core.Allgemein;
 using Daltetec.Pelriro.Shared.Core.Allgemein.BasisStammdaten;
 using Xunit;
+using static Pelriro.Tests.TestHost;
 
 namespace Pelriro.Tests
 {
@@ -24,8 +25,8 @@ namespace Pelriro.Tests
         public BasisStammdatenTests()
         {
             _Service = _Test.Get<IBasisStammdatenService>();
-            Sql("INSERT INTO Land (La_Id, La_Kurz, La_Name) VALUES (1, 'D', 'Deutschland'), (2, 'A', 'Österreich')");
-            Sql("INSERT INTO Kommunikationsmittel (Kom_Mitt_Id, Kom_Mitt_Bezeichnung) VALUES (1, 'Telefon'), (2, 'Fax')");
+            _Test.Sql("INSERT INTO Land (La_Id, La_Kurz, La_Name) VALUES (1, 'D', 'Deutschland'), (2, 'A', 'Österreich')");
+            _Test.Sql("INSERT INTO Kommunikationsmittel (Kom_Mitt_Id, Kom_Mitt_Bezeichnung) VALUES (1, 'Telefon'), (2, 'Fax')");
         }
 
         public void Dispose()
@@ -33,28 +34,8 @@ namespace Pelriro.Tests
             _Test.Dispose();
         }
 
-        private void Sql(string sql)
-        {
-            using (var connection = _Test.Get<IDatabaseConnectionsManager>().CreateConnection())
-            {
-                connection.ExecuteNonQuery(sql, CommandType.Text);
-            }
-        }
 
-        private long Count(string table)
-        {
-            using (var connection = _Test.Get<IDatabaseConnectionsManager>().CreateConnection())
-            {
-                return connection.ExecuteScalar<long>("SELECT COUNT(*) FROM " + table);
-            }
-        }
 
-        private static T Where<T>(string property, object value) where T : PocoBase, new()
-        {
-            var template = new T();
-            template.FilterConditions.Add(new FilterCondition { PropertyName = property, Operator = ConditionOperator.Equal, Value = value });
-            return template;
-        }
 
         private static T ReadBack<T>(Stream stream)
         {
@@ -100,11 +81,11 @@ namespace Pelriro.Tests
         [Fact]
         public void LookupsReturnTheRowsMatchingTheTemplate()
         {
-            Sql("INSERT INTO Bundesland (Bul_Id, Bul_Name) VALUES (1, 'Bayern'), (2, 'Berlin')");
-            Sql("INSERT INTO tPostleitzahlen (idPLZ, dcPLZ, dcOrt) VALUES (1, '80331', 'München'), (2, '10115', 'Berlin')");
-            Sql("INSERT INTO tAnredeschluessel (idAnredeSchluessel, dcBriefanrede) VALUES (1, 'Sehr geehrte Damen und Herren'), (2, 'Hallo')");
-            Sql("INSERT INTO tRechtsform (idRechtsform, dcName) VALUES (1, 'GmbH'), (2, 'AG')");
-            Sql("INSERT INTO Religion (Rel_Id, Rel_Bezeichnung, dcKey) VALUES (1, 'römisch-katholisch', 'rk'), (2, 'evangelisch', 'ev')");
+            _Test.Sql("INSERT INTO Bundesland (Bul_Id, Bul_Name) VALUES (1, 'Bayern'), (2, 'Berlin')");
+            _Test.Sql("INSERT INTO tPostleitzahlen (idPLZ, dcPLZ, dcOrt) VALUES (1, '80331', 'München'), (2, '10115', 'Berlin')");
+            _Test.Sql("INSERT INTO tAnredeschluessel (idAnredeSchluessel, dcBriefanrede) VALUES (1, 'Sehr geehrte Damen und Herren'), (2, 'Hallo')");
+            _Test.Sql("INSERT INTO tRechtsform (idRechtsform, dcName) VALUES (1, 'GmbH'), (2, 'AG')");
+            _Test.Sql("INSERT INTO Religion (Rel_Id, Rel_Bezeichnung, dcKey) VALUES (1, 'römisch-katholisch', 'rk'), (2, 'evangelisch', 'ev')");
 
             Assert.Equal(2, _Service.GetBundeslaender(Where<BundeslandPoco>("Bul_Name", "Berlin")).Single().Bul_Id);
             Assert.Equal(2, _Service.GetBundeslaender(null).Count);
@@ -119,8 +100,8 @@ namespace Pelriro.Tests
         [Fact]
         public void PersonCommunicationsContactsAccountsAndAddressesAreWrittenAndDeleted()
         {
-            Sql("INSERT INTO Person_v4 (Ps_Id, Ps_KurzName) VALUES (50, 'Kunde')");
-            Sql("INSERT INTO tBank (IdBank, dcBLZ, dcBezeichnung) VALUES (9, '10020030', 'Hausbank')");
+            _Test.Sql("INSERT INTO Person_v4 (Ps_Id, Ps_KurzName) VALUES (50, 'Kunde')");
+            _Test.Sql("INSERT INTO tBank (IdBank, dcBLZ, dcBezeichnung) VALUES (9, '10020030', 'Hausbank')");
 
             var kommunikation = _Service.InsertOrUpdatePersonKommunikation(new List<PersonKommunikationPoco> { new PersonKommunikationPoco { Ps_Id = 50, Zt_Id = 1, Kommunikation = Telefon("089-1") } }).Single();
             kommunikation.Kommunikation.Km_Nummer = "089-2";
@@ -132,21 +113,30 @@ namespace Pelriro.Tests
             var adresse = _Service.InsertOrUpdatePersonAdresse(new List<PersonAdressePoco> { new PersonAdressePoco { Ps_Id = 50, Zt_Id = 1, Adr_Typ = 1, Adresse = Adresse("München") } }).Single();
             Assert.Equal("DE02100200300000000001", konto.Bankkonto.dcIBAN);
             Assert.Equal("München", adresse.Adresse.Adr_Ort);
-            Assert.Equal(2, Count("Person_Kommunikation"));
+            Assert.Equal(2, _Test.Count("Person_Kommunikation"));
 
             _Service.DeletePersonKommunikation(new List<PersonKommunikationPoco> { kommunikation });
             _Service.DeleteAnsprechpartner(new List<AnsprechpartnerPoco> { kontakt });
             _Service.DeletePersonBankkonto(new List<PersonBankkontoPoco> { konto });
             _Service.DeletePersonAdresse(new List<PersonAdressePoco> { adresse });
             foreach (var table in new[] { "Person_Kommunikation", "Kommunikation", "Personalie", "Anrede", "Person_Bankkonto", "Bankkonto", "Person_Adresse", "Adresse" })
-                Assert.Equal(0, Count(table));
-            Assert.Equal(1, Count("Person_v4"));
+                Assert.Equal(0, _Test.Count(table));
+            Assert.Equal(1, _Test.Count("Person_v4"));
+        }
+
+        [Fact]
+        public void AWriteThatFailsHalfWayLeavesNothing()
+        {
+            _Test.Sql("DROP TABLE Person_Kommunikation");
+
+            Assert.ThrowsAny<Exception>(() => _Service.InsertOrUpdatePersonKommunikation(new List<PersonKommunikationPoco> { new PersonKommunikationPoco { Ps_Id = 50, Zt_Id = 1, Kommunikation = Telefon("089-1") } }));
+            Assert.Equal(0, _Test.Count("Kommunikation"));
         }
 
         [Fact]
         public void BanksAreWrittenReadStreamedAndDeleted()
         {
-            Sql("INSERT INTO tBankBasis (IdBank, dcBLZ, dcBezeichnung) VALUES (1, '10020030', 'Bundesbank Berlin')");
+            _Test.Sql("INSERT INTO tBankBasis (IdBank, dcBLZ, dcBezeichnung) VALUES (1, '10020030', 'Bundesbank Berlin')");
             var bank = Bank("Testbank");
 
             var stored = _Service.GetBank(bank.IdBank, false);
@@ -164,14 +154,14 @@ namespace Pelriro.Tests
             _Service.DeleteBank(_Service.GetBank(bank.IdBank, false));
             Assert.Empty(_Service.GetAllBank(false));
             foreach (var table in new[] { "tBank_Adresse", "Adresse", "tBank_Kommunikation", "Kommunikation", "tBankAnsprechpartner", "Personalie", "Person_v4" })
-                Assert.Equal(0, Count(table));
+                Assert.Equal(0, _Test.Count(table));
         }
 
         [Fact]
         public void TaxOfficesAreWrittenReadStreamedAndDeleted()
         {
-            Sql("INSERT INTO Bundesland (Bul_Id, Bul_Name) VALUES (2, 'Bayern')");
-            Sql("INSERT INTO tFinanzamt_Bezirk (IdFinanzbezirk, flBundesland, dcBezeichnung) VALUES (3, 2, 'Oberbayern')");
+            _Test.Sql("INSERT INTO Bundesland (Bul_Id, Bul_Name) VALUES (2, 'Bayern')");
+            _Test.Sql("INSERT INTO tFinanzamt_Bezirk (IdFinanzbezirk, flBundesland, dcBezeichnung) VALUES (3, 2, 'Oberbayern')");
             var bank = Bank("Hausbank");
             var bezirk = _Service.GetAllFinanzamtBezirk().Single();
 
@@ -195,15 +185,15 @@ namespace Pelriro.Tests
             _Service.DeleteFinanzamt(stored);
             Assert.Empty(_Service.GetAllFinanzamt());
             foreach (var table in new[] { "tFinanzamt_Adresse", "tFinanzamt_Kommunikation", "tFinanzamtAnsprechpartner", "tFinanzamt_Bankkonto" })
-                Assert.Equal(0, Count(table));
-            Assert.Equal(0, Count("Bankkonto"));
-            Assert.Equal(1, Count("Adresse"));
+                Assert.Equal(0, _Test.Count(table));
+            Assert.Equal(0, _Test.Count("Bankkonto"));
+            Assert.Equal(1, _Test.Count("Adresse"));
         }
 
         [Fact]
         public void MunicipalitiesAreWrittenReadAndStreamed()
         {
-            Sql("INSERT INTO Bundesland (Bul_Id, Bul_Name) VALUES (8, 'Nordrhein-Westfalen')");
+            _Test.Sql("INSERT INTO Bundesland (Bul_Id, Bul_Name) VALUES (8, 'Nordrhein-Westfalen')");
             var gemeinde = _Service.InsertOrUpdateGemeinde(new GemeindePoco
             {
                 dlNummer = 5315000, dcBezeichnung = "Köln",
@@ -221,10 +211,10 @@ namespace Pelriro.Tests
         [Fact]
         public void ExtendedUsersAreReadAndWritten()
         {
-            Sql("INSERT INTO Person_v4 (Ps_Id, Mit_Id, Ps_KurzName) VALUES (7, 7, 'anna')");
-            Sql("INSERT INTO Personalie (Pl_Id, Ps_Id, Pl_Name) VALUES (70, 7, 'Anna')");
-            Sql("INSERT INTO Mitarbeiter_Zeit (Pl_Id, Zt_Id) VALUES (70, 700)");
-            Sql("INSERT INTO SYSt_Principal (SYSt_Principal_Id, Ps_Id, Name) VALUES ('6F9619FF-8B86-D011-B42D-00C04FC964FF', 7, 'anna')");
+            _Test.Sql("INSERT INTO Person_v4 (Ps_Id, Mit_Id, Ps_KurzName) VALUES (7, 7, 'anna')");
+            _Test.Sql("INSERT INTO Personalie (Pl_Id, Ps_Id, Pl_Name) VALUES (70, 7, 'Anna')");
+            _Test.Sql("INSERT INTO Mitarbeiter_Zeit (Pl_Id, Zt_Id) VALUES (70, 700)");
+            _Test.Sql("INSERT INTO SYSt_Principal (SYSt_Principal_Id, Ps_Id, Name) VALUES ('6F9619FF-8B86-D011-B42D-00C04FC964FF', 7, 'anna')");
 
             var user = _Service.GetAllExtendedUsers().Single();
             Assert.Equal("anna", user.User.Person.Ps_KurzName);
@@ -254,7 +244,7 @@ namespace Pelriro.Tests
         {
             var bank = Bank("Kontobank");
             Assert.False(_Service.ContainBankkontos(bank));
-            Sql("INSERT INTO Bankkonto (Bk_Id, Ba_Id, dcIBAN) VALUES (99, " + bank.IdBank + ", 'DE9')");
+            _Test.Sql("INSERT INTO Bankkonto (Bk_Id, Ba_Id, dcIBAN) VALUES (99, " + bank.IdBank + ", 'DE9')");
             Assert.True(_Service.ContainBankkontos(bank));
         }
 
@@ -275,7 +265,7 @@ namespace Pelriro.Tests
         public void DeletingAMunicipalityDeletesItsDependants()
         {
             var bank = Bank("Gemeindebank");
-            var kommunikationen = Count("Kommunikation");
+            var kommunikationen = _Test.Count("Kommunikation");
             var gemeinde = _Service.InsertOrUpdateGemeinde(new GemeindePoco
             {
                 dlNummer = 11000000, dcBezeichnung = "Berlin",
@@ -291,10 +281,10 @@ namespace Pelriro.Tests
 
             Assert.Empty(_Service.GetAllGemeinde(false));
             foreach (var table in new[] { "tGemeinde_Adresse", "tGemeinde_Kommunikation", "tGemeindeAnsprechpartner", "tGemeinde_Bankkonto", "tGemeinde_Hebesatz" })
-                Assert.Equal(0, Count(table));
-            Assert.Equal(0, Count("Bankkonto"));
-            Assert.Equal(1, Count("Adresse"));
-            Assert.Equal(kommunikationen, Count("Kommunikation"));
+                Assert.Equal(0, _Test.Count(table));
+            Assert.Equal(0, _Test.Count("Bankkonto"));
+            Assert.Equal(1, _Test.Count("Adresse"));
+            Assert.Equal(kommunikationen, _Test.Count("Kommunikation"));
         }
 
         [Fact]
@@ -304,19 +294,19 @@ namespace Pelriro.Tests
             _Test.Host.Sessions.Published += (topic, changes) => { lock (published) published.Add(topic + " " + changes.Single().ChangeKind); };
             Assert.Equal("ok", _Test.Host.Call("cache on"));
             var bank = Bank("Watchbank");
-            Sql("INSERT INTO tPostleitzahlen (idPLZ, dcPLZ, dcOrt) VALUES (1, '80331', 'München')");
+            _Test.Sql("INSERT INTO tPostleitzahlen (idPLZ, dcPLZ, dcOrt) VALUES (1, '80331', 'München')");
             Thread.Sleep(600);
             lock (published) Assert.Empty(published);
 
             bank.dcBezeichnung = "Watchbank 2";
             _Service.InsertOrUpdateBank(bank);
-            Sql("UPDATE tPostleitzahlen SET dcOrt = 'Muenchen'");
+            _Test.Sql("UPDATE tPostleitzahlen SET dcOrt = 'Muenchen'");
             var expected = new[] { typeof(BankPoco).FullName + " Update", typeof(OrtPoco).FullName + " Update" };
             for (var i = 0; i < 50 && published.Count < 2; i++) Thread.Sleep(100);
             lock (published) Assert.Equal(expected.OrderBy(t => t), published.OrderBy(t => t));
 
             _Test.Host.Call("cache off");
-            Sql("UPDATE tPostleitzahlen SET dcOrt = 'München'");
+            _Test.Sql("UPDATE tPostleitzahlen SET dcOrt = 'München'");
             Thread.Sleep(600);
             lock (published) Assert.Equal(2, published.Count);
         }

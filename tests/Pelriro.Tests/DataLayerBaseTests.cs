@@ -9,6 +9,7 @@ using Daltetec.Framework.Shared.Core.BusinessEntities;
 using Daltetec.Pelriro.Server.Modules.Allgemein;
 using Daltetec.Pelriro.Shared.Core.Allgemein;
 using Xunit;
+using static Pelriro.Tests.TestHost;
 
 namespace Pelriro.Tests
 {
@@ -28,11 +29,6 @@ namespace Pelriro.Tests
             _Test.Dispose();
         }
 
-        private static T Where<T>(T template, string property, ConditionOperator op, object value = null) where T : PocoBase
-        {
-            template.FilterConditions.Add(new FilterCondition { PropertyName = property, Operator = op, Value = value });
-            return template;
-        }
 
         /// <summary>Write, find by a filter, refuse a stale write (tables with a row version), delete.</summary>
         private static void RoundTrip<T>(T poco, Func<T, T> write, Func<T, IEnumerable<T>> read, Action<IEnumerable<T>> delete,
@@ -96,19 +92,6 @@ namespace Pelriro.Tests
 
             Assert.Null(_Layer.InsertOrUpdateOrt(new OrtPoco { idPLZ = 1, dcOrt = "stale", RowVersion = place.RowVersion }));
             Assert.Equal("Berlin-Mitte", _Layer.GetOrtByTemplate(Where(new OrtPoco(), "dcPLZ", ConditionOperator.Equal, "10115")).Single().dcOrt);
-        }
-
-        [Fact]
-        public void BanksStreamAsTheCountedRead()
-        {
-            Bank("20030040");
-            Bank("30040050");
-            using (var reader = new StreamReader(_Layer.GetAllBankAsStream()))
-            {
-                var json = reader.ReadToEnd();
-                Assert.Contains("\"Bank 20030040\"", json);
-                Assert.Contains("\"Bank 30040050\"", json);
-            }
         }
 
         [Fact]

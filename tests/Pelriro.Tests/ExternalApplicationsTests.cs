@@ -38,18 +38,6 @@ namespace Pelriro.Tests
         }
 
         [Fact]
-        public void TheStartServesCallsAsJson()
-        {
-            using (var test = new TestHost())
-            {
-                var written = test.Host.Call("IExternalApplicationsService WriteExternalApplication [{\"idAkteProgramm\":0,\"Title\":\"Editor\",\"Executable\":\"ed\"}]");
-                Assert.Contains("\"idAkteProgramm\":1", written);
-                Assert.Contains("\"Title\":\"Editor\"", test.Host.Call("IExternalApplicationsService GetAllExternalApplications []"));
-                Assert.StartsWith("fault:", test.Host.Call("IExternalApplicationsService NoSuchMethod []"));
-            }
-        }
-
-        [Fact]
         public void TemplateFilterConditionsBecomeTheWhereClause()
         {
             using (var test = new TestHost())

@@ -71,14 +71,11 @@ namespace Pelriro.Tests
         {
             using (var test = new TestHost())
             {
-                using (var connection = test.Get<IDatabaseConnectionsManager>().CreateConnection())
-                {
-                    connection.ExecuteNonQuery(@"INSERT INTO dbo.Register (Reg_Id) VALUES (1), (2);
+                test.Sql(@"INSERT INTO dbo.Register (Reg_Id) VALUES (1), (2);
                         INSERT INTO dbo.tInstArt (idIA, dbIALizenz) VALUES (6, 0);
                         INSERT INTO dbo.tIARegister (fiIA, fiReg) VALUES (6, 1);
                         INSERT INTO dbo.Dokumentvorlagen (DokV_Id, DokV_Titel, Reg_Id) VALUES (10, 'A', 1), (11, 'B', 2);
-                        INSERT INTO dbo.tIADokvorlagen (fiIA, fiDokV) VALUES (6, 10)", CommandType.Text);
-                }
+                        INSERT INTO dbo.tIADokvorlagen (fiIA, fiDokV) VALUES (6, 10)");
                 var service = test.Get<ILicensingService>();
                 Assert.Equal(new[] { 10, 11 }, service.GetNichtLizensierteDokumentvorlagen());
                 Assert.Equal(new[] { 1, 2 }, service.GetNichtLizensierteSachgebiete());
@@ -102,14 +99,11 @@ namespace Pelriro.Tests
             {
                 var service = test.Get<ILicensingService>();
                 service.CheckModule("Kassenbuch");
-                using (var connection = test.Get<IDatabaseConnectionsManager>().CreateConnection())
-                {
-                    connection.ExecuteNonQuery("DROP TABLE [dbo].[Einstellungen]", CommandType.Text);
-                }
+                test.Sql("DROP TABLE [dbo].[Einstellungen]");
                 Assert.False(service.CheckModule("Kassenbuch"));
                 Assert.DoesNotContain(test.Log, l => l.Contains("Einstellungen"));
 
-                test.Get<ServerOperationModeChangedEvent>().Publish(new ServerOperationModeEventArgs { OperationMode = ServerOperationMode.Ready });
+                Assert.Equal("ok", test.Host.Call("mode Ready"));
                 Assert.False(service.CheckModule("Kassenbuch"));
                 Assert.Contains(test.Log, l => l.Contains("Einstellungen"));
             }

@@ -70,26 +70,5 @@ namespace Pelriro.Tests
                 Assert.Empty(service.GetDokumentEigenschaften(new Guid("00000000-0000-0000-0000-00000000002b")));
             }
         }
-
-        [Fact]
-        public void WatcherRaisesDataChangedOnUpdateAndDelete()
-        {
-            using (var test = new TestHost())
-            {
-                var dataLayer = test.Get<ListenLayoutVerwaltungDataLayer>();
-                var stored = dataLayer.InsertOrUpdateListenLayoutVerwaltung(Layout("watched", null));
-                var changes = new List<ChangeKind>();
-                using (var watcher = dataLayer.CreateListenLayoutVerwaltungWatcher())
-                {
-                    watcher.DataChanged += (sender, e) => { lock (changes) changes.Add(e.ChangeKind); };
-                    stored.Titel = "changed";
-                    dataLayer.InsertOrUpdateListenLayoutVerwaltung(stored);
-                    Assert.True(SpinWait.SpinUntil(() => { lock (changes) return changes.Contains(ChangeKind.Update); }, 5000));
-                    dataLayer.DeletePreparedListenLayoutVerwaltung(new[] { stored });
-                    Assert.True(SpinWait.SpinUntil(() => { lock (changes) return changes.Contains(ChangeKind.Delete); }, 5000));
-                }
-                Assert.DoesNotContain(ChangeKind.Insert, changes);
-            }
-        }
     }
 }

@@ -31,13 +31,6 @@ namespace Pelriro.Tests
             _Test.Dispose();
         }
 
-        private void Sql(string sql, params object[] values)
-        {
-            using (var connection = _Test.Get<IDatabaseConnectionsManager>().CreateConnection())
-            {
-                connection.ExecuteNonQuery(sql, CommandType.Text, values.Select((v, i) => connection.CreateParameter("@p" + i, () => v)).ToArray());
-            }
-        }
 
         private void FiscalYear(int id, int company, DateTime from, string name)
         {
@@ -103,10 +96,10 @@ namespace Pelriro.Tests
         [Fact]
         public void BookingNotesAreReadInBatchesAndTakeTheirTypesDefault()
         {
-            Sql("INSERT INTO RE_NotizArt (idNotizArt, NotizArt, NotizDefault) VALUES (1, 'Hinweis', 'Bitte prüfen')");
-            Sql("INSERT INTO RE_Kategorie (ID, Bezeichnung) VALUES (1, 'Rot')");
+            _Test.Sql("INSERT INTO RE_NotizArt (idNotizArt, NotizArt, NotizDefault) VALUES (1, 'Hinweis', 'Bitte prüfen')");
+            _Test.Sql("INSERT INTO RE_Kategorie (ID, Bezeichnung) VALUES (1, 'Rot')");
             var ids = Enumerable.Range(1, 300).ToList();
-            Sql("WITH n AS (SELECT 1 AS i UNION ALL SELECT i + 1 FROM n WHERE i < 300) " +
+            _Test.Sql("WITH n AS (SELECT 1 AS i UNION ALL SELECT i + 1 FROM n WHERE i < 300) " +
                 "INSERT INTO RE_NotizBuchungssatz (idNotizBuchungssatz, Bus_Id, idNotizArt, Notiz) SELECT i, i, 1, CASE WHEN i % 2 = 0 THEN 'eigene' END FROM n");
 
             var notes = _Service.GetAllNotizBuchungssatz(ids.Select(i => i.ToGuid()).ToList());
@@ -120,7 +113,7 @@ namespace Pelriro.Tests
         public void DatabaseVersionIsTheOneStoredInTheDatabase()
         {
             Assert.Equal(1, _Service.GetDatabaseVersion().Major);
-            Sql("UPDATE SYSt_Version SET Major = 7, Minor = 3");
+            _Test.Sql("UPDATE SYSt_Version SET Major = 7, Minor = 3");
             using (var host = new ApplicationHost(new HostSettings { DatabaseFile = _Test.File }, _Test))
             {
                 var version = host.Container.GetInstance<IPelriroAllgemeinService>().GetDatabaseVersion();
@@ -131,15 +124,15 @@ namespace Pelriro.Tests
         [Fact]
         public void HandWrittenQueries()
         {
-            Sql("INSERT INTO Register (Reg_Id) VALUES (1), (2)");
-            Sql("INSERT INTO tInstArt (idIA, dbIALizenz) VALUES (1, -1)");
-            Sql("INSERT INTO tIARegister (fiIA, fiReg) VALUES (1, 1), (1, 2)");
-            Sql("INSERT INTO SYSt_SecurableCategory VALUES (@p0, 'Sachgebiet')", 5.ToGuid());
-            Sql("INSERT INTO SYSt_Securable VALUES (@p0, @p1, @p2)", 6.ToGuid(), 1.ToGuid(), 5.ToGuid());
+            _Test.Sql("INSERT INTO Register (Reg_Id) VALUES (1), (2)");
+            _Test.Sql("INSERT INTO tInstArt (idIA, dbIALizenz) VALUES (1, -1)");
+            _Test.Sql("INSERT INTO tIARegister (fiIA, fiReg) VALUES (1, 1), (1, 2)");
+            _Test.Sql("INSERT INTO SYSt_SecurableCategory VALUES (@p0, 'Sachgebiet')", 5.ToGuid());
+            _Test.Sql("INSERT INTO SYSt_Securable VALUES (@p0, @p1, @p2)", 6.ToGuid(), 1.ToGuid(), 5.ToGuid());
             Assert.Equal(new[] { 2 }, _Layer.GetAllNichtLizensierteSachgebiete());
 
             _Layer.InsertOrUpdateBankkonto(new BankkontoPoco { Bk_Id = 1, Ba_Id = 1, Bk_KtoNr = "123" });
-            Sql("INSERT INTO Person_Bankkonto (Zt_Id, Ps_Id, Bk_Id) VALUES (9, 1, 1)");
+            _Test.Sql("INSERT INTO Person_Bankkonto (Zt_Id, Ps_Id, Bk_Id) VALUES (9, 1, 1)");
             Assert.Equal("123", _Layer.GetAllBankkontoByPsIdAndZtId(1, 9).Single().Bk_KtoNr);
 
             FiscalYear(1, 1, new DateTime(2024, 1, 1), "2024");
@@ -150,7 +143,7 @@ namespace Pelriro.Tests
         public void ClientBrowserIsRefreshed()
         {
             _Layer.InsertOrUpdatePersonalie(new PersonaliePoco { Pl_Id = 10, Ps_Id = 1, Pl_Name = "Muster GmbH" });
-            Sql("INSERT INTO Mandant_Zeit (Pl_Id, Zt_Id, diYear) VALUES (10, 1, 2024), (10, 2, 2025)");
+            _Test.Sql("INSERT INTO Mandant_Zeit (Pl_Id, Zt_Id, diYear) VALUES (10, 1, 2024), (10, 2, 2025)");
             _Layer.RefreshMandantenbrowser(1);
             using (var connection = _Test.Get<IDatabaseConnectionsManager>().CreateConnection())
             {
