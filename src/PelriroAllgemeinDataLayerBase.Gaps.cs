@@ -1247,8 +1247,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         protected virtual string PersonalieJoin { get { return ""; } }
 
-        protected virtual string GetPersonalieOrderBy(string orderBy) { return orderBy; }
-
         protected virtual string GeneratePermissionSqlPersonalie() { return ""; }
 
         protected PersonaliePoco CreateNewPersonaliePocoByTemplate(DbDataReader dbDataReader, PersonaliePoco template)
@@ -1307,17 +1305,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return FilterCondition(connection, filterTemplate, GetPersonalieDatabaseTableColumnInformation, includePermissions ? GeneratePermissionSqlPersonalie() : null);
         }
 
-        public IEnumerable<PersonaliePoco> GetPersonalieByTemplate(PersonaliePoco template)
-        {
-            return ExceptionManager.Process(() =>
-            {
-                using (var connection = DatabaseConnectionsManager.CreateConnection())
-                {
-                    return GetPersonalieByTemplate(connection, template);
-                }
-            }, Enumerable.Empty<PersonaliePoco>());
-        }
-
         public IEnumerable<PersonaliePoco> GetPersonalieByTemplate(IDatabaseConnection connection, PersonaliePoco template)
         {
             return ExceptionManager.Process(() => ReadByTemplate(connection, template, GetPersonalieFilterCondition(connection, template, true),
@@ -1339,17 +1326,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return FilterCondition(connection, filterTemplate, GetPerson_BankkontoDatabaseTableColumnInformation, includePermissions ? GeneratePermissionSqlPerson_Bankkonto() : null);
         }
 
-        public IEnumerable<PersonBankkontoPoco> GetPersonBankkontoByTemplate(PersonBankkontoPoco template)
-        {
-            return ExceptionManager.Process(() =>
-            {
-                using (var connection = DatabaseConnectionsManager.CreateConnection())
-                {
-                    return GetPersonBankkontoByTemplate(connection, template);
-                }
-            }, Enumerable.Empty<PersonBankkontoPoco>());
-        }
-
         public IEnumerable<PersonBankkontoPoco> GetPersonBankkontoByTemplate(IDatabaseConnection connection, PersonBankkontoPoco template)
         {
             return ExceptionManager.Process(() => ReadByTemplate(connection, template, GetPersonBankkontoFilterCondition(connection, template, true),
@@ -1367,8 +1343,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         #region Person_Kommunikation
 
         protected virtual string Person_KommunikationJoin { get { return ""; } }
-
-        protected virtual string GetPerson_KommunikationOrderBy(string orderBy) { return orderBy; }
 
         protected virtual string GeneratePermissionSqlPerson_Kommunikation() { return ""; }
 
@@ -1403,11 +1377,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return ColumnsFromTemplate(template, Person_KommunikationDefaulSqlColums, Person_KommunikationTableName, "Km_Id", "Ps_Id", "Zt_Id", "Ps_Kom_KanzleiIntern", "dlSteuerbereich", "RowVersion");
         }
 
-        protected static bool IsPerson_Kommunikation(DbDataReader dbDataReader)
-        {
-            return HasColumns(dbDataReader, "Km_Id", "Ps_Id", "Zt_Id", "Ps_Kom_KanzleiIntern", "dlSteuerbereich", "RowVersion");
-        }
-
         public IDatabaseTableColumnInformation GetPerson_KommunikationDatabaseTableColumnInformation
         {
             get { return DatabaseTableColumnInformationCreator.GetDatabaseTableColumnInformation(nameof(PersonKommunikationPoco), m => Person_KommunikationTableName); }
@@ -1416,17 +1385,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         public DatabaseConditionResult GetPersonKommunikationFilterCondition(IDatabaseConnection connection, PersonKommunikationPoco filterTemplate, bool includePermissions = true)
         {
             return FilterCondition(connection, filterTemplate, GetPerson_KommunikationDatabaseTableColumnInformation, includePermissions ? GeneratePermissionSqlPerson_Kommunikation() : null);
-        }
-
-        public IEnumerable<PersonKommunikationPoco> GetPersonKommunikationByTemplate(PersonKommunikationPoco template)
-        {
-            return ExceptionManager.Process(() =>
-            {
-                using (var connection = DatabaseConnectionsManager.CreateConnection())
-                {
-                    return GetPersonKommunikationByTemplate(connection, template);
-                }
-            }, Enumerable.Empty<PersonKommunikationPoco>());
         }
 
         public IEnumerable<PersonKommunikationPoco> GetPersonKommunikationByTemplate(IDatabaseConnection connection, PersonKommunikationPoco template)
@@ -1446,8 +1404,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         #region Bankkonto
 
         protected virtual string BankkontoJoin { get { return ""; } }
-
-        protected virtual string GetBankkontoOrderBy(string orderBy) { return orderBy; }
 
         protected virtual string GeneratePermissionSqlBankkonto() { return ""; }
 
@@ -1487,17 +1443,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return FilterCondition(connection, filterTemplate, GetBankkontoDatabaseTableColumnInformation, includePermissions ? GeneratePermissionSqlBankkonto() : null);
         }
 
-        public IEnumerable<BankkontoPoco> GetBankkontoByTemplate(BankkontoPoco template)
-        {
-            return ExceptionManager.Process(() =>
-            {
-                using (var connection = DatabaseConnectionsManager.CreateConnection())
-                {
-                    return GetBankkontoByTemplate(connection, template);
-                }
-            }, Enumerable.Empty<BankkontoPoco>());
-        }
-
         public IEnumerable<BankkontoPoco> GetBankkontoByTemplate(IDatabaseConnection connection, BankkontoPoco template)
         {
             return ExceptionManager.Process(() => ReadByTemplate(connection, template, GetBankkontoFilterCondition(connection, template, true),
@@ -1515,8 +1460,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         #region STM_BKtoZusatz
 
         protected virtual string STM_BKtoZusatzJoin { get { return ""; } }
-
-        protected virtual string GetSTM_BKtoZusatzOrderBy(string orderBy) { return orderBy; }
 
         protected virtual string GeneratePermissionSqlSTM_BKtoZusatz() { return ""; }
 
@@ -1625,11 +1568,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return ColumnsFromTemplate(template, STM_BKtoZusatzDefaulSqlColums, STM_BKtoZusatzTableName, "BKZ_Id", "BKZ_Bk_Id", "BKZ_ScheckNr", "BKZ_UeberwNr", "BKZ_LastschNr", "BKZ_FibuKonto", "BKZ_Kreditlimit", "BKZ_Waehrung", "BKZ_AvisNr", "BKZ_LtzScheckNr", "BKZ_VrchKtoShck", "BKZ_VrchKtoUebw", "BKZ_VrchKtoLsts", "BKZ_VrchKtoDTA", "BKZ_Dispozinssatz", "BKZ_VrchKtoDFUE", "BKZ_Textschluessel", "dfBKZ_VrchKtoDTAZV", "flDevisenWaehr", "VrchKtoDTALsts", "VrchKtoSEPALsts", "VrchKtoSEPAUebw", "CutOffZeit", "VorlfristBasisEinmalig", "VorlfristBasisWiederkehrend", "VorlfristFirmenEinmalig", "VorlfristFirmenWiederkehrend", "RowVersion", "dbTeilnahmeBelegloserDA", "dlUebermZahlungstr", "dlAbrufKtoAuszug", "dcFaxBegleitzettel", "dcAspManName", "dcAspManTel", "dcAspManEMail", "dcAspKanzName", "dcAspKanzTel", "dcAspKanzEMail", "dbTeilnahmeAOC", "dlAOCVersandZahlungstr", "dlAOCAbrufKtoAuszug", "dcImportInfo", "dcKundenNrbeiBank");
         }
 
-        protected static bool IsSTM_BKtoZusatz(DbDataReader dbDataReader)
-        {
-            return HasColumns(dbDataReader, "BKZ_Id", "BKZ_Bk_Id", "BKZ_ScheckNr", "BKZ_UeberwNr", "BKZ_LastschNr", "BKZ_FibuKonto", "BKZ_Kreditlimit", "BKZ_Waehrung", "BKZ_AvisNr", "BKZ_LtzScheckNr", "BKZ_VrchKtoShck", "BKZ_VrchKtoUebw", "BKZ_VrchKtoLsts", "BKZ_VrchKtoDTA", "BKZ_Dispozinssatz", "BKZ_VrchKtoDFUE", "BKZ_Textschluessel", "dfBKZ_VrchKtoDTAZV", "flDevisenWaehr", "VrchKtoDTALsts", "VrchKtoSEPALsts", "VrchKtoSEPAUebw", "CutOffZeit", "VorlfristBasisEinmalig", "VorlfristBasisWiederkehrend", "VorlfristFirmenEinmalig", "VorlfristFirmenWiederkehrend", "RowVersion", "dbTeilnahmeBelegloserDA", "dlUebermZahlungstr", "dlAbrufKtoAuszug", "dcFaxBegleitzettel", "dcAspManName", "dcAspManTel", "dcAspManEMail", "dcAspKanzName", "dcAspKanzTel", "dcAspKanzEMail", "dbTeilnahmeAOC", "dlAOCVersandZahlungstr", "dlAOCAbrufKtoAuszug", "dcImportInfo", "dcKundenNrbeiBank");
-        }
-
         public IDatabaseTableColumnInformation GetSTM_BKtoZusatzDatabaseTableColumnInformation
         {
             get { return DatabaseTableColumnInformationCreator.GetDatabaseTableColumnInformation(nameof(STMBKtoZusatzPoco), m => STM_BKtoZusatzTableName); }
@@ -1638,17 +1576,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         public DatabaseConditionResult GetSTMBKtoZusatzFilterCondition(IDatabaseConnection connection, STMBKtoZusatzPoco filterTemplate, bool includePermissions = true)
         {
             return FilterCondition(connection, filterTemplate, GetSTM_BKtoZusatzDatabaseTableColumnInformation, includePermissions ? GeneratePermissionSqlSTM_BKtoZusatz() : null);
-        }
-
-        public IEnumerable<STMBKtoZusatzPoco> GetSTMBKtoZusatzByTemplate(STMBKtoZusatzPoco template)
-        {
-            return ExceptionManager.Process(() =>
-            {
-                using (var connection = DatabaseConnectionsManager.CreateConnection())
-                {
-                    return GetSTMBKtoZusatzByTemplate(connection, template);
-                }
-            }, Enumerable.Empty<STMBKtoZusatzPoco>());
         }
 
         public IEnumerable<STMBKtoZusatzPoco> GetSTMBKtoZusatzByTemplate(IDatabaseConnection connection, STMBKtoZusatzPoco template)
@@ -1668,8 +1595,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         #region REt_BankkontoMandat
 
         protected virtual string REt_BankkontoMandatJoin { get { return ""; } }
-
-        protected virtual string GetREt_BankkontoMandatOrderBy(string orderBy) { return orderBy; }
 
         protected virtual string GeneratePermissionSqlREt_BankkontoMandat() { return ""; }
 
@@ -1710,17 +1635,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return FilterCondition(connection, filterTemplate, GetREt_BankkontoMandatDatabaseTableColumnInformation, includePermissions ? GeneratePermissionSqlREt_BankkontoMandat() : null);
         }
 
-        public IEnumerable<BankkontoMandatPoco> GetBankkontoMandatByTemplate(BankkontoMandatPoco template)
-        {
-            return ExceptionManager.Process(() =>
-            {
-                using (var connection = DatabaseConnectionsManager.CreateConnection())
-                {
-                    return GetBankkontoMandatByTemplate(connection, template);
-                }
-            }, Enumerable.Empty<BankkontoMandatPoco>());
-        }
-
         public IEnumerable<BankkontoMandatPoco> GetBankkontoMandatByTemplate(IDatabaseConnection connection, BankkontoMandatPoco template)
         {
             return ExceptionManager.Process(() => ReadByTemplate(connection, template, GetBankkontoMandatFilterCondition(connection, template, true),
@@ -1738,8 +1652,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         #region tAnredeschluessel
 
         protected virtual string tAnredeschluesselJoin { get { return ""; } }
-
-        protected virtual string GettAnredeschluesselOrderBy(string orderBy) { return orderBy; }
 
         protected virtual string GeneratePermissionSqltAnredeschluessel() { return ""; }
 
@@ -1770,11 +1682,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         protected static string GettAnredeschluesselDefaulSqlColumsFromTemplate(AnredeschluesselPoco template)
         {
             return ColumnsFromTemplate(template, tAnredeschluesselDefaulSqlColums, tAnredeschluesselTableName, "idAnredeSchluessel", "dbOriginal", "dcAdressanrede", "dcBriefanrede", "RowVersion");
-        }
-
-        protected static bool IstAnredeschluessel(DbDataReader dbDataReader)
-        {
-            return HasColumns(dbDataReader, "idAnredeSchluessel", "dbOriginal", "dcAdressanrede", "dcBriefanrede", "RowVersion");
         }
 
         public IDatabaseTableColumnInformation GettAnredeschluesselDatabaseTableColumnInformation
@@ -1816,8 +1723,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         protected virtual string BundeslandJoin { get { return ""; } }
 
-        protected virtual string GetBundeslandOrderBy(string orderBy) { return orderBy; }
-
         protected virtual string GeneratePermissionSqlBundesland() { return ""; }
 
         protected BundeslandPoco CreateNewBundeslandPoco(DbDataReader dbDataReader)
@@ -1845,11 +1750,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         protected static string GetBundeslandDefaulSqlColumsFromTemplate(BundeslandPoco template)
         {
             return ColumnsFromTemplate(template, BundeslandDefaulSqlColums, BundeslandTableName, "Bul_Id", "Bul_Name", "dcKey", "RowVersion");
-        }
-
-        protected static bool IsBundesland(DbDataReader dbDataReader)
-        {
-            return HasColumns(dbDataReader, "Bul_Id", "Bul_Name", "dcKey", "RowVersion");
         }
 
         public IDatabaseTableColumnInformation GetBundeslandDatabaseTableColumnInformation
@@ -1890,8 +1790,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         #region tPostleitzahlen
 
         protected virtual string tPostleitzahlenJoin { get { return ""; } }
-
-        protected virtual string GettPostleitzahlenOrderBy(string orderBy) { return orderBy; }
 
         protected virtual string GeneratePermissionSqltPostleitzahlen() { return ""; }
 
@@ -2006,17 +1904,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return FilterCondition(connection, filterTemplate, GetRE_KategorieDatabaseTableColumnInformation, includePermissions ? GeneratePermissionSqlRE_Kategorie() : null);
         }
 
-        public IEnumerable<KategoriePoco> GetKategorieByTemplate(KategoriePoco template)
-        {
-            return ExceptionManager.Process(() =>
-            {
-                using (var connection = DatabaseConnectionsManager.CreateConnection())
-                {
-                    return GetKategorieByTemplate(connection, template);
-                }
-            }, Enumerable.Empty<KategoriePoco>());
-        }
-
         public IEnumerable<KategoriePoco> GetKategorieByTemplate(IDatabaseConnection connection, KategoriePoco template)
         {
             return ExceptionManager.Process(() => ReadByTemplate(connection, template, GetKategorieFilterCondition(connection, template, true),
@@ -2036,17 +1923,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         public DatabaseConditionResult GetNotizArtFilterCondition(IDatabaseConnection connection, NotizArtPoco filterTemplate, bool includePermissions = true)
         {
             return FilterCondition(connection, filterTemplate, GetRE_NotizArtDatabaseTableColumnInformation, includePermissions ? GeneratePermissionSqlRE_NotizArt() : null);
-        }
-
-        public IEnumerable<NotizArtPoco> GetNotizArtByTemplate(NotizArtPoco template)
-        {
-            return ExceptionManager.Process(() =>
-            {
-                using (var connection = DatabaseConnectionsManager.CreateConnection())
-                {
-                    return GetNotizArtByTemplate(connection, template);
-                }
-            }, Enumerable.Empty<NotizArtPoco>());
         }
 
         public IEnumerable<NotizArtPoco> GetNotizArtByTemplate(IDatabaseConnection connection, NotizArtPoco template)
@@ -2069,8 +1945,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         protected virtual string GetRE_NotizBuchungssatzOrderBy(string orderBy) { return orderBy; }
 
-        protected virtual string GeneratePermissionSqlRE_NotizBuchungssatz() { return ""; }
-
         protected NotizBuchungssatzPoco CreateNewRE_NotizBuchungssatzPoco(DbDataReader dbDataReader)
         {
             return new NotizBuchungssatzPoco
@@ -2083,25 +1957,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 Mitarbeiter = dbDataReader.GetInt32("Mitarbeiter"),
                 RowVersion = dbDataReader.GetBinary("RowVersion"),
             };
-        }
-
-        protected NotizBuchungssatzPoco CreateNewRE_NotizBuchungssatzPocoByTemplate(DbDataReader dbDataReader, NotizBuchungssatzPoco template)
-        {
-            if (template == null || template.ValidProperties == null) return CreateNewRE_NotizBuchungssatzPoco(dbDataReader);
-            var poco = new NotizBuchungssatzPoco();
-            if (template.GetIsValidFast("idNotizBuchungssatz")) poco.idNotizBuchungssatz = dbDataReader.GetInt32("idNotizBuchungssatz");
-            if (template.GetIsValidFast("Bus_Id")) poco.Bus_Id = dbDataReader.GetInt32("Bus_Id");
-            if (template.GetIsValidFast("idNotizArt")) poco.idNotizArt = dbDataReader.GetInt32("idNotizArt");
-            if (template.GetIsValidFast("Notiz")) poco.Notiz = dbDataReader.GetString("Notiz");
-            if (template.GetIsValidFast("Datum")) poco.Datum = dbDataReader.GetDateTime("Datum");
-            if (template.GetIsValidFast("Mitarbeiter")) poco.Mitarbeiter = dbDataReader.GetInt32("Mitarbeiter");
-            if (template.GetIsValidFast("RowVersion")) poco.RowVersion = dbDataReader.GetBinary("RowVersion");
-            return poco;
-        }
-
-        protected static string GetRE_NotizBuchungssatzDefaulSqlColumsFromTemplate(NotizBuchungssatzPoco template)
-        {
-            return ColumnsFromTemplate(template, RE_NotizBuchungssatzDefaulSqlColums, RE_NotizBuchungssatzTableName, "idNotizBuchungssatz", "Bus_Id", "idNotizArt", "Notiz", "Datum", "Mitarbeiter", "RowVersion");
         }
 
         protected static bool IsRE_NotizBuchungssatz(DbDataReader dbDataReader)
