@@ -69,9 +69,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             return Rows<BankkontoMandatPoco>(connection, "*", "[dbo].[REt_BankkontoMandat]", "Bk_Id", bk_Id);
         }
 
-        public int? GetLookupIdSTMBKtoZusatz(IDatabaseConnection connection, bool startTransaction)
+        public int? GetLookupIdSTMBKtoZusatz(IDatabaseConnection connection)
         {
-            return GetLookupId(connection, "STM_BKtoZusatz", startTransaction);
+            return GetLookupId(connection, "STM_BKtoZusatz", false);
         }
 
         public STMBKtoZusatzPoco InsertOrUpdateSTMBKtoZusatz(IDatabaseConnection connection, STMBKtoZusatzPoco poco)

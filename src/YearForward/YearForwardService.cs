@@ -677,7 +677,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
 
             foreach (STMBKtoZusatzPoco stmBkto in _PelriroAllgemeinDataLayer.GetAllBankkontoZusatzByPsIdAndZtId(connection, psId, zeitIdSource))
             {
-                int lookupId = _PelriroAllgemeinDataLayer.GetLookupIdSTMBKtoZusatz(connection, false).Value;
+                int lookupId = _PelriroAllgemeinDataLayer.GetLookupIdSTMBKtoZusatz(connection).Value;
                 // Throws KeyNotFoundException if the extra data points to an account that was not
                 // copied above, which aborts the transaction.
                 int retValue = tempIds[stmBkto.BKZ_Bk_Id];
