@@ -1,5 +1,5 @@
 // Stand-in for the Daltetec framework's transaction manager: a connection with a transaction that
-// commits when its token is disposed, and work run within a transaction that rolls back on failure.
+// commits when its token is disposed.
 using System;
 using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 
@@ -51,32 +51,6 @@ namespace Daltetec.Framework.Server.Core.DataAccess
                 finally
                 {
                     Connection.Dispose();
-                }
-            }
-        }
-    }
-}
-
-namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
-{
-    public static class TransactionExtensions
-    {
-        /// <summary>Runs the work in a transaction on a new connection: committed when it returns true, else rolled back.</summary>
-        public static bool ProcessWithinTransaction(this IDatabaseConnectionsManager manager, Func<IDatabaseConnection, bool> work)
-        {
-            using (var connection = manager.CreateConnection())
-            {
-                connection.BeginTransaction();
-                try
-                {
-                    var done = work(connection);
-                    if (done) connection.Commit(); else connection.Rollback();
-                    return done;
-                }
-                catch
-                {
-                    connection.Rollback();
-                    throw;
                 }
             }
         }

@@ -146,7 +146,6 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
     {
         public string Name, Type;
         public List<Token> Default;
-        public bool Output;
     }
 
     /// <summary>A stored procedure or scalar function of the schema, parsed from its CREATE text.</summary>
@@ -270,7 +269,7 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
                     while (p < t.Count && !t[p].IsSym(",") && !t[p].IsSym(")") && !t[p].IsAny("OUTPUT", "OUT", "READONLY", "AS", "WITH")) p++;
                     param.Default = TSql.Range(t, from, p);
                 }
-                for (; p < t.Count && t[p].IsAny("OUTPUT", "OUT", "READONLY"); p++) param.Output |= !t[p].Is("READONLY");
+                while (p < t.Count && t[p].IsAny("OUTPUT", "OUT", "READONLY")) p++;
                 r.Params.Add(param);
             }
             if (paren) p++;

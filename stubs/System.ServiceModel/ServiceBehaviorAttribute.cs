@@ -3,13 +3,10 @@ using System;
 
 namespace System.ServiceModel
 {
-    public enum InstanceContextMode { PerSession, PerCall, Single }
-
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ServiceBehaviorAttribute : Attribute
     {
         public ConcurrencyMode ConcurrencyMode { get; set; }
-        public InstanceContextMode InstanceContextMode { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Method)]
