@@ -163,14 +163,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein.BasisStammdaten
     /// <summary>The master data for callers in the process: lookups, banks.</summary>
     public interface IBasisStammdatenCmc
     {
-        List<BundeslandPoco> GetBundeslaender(BundeslandPoco template);
-        List<KommunikationsmittelPoco> GetKommunikationsmittel(KommunikationsmittelPoco template);
         List<LandPoco> GetLaender(LandPoco template);
-        List<OrtPoco> GetOrte(OrtPoco template);
-        List<AnredeschluesselPoco> GetAnredeschluessel(AnredeschluesselPoco template);
-        List<RechtsformPoco> GetRechtsformen(RechtsformPoco template);
-        List<ReligionPoco> GetReligionen(ReligionPoco template);
-        BankPoco GetBank(int idBank, bool cloned);
         BankPoco InsertOrUpdateBank(BankPoco bank);
     }
 
@@ -188,14 +181,7 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein.BasisStammdaten
 
         protected abstract ChannelTokenBase<IBasisStammdatenService> CreateChannelToken(ChannelTransactionMode mode);
 
-        public List<BundeslandPoco> GetBundeslaender(BundeslandPoco template) { return ProcessServiceFunc(s => s.GetBundeslaender(template)); }
-        public List<KommunikationsmittelPoco> GetKommunikationsmittel(KommunikationsmittelPoco template) { return ProcessServiceFunc(s => s.GetKommunikationsmittel(template)); }
         public List<LandPoco> GetLaender(LandPoco template) { return ProcessServiceFunc(s => s.GetLaender(template)); }
-        public List<OrtPoco> GetOrte(OrtPoco template) { return ProcessServiceFunc(s => s.GetOrte(template)); }
-        public List<AnredeschluesselPoco> GetAnredeschluessel(AnredeschluesselPoco template) { return ProcessServiceFunc(s => s.GetAnredeschluessel(template)); }
-        public List<RechtsformPoco> GetRechtsformen(RechtsformPoco template) { return ProcessServiceFunc(s => s.GetRechtsformen(template)); }
-        public List<ReligionPoco> GetReligionen(ReligionPoco template) { return ProcessServiceFunc(s => s.GetReligionen(template)); }
-        public BankPoco GetBank(int idBank, bool cloned) { return ProcessServiceFunc(s => s.GetBank(idBank, cloned)); }
 
         public BankPoco InsertOrUpdateBank(BankPoco bank)
         {
@@ -224,6 +210,5 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein.Finanzamt
         protected abstract ChannelTokenBase<IBasisStammdatenService> CreateChannelToken(ChannelTransactionMode mode);
 
         public List<FinanzamtPoco> GetAllFinanzamt() { return ProcessServiceFunc(s => s.GetAllFinanzamt()); }
-        public FinanzamtPoco GetFinanzamt(int finanzamtId, bool cloned) { return ProcessServiceFunc(s => s.GetFinanzamt(finanzamtId, cloned)); }
     }
 }

@@ -78,11 +78,6 @@ namespace Daltetec.Pelriro.Shared.Core.Allgemein
             get { return ServiceLocator.GetInstance<INavigationContextProvider>().Context.ContextId; }
         }
 
-        public List<PersonWirtschaftsjahrPoco> GetWirtschaftsjahre(int kalenderjahr)
-        {
-            return ServiceLocator.GetInstance<IPelriroAllgemeinService>().GetWirtschaftsjahreByKalenderjahr(CompanyId, kalenderjahr);
-        }
-
         public List<KostKKKPoco> GetKostenkreise()
         {
             return ServiceLocator.GetInstance<IPelriroAllgemeinService>().GetKostenkreiseForCompany();

@@ -5,7 +5,7 @@ using Microsoft.Practices.ServiceLocation;
 
 namespace Daltetec.Framework.Shared.Core.SharedFunctions
 {
-    public enum ChannelTransactionMode { None, Required }
+    public enum ChannelTransactionMode { Required }
 
     public abstract class ChannelTokenBase<T> : IDisposable
     {

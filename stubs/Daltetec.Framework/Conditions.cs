@@ -31,11 +31,9 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
         public Dictionary<string, DatabaseColumnInformation> Columns { get; } = new Dictionary<string, DatabaseColumnInformation>();
     }
 
-    /// <summary>One condition on its way into SQL; a custom handler may set Sql and Parameters itself.</summary>
+    /// <summary>What a custom handler makes of one condition: its Sql and Parameters.</summary>
     public class ConditionParameter
     {
-        public FilterCondition Condition { get; set; }
-        public string ParameterName { get; set; }
         public string Sql { get; set; }
         public List<DbParameter> Parameters { get; } = new List<DbParameter>();
     }
@@ -75,7 +73,7 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess
             var parameters = new List<DbParameter>();
             foreach (var condition in conditions)
             {
-                var conditionParameter = new ConditionParameter { Condition = condition, ParameterName = "@fc" + parameters.Count };
+                var conditionParameter = new ConditionParameter();
                 if (addCustomCondition != null && addCustomCondition(condition.PropertyName, conditionParameter, connection))
                 {
                     parts.Add(conditionParameter.Sql);

@@ -7,7 +7,7 @@ using System.ServiceModel;
 
 namespace Daltetec.Framework.Shared.Core.BasicServices
 {
-    public enum ErrorInfoSeverity { Default, Information, Warning, Error, Exception }
+    public enum ErrorInfoSeverity { Default, Error, Exception }
 
     public partial class ErrorInfo
     {

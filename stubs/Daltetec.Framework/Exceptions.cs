@@ -9,7 +9,6 @@ namespace Daltetec.Framework.Shared.Core.BasicServices
 {
     public partial class ErrorInfo
     {
-        public ErrorInfo() { }
         public ErrorInfo(string message) { Message = message; }
 
         public string Message { get; set; }

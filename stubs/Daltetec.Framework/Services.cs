@@ -1,5 +1,5 @@
 // Stand-in for the Daltetec framework's service hosting contracts: how a module declares the
-// service contracts it serves, and what the host hands each service.
+// service contracts it serves, and the hosting interfaces its services name.
 using System;
 
 namespace Daltetec.Framework.Shared.Core.SharedFunctions
@@ -12,11 +12,9 @@ namespace Daltetec.Framework.Shared.Core.SharedFunctions
         public ModuleServiceContractAttribute(Type serviceContract, ModuleServiceKind kind = ModuleServiceKind.Process)
         {
             ServiceContract = serviceContract;
-            Kind = kind;
         }
 
         public Type ServiceContract { get; private set; }
-        public ModuleServiceKind Kind { get; private set; }
     }
 }
 
@@ -28,6 +26,5 @@ namespace Daltetec.Framework.Shared.Core.BasicServices
 
     public interface IModuleServiceContract
     {
-        void SetTimeoutSettings(ITimeoutSettings settings);
     }
 }

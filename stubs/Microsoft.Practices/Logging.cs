@@ -5,7 +5,7 @@ namespace Microsoft.Practices.Composite.Logging
 {
     public enum Category { Debug, Exception, Info, Warn }
 
-    public enum Priority { None, High, Medium, Low }
+    public enum Priority { High, Low }
 
     public interface ILoggerFacade
     {

@@ -7,7 +7,6 @@ namespace Microsoft.Practices.ServiceLocation
     public interface IServiceLocator : IServiceProvider
     {
         object GetInstance(Type serviceType);
-        object GetInstance(Type serviceType, string key);
         TService GetInstance<TService>();
         TService GetInstance<TService>(string key);
     }
