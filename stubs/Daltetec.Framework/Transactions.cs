@@ -46,9 +46,12 @@ namespace Daltetec.Framework.Server.Core.DataAccess
             {
                 try
                 {
-                    // Disposed while an exception is on its way out: what the work wrote goes.
-                    if (_Transaction && System.Runtime.InteropServices.Marshal.GetExceptionPointers() != IntPtr.Zero) Connection.Rollback();
-                    else if (_Transaction) Connection.Commit();
+                    if (_Transaction)
+                    {
+                        // Disposed while an exception is on its way out: what the work wrote goes.
+                        if (System.Runtime.InteropServices.Marshal.GetExceptionPointers() != IntPtr.Zero) Connection.Rollback();
+                        else Connection.Commit();
+                    }
                 }
                 finally
                 {

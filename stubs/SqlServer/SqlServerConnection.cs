@@ -74,7 +74,7 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
         {
             if (_depth > 0 && --_depth == 0)
             {
-                Ambient.TryRemove(new KeyValuePair<(string, int), SqlServerConnection>(AmbientKey, this));
+                LeaveAmbient();
                 Exec("COMMIT");
             }
         }
@@ -83,11 +83,12 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
         {
             if (_depth == 0) return;
             _depth = 0;
-            Ambient.TryRemove(new KeyValuePair<(string, int), SqlServerConnection>(AmbientKey, this));
+            LeaveAmbient();
             if (SQLitePCL.raw.sqlite3_get_autocommit(_db.Handle) == 0) Exec("ROLLBACK");
         }
 
         private (string, int) AmbientKey => (_file, Environment.CurrentManagedThreadId);
+        private void LeaveAmbient() => Ambient.TryRemove(new KeyValuePair<(string, int), SqlServerConnection>(AmbientKey, this));
 
         /// <summary>The connection whose open transaction this one's statements join, or this one.</summary>
         private SqlServerConnection Runner =>

@@ -108,11 +108,11 @@ namespace Daltetec.Framework.Server.Core.Infrastructure.DataAccess.SqlServer
         /// </summary>
         public static List<Token> RenameAliasesOfQualifiedNames(List<Token> t)
         {
-            var qualified = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            HashSet<string> qualified = null;
             for (int i = 0; i + 4 < t.Count; i++)
                 if (t[i].IsName && t[i + 1].IsSym(".") && t[i + 2].IsName && t[i + 3].IsSym(".") && t[i + 4].IsName && (i == 0 || !t[i - 1].IsSym(".")))
-                    qualified.Add(t[i + 2].Name);
-            if (qualified.Count == 0) return t;
+                    (qualified ??= new HashSet<string>(StringComparer.OrdinalIgnoreCase)).Add(t[i + 2].Name);
+            if (qualified == null) return t;
             t = new List<Token>(t);
             for (int i = 0; i < t.Count; i++)
             {

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Threading;
-using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 using Daltetec.Framework.Shared.Core.BasicServices;
 using Daltetec.Framework.Shared.Core.BusinessEntities;
 using Daltetec.Pelriro.Server.Modules.Allgemein.Finanzamt;

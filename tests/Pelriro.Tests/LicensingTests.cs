@@ -1,7 +1,5 @@
 using System;
-using System.Data;
 using System.Linq;
-using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 using Daltetec.Framework.Shared.Core.BasicServices.Configuration;
 using Daltetec.Pelriro.Shared.Core.Allgemein;
 using Xunit;

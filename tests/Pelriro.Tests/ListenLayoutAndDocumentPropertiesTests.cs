@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Daltetec.Framework.Server.Core.DokumentEigenschaften;
-using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 using Daltetec.Framework.Server.Core.ListenLayoutVerwaltung;
 using Daltetec.Framework.Shared.Core.BasicServices;
 using Daltetec.Pelriro.Server.Modules.Allgemein.ListenLayoutVerwaltung;

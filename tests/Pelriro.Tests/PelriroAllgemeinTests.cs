@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
-using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 using Daltetec.Framework.Shared.Core.SharedFunctions;
 using Daltetec.Pelriro.Server.Modules.Allgemein;
 using Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis;
@@ -145,10 +143,7 @@ namespace Pelriro.Tests
             _Layer.InsertOrUpdatePersonalie(new PersonaliePoco { Pl_Id = 10, Ps_Id = 1, Pl_Name = "Muster GmbH" });
             _Test.Sql("INSERT INTO Mandant_Zeit (Pl_Id, Zt_Id, diYear) VALUES (10, 1, 2024), (10, 2, 2025)");
             _Layer.RefreshMandantenbrowser(1);
-            using (var connection = _Test.Get<IDatabaseConnectionsManager>().CreateConnection())
-            {
-                Assert.Equal(2, connection.ExecuteScalar<int>("SELECT COUNT(*) FROM tMandantenBrowser WHERE Ps_Id = 1 AND Pl_Name = 'Muster GmbH'"));
-            }
+            Assert.Equal(2, _Test.Count("tMandantenBrowser WHERE Ps_Id = 1 AND Pl_Name = 'Muster GmbH'"));
         }
     }
 }
