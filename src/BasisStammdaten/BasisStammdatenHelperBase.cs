@@ -788,7 +788,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
         /// <param name="id">The id.</param>
         /// <param name="func">The func.</param>
         /// <returns></returns>
-        protected static T GetCacheValue<T>(Dictionary<int, T> dic, int id, Func<T> func)
+        protected static T GetCacheValue<TKey, T>(Dictionary<TKey, T> dic, TKey id, Func<T> func)
         {
             // With a dictionary present, a missing id yields default(T) and func is never called;
             // func runs only when the dictionary is null, and then on every call, since its result

@@ -13,7 +13,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 {
     internal class BasisStammdatenHelperGemeinde : BasisStammdatenHelperBase
     {
-        private Dictionary<int, GemeindeAdressePoco> _GemeindeAdressen;
+        private Dictionary<string, GemeindeAdressePoco> _GemeindeAdressen;
         private Dictionary<int, List<GemeindeKommunikationPoco>> _GemeindeKommunikations;
         private Dictionary<int, List<GemeindeBankkontoPoco>> _GemeindeBankkontos;
         private Dictionary<int, List<GemeindeHebesatzPoco>> _Hebesaetze;
@@ -231,11 +231,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 
         private GemeindeAdressePoco GetGemeindeAdresse(IDatabaseConnection conn, int gemeindeId, int adrTyp)
         {
-            // The key is the hash of the string "gemeindeId-adrTyp", the same form FillCache uses,
-            // so both must build it identically or every lookup misses the cache and falls back to
-            // a query. Two different strings can share a hash code, and ToDictionary in FillCache
-            // would then throw on the duplicate key.
-            var cacheKey = (gemeindeId + "-" + adrTyp).GetHashCode();
+            // The key is the string "gemeindeId-adrTyp", the same form FillCache uses, so both
+            // must build it identically or every lookup misses the cache.
+            var cacheKey = gemeindeId + "-" + adrTyp;
             // With a filled cache the lambda is expected to be skipped; with a null cache (single
             // load) it queries the database. SingleOrDefault throws if more than one address of
             // this type exists for the municipality.
@@ -264,9 +262,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 
         private void FillCache(IDatabaseConnection conn)
         {
-            // ToDictionary throws if two rows produce the same hash, e.g. two addresses of the
+            // ToDictionary throws if two rows produce the same key, e.g. two addresses of the
             // same type for one municipality.
-            _GemeindeAdressen = PelriroAllgemeinDataLayer.GetAllGemeindeAdresse(conn).ToDictionary(p => (p.fiGemeinde + "-" + p.diAdrTyp).GetHashCode());
+            _GemeindeAdressen = PelriroAllgemeinDataLayer.GetAllGemeindeAdresse(conn).ToDictionary(p => p.fiGemeinde + "-" + p.diAdrTyp);
 
             _GemeindeKommunikations = PelriroAllgemeinDataLayer.GetAllKommunikationOfGemeinde(conn).ToList().GroupBy(p => p.flGemeinde).ToDictionary(p => p.Key, p => p.ToList());
             

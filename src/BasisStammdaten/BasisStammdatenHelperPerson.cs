@@ -185,7 +185,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
         {
             // Must build the key exactly as FillCache does, or cached addresses are never found.
             var cacheId = (personId.ToString() + "-" + adrTyp.ToString()).GetHashCode();
-            var benutzerAdresse = BasisStammdatenHelperBase.GetCacheValue<PersonAdressePoco>(this._BenutzerAdressen, cacheId,
+            var benutzerAdresse = BasisStammdatenHelperBase.GetCacheValue<int, PersonAdressePoco>(this._BenutzerAdressen, cacheId,
                 () =>
                     {
                         var personAdresse = this.PelriroAllgemeinDataLayer.GetAllPersonAdresseByPsIdAndAdrTyp(conn, personId, adrTyp).FirstOrDefault();
@@ -209,7 +209,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 
         private void InitializeKommunikations(IDatabaseConnection conn, ExtendedUserPoco benutzer)
         {
-            benutzer.PersonKommunikations = BasisStammdatenHelperBase.GetCacheValue<List<PersonKommunikationPoco>>(this._BenutzerKommunikations, benutzer.User.Person.Ps_Id, () =>
+            benutzer.PersonKommunikations = BasisStammdatenHelperBase.GetCacheValue<int, List<PersonKommunikationPoco>>(this._BenutzerKommunikations, benutzer.User.Person.Ps_Id, () =>
                 this.PelriroAllgemeinDataLayer.GetAllKommunikationOfBenutzer(conn, benutzer.User.Person.Ps_Id).ToList());
 
             // Ensures callers always get a list, even for a user without contact entries.
