@@ -1170,12 +1170,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ExternalApplications
                 sb.Append(") OUTPUT ");
                 // On an insert, every Deleted column is NULL, so COALESCE returns the Inserted
                 // values. On an update, Inserted is preferred and Deleted is only the fallback for
-                // a NULL Inserted value.
+                // a NULL Inserted value. The nullable Arguments and Ps_Id columns are read from
+                // Inserted alone, so a stored NULL is reported as NULL.
                 sb.Append("COALESCE(Inserted.[idAkteProgramm], Deleted.[idAkteProgramm]) AS [idAkteProgramm]");
                 sb.Append(",COALESCE(Inserted.[Title], Deleted.[Title]) AS [Title]");
                 sb.Append(",COALESCE(Inserted.[Executable], Deleted.[Executable]) AS [Executable]");
-                sb.Append(",COALESCE(Inserted.[Arguments], Deleted.[Arguments]) AS [Arguments]");
-                sb.Append(",COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]");
+                sb.Append(",Inserted.[Arguments] AS [Arguments]");
+                sb.Append(",Inserted.[Ps_Id] AS [Ps_Id]");
                 sb.Append(",COALESCE(Inserted.[Mittype], Deleted.[Mittype]) AS [Mittype]");
                 sb.Append(",COALESCE(Inserted.[Original], Deleted.[Original]) AS [Original]");
                 sb.Append(",COALESCE(Inserted.[ProgKey], Deleted.[ProgKey]) AS [ProgKey]");
