@@ -1235,14 +1235,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ListenLayoutVerwaltung
                 // IsSYSt_ListenLayoutVerwaltung, so GetAll accepts the result set.
                 commandText.Append(") OUTPUT ");
                 commandText.Append(@"COALESCE(Inserted.[SYSt_ListenLayoutVerwaltung_Id], Deleted.[SYSt_ListenLayoutVerwaltung_Id]) AS [SYSt_ListenLayoutVerwaltung_Id]");
-                commandText.Append(@",COALESCE(Inserted.[AS_Id], Deleted.[AS_Id]) AS [AS_Id]");
+                commandText.Append(@",Inserted.[AS_Id] AS [AS_Id]");
                 commandText.Append(@",COALESCE(Inserted.[DokV_Id], Deleted.[DokV_Id]) AS [DokV_Id]");
                 commandText.Append(@",COALESCE(Inserted.[ErstelltDurch], Deleted.[ErstelltDurch]) AS [ErstelltDurch]");
-                commandText.Append(@",COALESCE(Inserted.[BearbeitetDurch], Deleted.[BearbeitetDurch]) AS [BearbeitetDurch]");
-                commandText.Append(@",COALESCE(Inserted.[SYSt_Principal_Id], Deleted.[SYSt_Principal_Id]) AS [SYSt_Principal_Id]");
+                commandText.Append(@",Inserted.[BearbeitetDurch] AS [BearbeitetDurch]");
+                commandText.Append(@",Inserted.[SYSt_Principal_Id] AS [SYSt_Principal_Id]");
                 commandText.Append(@",COALESCE(Inserted.[Titel], Deleted.[Titel]) AS [Titel]");
                 commandText.Append(@",COALESCE(Inserted.[ErstelltAm], Deleted.[ErstelltAm]) AS [ErstelltAm]");
-                commandText.Append(@",COALESCE(Inserted.[BearbeitetAm], Deleted.[BearbeitetAm]) AS [BearbeitetAm]");
+                commandText.Append(@",Inserted.[BearbeitetAm] AS [BearbeitetAm]");
                 commandText.Append(@",COALESCE(Inserted.[Einstellungen], Deleted.[Einstellungen]) AS [Einstellungen]");
                 commandText.Append(@",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
                 commandText.Append(" INTO @tmpTab; ");
