@@ -2647,11 +2647,28 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         /// <returns>Array von AdressePoco-Element</returns>
         public IEnumerable<AdressePoco> GetAllAdresseOfGemeinde(IDatabaseConnection connection, int? idGemeinde = null)
         {
-            // Reads the addresses of all municipalities in one query, without joining a country.
+            // Without idGemeinde, reads the addresses of all municipalities in one query, without joining a country.
             return ExceptionManager.Process(() =>
             {
+                DbParameter[] whereParam = null;
+                string whereClause = null;
+
+                if (idGemeinde.HasValue)
+                {
+                    whereParam = new[]
+                    { 
+                        connection.CreateParameter("@fiGemeinde", () => idGemeinde.Value)
+                    };
+                    whereClause = @"([dbo].[tGemeinde_Adresse].[fiGemeinde] = @fiGemeinde)";
+                }
+
                 var sqlStatement = String.Format(@"SELECT {0} FROM tGemeinde_Adresse INNER JOIN Adresse ON tGemeinde_Adresse.fiAdresse = Adresse.Adr_Id", AdresseDefaulSqlColums);
-                using (var dbDataReader = connection.ExecuteReader(sqlStatement, CommandType.Text, CommandBehavior.Default))
+                if (!String.IsNullOrEmpty(whereClause))
+                {
+                    sqlStatement += " WHERE " + whereClause;
+                }
+
+                using (var dbDataReader = connection.ExecuteReader(sqlStatement, CommandType.Text, CommandBehavior.Default, whereParam))
                 {
                     var gemeindeAdressePocos = PelriroAllgemeinDataLayerBase.GetAll<AdressePoco>(dbDataReader,
                            _ => true,
