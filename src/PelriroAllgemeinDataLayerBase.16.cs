@@ -864,38 +864,38 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				sb.Append(") OUTPUT ");
 
 				// MERGE OUTPUT gives Inserted only for an insert, and both Inserted and Deleted
-				// for an update. COALESCE takes the new value first, so a column updated to NULL
-				// reports its previous value.
-				sb.Append("COALESCE(Inserted.[DI_Id], Deleted.[DI_Id]) AS [DI_Id]");
-				sb.Append(",COALESCE(Inserted.[Zt_Id], Deleted.[Zt_Id]) AS [Zt_Id]");
-				sb.Append(",COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]");
-				sb.Append(",COALESCE(Inserted.[DI_DocInfo], Deleted.[DI_DocInfo]) AS [DI_DocInfo]");
-				sb.Append(",COALESCE(Inserted.[DI_AngelegtDurch], Deleted.[DI_AngelegtDurch]) AS [DI_AngelegtDurch]");
-				sb.Append(",COALESCE(Inserted.[DI_AngelegtAm], Deleted.[DI_AngelegtAm]) AS [DI_AngelegtAm]");
-				sb.Append(",COALESCE(Inserted.[DI_BearbeitetDurch], Deleted.[DI_BearbeitetDurch]) AS [DI_BearbeitetDurch]");
-				sb.Append(",COALESCE(Inserted.[DI_BearbeitetAm], Deleted.[DI_BearbeitetAm]) AS [DI_BearbeitetAm]");
-				sb.Append(",COALESCE(Inserted.[DI_GeoeffnetDurch], Deleted.[DI_GeoeffnetDurch]) AS [DI_GeoeffnetDurch]");
-				sb.Append(",COALESCE(Inserted.[DI_GeoeffnetAm], Deleted.[DI_GeoeffnetAm]) AS [DI_GeoeffnetAm]");
-				sb.Append(",COALESCE(Inserted.[DI_GedrucktDurch], Deleted.[DI_GedrucktDurch]) AS [DI_GedrucktDurch]");
-				sb.Append(",COALESCE(Inserted.[DI_GedrucktAm], Deleted.[DI_GedrucktAm]) AS [DI_GedrucktAm]");
-				sb.Append(",COALESCE(Inserted.[DI_Status], Deleted.[DI_Status]) AS [DI_Status]");
-				sb.Append(",COALESCE(Inserted.[DI_PrntOptText], Deleted.[DI_PrntOptText]) AS [DI_PrntOptText]");
-				sb.Append(",COALESCE(Inserted.[DI_PrntOptGenText], Deleted.[DI_PrntOptGenText]) AS [DI_PrntOptGenText]");
-				sb.Append(",COALESCE(Inserted.[DI_PropShowOnStart], Deleted.[DI_PropShowOnStart]) AS [DI_PropShowOnStart]");
-				sb.Append(",COALESCE(Inserted.[DI_NichtLoeschbar], Deleted.[DI_NichtLoeschbar]) AS [DI_NichtLoeschbar]");
-				sb.Append(",COALESCE(Inserted.[DI_NichtVortragbar], Deleted.[DI_NichtVortragbar]) AS [DI_NichtVortragbar]");
-				sb.Append(",COALESCE(Inserted.[DI_AktBuchMonat], Deleted.[DI_AktBuchMonat]) AS [DI_AktBuchMonat]");
-				sb.Append(",COALESCE(Inserted.[dlIconNr], Deleted.[dlIconNr]) AS [dlIconNr]");
-				sb.Append(",COALESCE(Inserted.[dlParentDocID], Deleted.[dlParentDocID]) AS [dlParentDocID]");
-				sb.Append(",COALESCE(Inserted.[dcZustand], Deleted.[dcZustand]) AS [dcZustand]");
-				sb.Append(",COALESCE(Inserted.[DokV_ID], Deleted.[DokV_ID]) AS [DokV_ID]");
-				sb.Append(",COALESCE(Inserted.[flZustKanzlei], Deleted.[flZustKanzlei]) AS [flZustKanzlei]");
-				sb.Append(",COALESCE(Inserted.[dcDummyInfo], Deleted.[dcDummyInfo]) AS [dcDummyInfo]");
-				sb.Append(",COALESCE(Inserted.[dcFilePath], Deleted.[dcFilePath]) AS [dcFilePath]");
-				sb.Append(",COALESCE(Inserted.[dlFeatures], Deleted.[dlFeatures]) AS [dlFeatures]");
-				sb.Append(",COALESCE(Inserted.[timestamp], Deleted.[timestamp]) AS [timestamp]");
-				sb.Append(",COALESCE(Inserted.[dcDMSKey], Deleted.[dcDMSKey]) AS [dcDMSKey]");
-				sb.Append(",COALESCE(Inserted.[dlEncryption], Deleted.[dlEncryption]) AS [dlEncryption]");
+				// for an update. Inserted holds the row as written in both cases, so a column
+				// updated to NULL reports NULL.
+				sb.Append("Inserted.[DI_Id] AS [DI_Id]");
+				sb.Append(",Inserted.[Zt_Id] AS [Zt_Id]");
+				sb.Append(",Inserted.[Ps_Id] AS [Ps_Id]");
+				sb.Append(",Inserted.[DI_DocInfo] AS [DI_DocInfo]");
+				sb.Append(",Inserted.[DI_AngelegtDurch] AS [DI_AngelegtDurch]");
+				sb.Append(",Inserted.[DI_AngelegtAm] AS [DI_AngelegtAm]");
+				sb.Append(",Inserted.[DI_BearbeitetDurch] AS [DI_BearbeitetDurch]");
+				sb.Append(",Inserted.[DI_BearbeitetAm] AS [DI_BearbeitetAm]");
+				sb.Append(",Inserted.[DI_GeoeffnetDurch] AS [DI_GeoeffnetDurch]");
+				sb.Append(",Inserted.[DI_GeoeffnetAm] AS [DI_GeoeffnetAm]");
+				sb.Append(",Inserted.[DI_GedrucktDurch] AS [DI_GedrucktDurch]");
+				sb.Append(",Inserted.[DI_GedrucktAm] AS [DI_GedrucktAm]");
+				sb.Append(",Inserted.[DI_Status] AS [DI_Status]");
+				sb.Append(",Inserted.[DI_PrntOptText] AS [DI_PrntOptText]");
+				sb.Append(",Inserted.[DI_PrntOptGenText] AS [DI_PrntOptGenText]");
+				sb.Append(",Inserted.[DI_PropShowOnStart] AS [DI_PropShowOnStart]");
+				sb.Append(",Inserted.[DI_NichtLoeschbar] AS [DI_NichtLoeschbar]");
+				sb.Append(",Inserted.[DI_NichtVortragbar] AS [DI_NichtVortragbar]");
+				sb.Append(",Inserted.[DI_AktBuchMonat] AS [DI_AktBuchMonat]");
+				sb.Append(",Inserted.[dlIconNr] AS [dlIconNr]");
+				sb.Append(",Inserted.[dlParentDocID] AS [dlParentDocID]");
+				sb.Append(",Inserted.[dcZustand] AS [dcZustand]");
+				sb.Append(",Inserted.[DokV_ID] AS [DokV_ID]");
+				sb.Append(",Inserted.[flZustKanzlei] AS [flZustKanzlei]");
+				sb.Append(",Inserted.[dcDummyInfo] AS [dcDummyInfo]");
+				sb.Append(",Inserted.[dcFilePath] AS [dcFilePath]");
+				sb.Append(",Inserted.[dlFeatures] AS [dlFeatures]");
+				sb.Append(",Inserted.[timestamp] AS [timestamp]");
+				sb.Append(",Inserted.[dcDMSKey] AS [dcDMSKey]");
+				sb.Append(",Inserted.[dlEncryption] AS [dlEncryption]");
 
 				// OUTPUT INTO without a column list fills @tmpTab by position. This list must keep
 				// the same order and count as the DECLARE above. The trailing semicolon also ends
