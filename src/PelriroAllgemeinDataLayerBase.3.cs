@@ -503,10 +503,9 @@ $@"SELECT COUNT_BIG(*) FROM {AktenTableName}{" WHERE "}{"((@IsNull_Ps_Id = 1 AND
             	}
 			
                 sqlStmt.Append(@") OUTPUT ");
-                // COALESCE over Inserted and Deleted gives one row per action: after an insert or
-                // update the Inserted values win, and the Deleted values would only show if a
-                // column were absent from Inserted.
-                sqlStmt.Append(@"COALESCE(Inserted.[Akt_Id], Deleted.[Akt_Id]) AS [Akt_Id]").Append(",COALESCE(Inserted.[AVN_Id], Deleted.[AVN_Id]) AS [AVN_Id]").Append(",COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]").Append(",COALESCE(Inserted.[Akt_Bez], Deleted.[Akt_Bez]) AS [Akt_Bez]").Append(",COALESCE(Inserted.[Akt_Passwort], Deleted.[Akt_Passwort]) AS [Akt_Passwort]").Append(",COALESCE(Inserted.[Akt_Papierkorb], Deleted.[Akt_Papierkorb]) AS [Akt_Papierkorb]").Append(",COALESCE(Inserted.[flIDMit], Deleted.[flIDMit]) AS [flIDMit]").Append(",COALESCE(Inserted.[IsDefault], Deleted.[IsDefault]) AS [IsDefault]").Append(",COALESCE(Inserted.[ddtDeleted], Deleted.[ddtDeleted]) AS [ddtDeleted]");
+                // The MERGE only inserts or updates, so Inserted always holds the row as stored,
+                // including columns set to null.
+                sqlStmt.Append(@"Inserted.[Akt_Id] AS [Akt_Id]").Append(",Inserted.[AVN_Id] AS [AVN_Id]").Append(",Inserted.[Ps_Id] AS [Ps_Id]").Append(",Inserted.[Akt_Bez] AS [Akt_Bez]").Append(",Inserted.[Akt_Passwort] AS [Akt_Passwort]").Append(",Inserted.[Akt_Papierkorb] AS [Akt_Papierkorb]").Append(",Inserted.[flIDMit] AS [flIDMit]").Append(",Inserted.[IsDefault] AS [IsDefault]").Append(",Inserted.[ddtDeleted] AS [ddtDeleted]");
                 sqlStmt.Append(@" INTO @tmpTab; ");
                 sqlStmt.Append(@"SELECT * FROM @tmpTab; ");
             }
