@@ -831,52 +831,51 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         // OUTPUT always lists every column, not only the set ones, so the caller gets the complete
         // stored row back. This includes the server-assigned RowVersion.
         sql.Append(") OUTPUT ");
-        // Each output column takes Inserted first and falls back to Deleted. On an insert only
-        // Inserted exists. On an update both exist and Inserted holds the new values. This gives
-        // one row shape for both MERGE actions.
-        sql.Append("COALESCE(Inserted.[BKZ_Id], Deleted.[BKZ_Id]) AS [BKZ_Id]");
-        sql.Append(",COALESCE(Inserted.[BKZ_Bk_Id], Deleted.[BKZ_Bk_Id]) AS [BKZ_Bk_Id]");
-        sql.Append(",COALESCE(Inserted.[BKZ_ScheckNr], Deleted.[BKZ_ScheckNr]) AS [BKZ_ScheckNr]");
-        sql.Append(",COALESCE(Inserted.[BKZ_UeberwNr], Deleted.[BKZ_UeberwNr]) AS [BKZ_UeberwNr]");
-        sql.Append(",COALESCE(Inserted.[BKZ_LastschNr], Deleted.[BKZ_LastschNr]) AS [BKZ_LastschNr]");
-        sql.Append(",COALESCE(Inserted.[BKZ_FibuKonto], Deleted.[BKZ_FibuKonto]) AS [BKZ_FibuKonto]");
-        sql.Append(",COALESCE(Inserted.[BKZ_Kreditlimit], Deleted.[BKZ_Kreditlimit]) AS [BKZ_Kreditlimit]");
-        sql.Append(",COALESCE(Inserted.[BKZ_Waehrung], Deleted.[BKZ_Waehrung]) AS [BKZ_Waehrung]");
-        sql.Append(",COALESCE(Inserted.[BKZ_AvisNr], Deleted.[BKZ_AvisNr]) AS [BKZ_AvisNr]");
-        sql.Append(",COALESCE(Inserted.[BKZ_LtzScheckNr], Deleted.[BKZ_LtzScheckNr]) AS [BKZ_LtzScheckNr]");
-        sql.Append(",COALESCE(Inserted.[BKZ_VrchKtoShck], Deleted.[BKZ_VrchKtoShck]) AS [BKZ_VrchKtoShck]");
-        sql.Append(",COALESCE(Inserted.[BKZ_VrchKtoUebw], Deleted.[BKZ_VrchKtoUebw]) AS [BKZ_VrchKtoUebw]");
-        sql.Append(",COALESCE(Inserted.[BKZ_VrchKtoLsts], Deleted.[BKZ_VrchKtoLsts]) AS [BKZ_VrchKtoLsts]");
-        sql.Append(",COALESCE(Inserted.[BKZ_VrchKtoDTA], Deleted.[BKZ_VrchKtoDTA]) AS [BKZ_VrchKtoDTA]");
-        sql.Append(",COALESCE(Inserted.[BKZ_Dispozinssatz], Deleted.[BKZ_Dispozinssatz]) AS [BKZ_Dispozinssatz]");
-        sql.Append(",COALESCE(Inserted.[BKZ_VrchKtoDFUE], Deleted.[BKZ_VrchKtoDFUE]) AS [BKZ_VrchKtoDFUE]");
-        sql.Append(",COALESCE(Inserted.[BKZ_Textschluessel], Deleted.[BKZ_Textschluessel]) AS [BKZ_Textschluessel]");
-        sql.Append(",COALESCE(Inserted.[dfBKZ_VrchKtoDTAZV], Deleted.[dfBKZ_VrchKtoDTAZV]) AS [dfBKZ_VrchKtoDTAZV]");
-        sql.Append(",COALESCE(Inserted.[flDevisenWaehr], Deleted.[flDevisenWaehr]) AS [flDevisenWaehr]");
-        sql.Append(",COALESCE(Inserted.[VrchKtoDTALsts], Deleted.[VrchKtoDTALsts]) AS [VrchKtoDTALsts]");
-        sql.Append(",COALESCE(Inserted.[VrchKtoSEPALsts], Deleted.[VrchKtoSEPALsts]) AS [VrchKtoSEPALsts]");
-        sql.Append(",COALESCE(Inserted.[VrchKtoSEPAUebw], Deleted.[VrchKtoSEPAUebw]) AS [VrchKtoSEPAUebw]");
-        sql.Append(",COALESCE(Inserted.[CutOffZeit], Deleted.[CutOffZeit]) AS [CutOffZeit]");
-        sql.Append(",COALESCE(Inserted.[VorlfristBasisEinmalig], Deleted.[VorlfristBasisEinmalig]) AS [VorlfristBasisEinmalig]");
-        sql.Append(",COALESCE(Inserted.[VorlfristBasisWiederkehrend], Deleted.[VorlfristBasisWiederkehrend]) AS [VorlfristBasisWiederkehrend]");
-        sql.Append(",COALESCE(Inserted.[VorlfristFirmenEinmalig], Deleted.[VorlfristFirmenEinmalig]) AS [VorlfristFirmenEinmalig]");
-        sql.Append(",COALESCE(Inserted.[VorlfristFirmenWiederkehrend], Deleted.[VorlfristFirmenWiederkehrend]) AS [VorlfristFirmenWiederkehrend]");
-        sql.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
-        sql.Append(",COALESCE(Inserted.[dbTeilnahmeBelegloserDA], Deleted.[dbTeilnahmeBelegloserDA]) AS [dbTeilnahmeBelegloserDA]");
-        sql.Append(",COALESCE(Inserted.[dlUebermZahlungstr], Deleted.[dlUebermZahlungstr]) AS [dlUebermZahlungstr]");
-        sql.Append(",COALESCE(Inserted.[dlAbrufKtoAuszug], Deleted.[dlAbrufKtoAuszug]) AS [dlAbrufKtoAuszug]");
-        sql.Append(",COALESCE(Inserted.[dcFaxBegleitzettel], Deleted.[dcFaxBegleitzettel]) AS [dcFaxBegleitzettel]");
-        sql.Append(",COALESCE(Inserted.[dcAspManName], Deleted.[dcAspManName]) AS [dcAspManName]");
-        sql.Append(",COALESCE(Inserted.[dcAspManTel], Deleted.[dcAspManTel]) AS [dcAspManTel]");
-        sql.Append(",COALESCE(Inserted.[dcAspManEMail], Deleted.[dcAspManEMail]) AS [dcAspManEMail]");
-        sql.Append(",COALESCE(Inserted.[dcAspKanzName], Deleted.[dcAspKanzName]) AS [dcAspKanzName]");
-        sql.Append(",COALESCE(Inserted.[dcAspKanzTel], Deleted.[dcAspKanzTel]) AS [dcAspKanzTel]");
-        sql.Append(",COALESCE(Inserted.[dcAspKanzEMail], Deleted.[dcAspKanzEMail]) AS [dcAspKanzEMail]");
-        sql.Append(",COALESCE(Inserted.[dbTeilnahmeAOC], Deleted.[dbTeilnahmeAOC]) AS [dbTeilnahmeAOC]");
-        sql.Append(",COALESCE(Inserted.[dlAOCVersandZahlungstr], Deleted.[dlAOCVersandZahlungstr]) AS [dlAOCVersandZahlungstr]");
-        sql.Append(",COALESCE(Inserted.[dlAOCAbrufKtoAuszug], Deleted.[dlAOCAbrufKtoAuszug]) AS [dlAOCAbrufKtoAuszug]");
-        sql.Append(",COALESCE(Inserted.[dcImportInfo], Deleted.[dcImportInfo]) AS [dcImportInfo]");
-        sql.Append(",COALESCE(Inserted.[dcKundenNrbeiBank], Deleted.[dcKundenNrbeiBank]) AS [dcKundenNrbeiBank]");
+        // Each output column is taken from Inserted, which holds the written row for both an
+        // insert and an update. This gives one row shape for both MERGE actions.
+        sql.Append("Inserted.[BKZ_Id] AS [BKZ_Id]");
+        sql.Append(",Inserted.[BKZ_Bk_Id] AS [BKZ_Bk_Id]");
+        sql.Append(",Inserted.[BKZ_ScheckNr] AS [BKZ_ScheckNr]");
+        sql.Append(",Inserted.[BKZ_UeberwNr] AS [BKZ_UeberwNr]");
+        sql.Append(",Inserted.[BKZ_LastschNr] AS [BKZ_LastschNr]");
+        sql.Append(",Inserted.[BKZ_FibuKonto] AS [BKZ_FibuKonto]");
+        sql.Append(",Inserted.[BKZ_Kreditlimit] AS [BKZ_Kreditlimit]");
+        sql.Append(",Inserted.[BKZ_Waehrung] AS [BKZ_Waehrung]");
+        sql.Append(",Inserted.[BKZ_AvisNr] AS [BKZ_AvisNr]");
+        sql.Append(",Inserted.[BKZ_LtzScheckNr] AS [BKZ_LtzScheckNr]");
+        sql.Append(",Inserted.[BKZ_VrchKtoShck] AS [BKZ_VrchKtoShck]");
+        sql.Append(",Inserted.[BKZ_VrchKtoUebw] AS [BKZ_VrchKtoUebw]");
+        sql.Append(",Inserted.[BKZ_VrchKtoLsts] AS [BKZ_VrchKtoLsts]");
+        sql.Append(",Inserted.[BKZ_VrchKtoDTA] AS [BKZ_VrchKtoDTA]");
+        sql.Append(",Inserted.[BKZ_Dispozinssatz] AS [BKZ_Dispozinssatz]");
+        sql.Append(",Inserted.[BKZ_VrchKtoDFUE] AS [BKZ_VrchKtoDFUE]");
+        sql.Append(",Inserted.[BKZ_Textschluessel] AS [BKZ_Textschluessel]");
+        sql.Append(",Inserted.[dfBKZ_VrchKtoDTAZV] AS [dfBKZ_VrchKtoDTAZV]");
+        sql.Append(",Inserted.[flDevisenWaehr] AS [flDevisenWaehr]");
+        sql.Append(",Inserted.[VrchKtoDTALsts] AS [VrchKtoDTALsts]");
+        sql.Append(",Inserted.[VrchKtoSEPALsts] AS [VrchKtoSEPALsts]");
+        sql.Append(",Inserted.[VrchKtoSEPAUebw] AS [VrchKtoSEPAUebw]");
+        sql.Append(",Inserted.[CutOffZeit] AS [CutOffZeit]");
+        sql.Append(",Inserted.[VorlfristBasisEinmalig] AS [VorlfristBasisEinmalig]");
+        sql.Append(",Inserted.[VorlfristBasisWiederkehrend] AS [VorlfristBasisWiederkehrend]");
+        sql.Append(",Inserted.[VorlfristFirmenEinmalig] AS [VorlfristFirmenEinmalig]");
+        sql.Append(",Inserted.[VorlfristFirmenWiederkehrend] AS [VorlfristFirmenWiederkehrend]");
+        sql.Append(",Inserted.[RowVersion] AS [RowVersion]");
+        sql.Append(",Inserted.[dbTeilnahmeBelegloserDA] AS [dbTeilnahmeBelegloserDA]");
+        sql.Append(",Inserted.[dlUebermZahlungstr] AS [dlUebermZahlungstr]");
+        sql.Append(",Inserted.[dlAbrufKtoAuszug] AS [dlAbrufKtoAuszug]");
+        sql.Append(",Inserted.[dcFaxBegleitzettel] AS [dcFaxBegleitzettel]");
+        sql.Append(",Inserted.[dcAspManName] AS [dcAspManName]");
+        sql.Append(",Inserted.[dcAspManTel] AS [dcAspManTel]");
+        sql.Append(",Inserted.[dcAspManEMail] AS [dcAspManEMail]");
+        sql.Append(",Inserted.[dcAspKanzName] AS [dcAspKanzName]");
+        sql.Append(",Inserted.[dcAspKanzTel] AS [dcAspKanzTel]");
+        sql.Append(",Inserted.[dcAspKanzEMail] AS [dcAspKanzEMail]");
+        sql.Append(",Inserted.[dbTeilnahmeAOC] AS [dbTeilnahmeAOC]");
+        sql.Append(",Inserted.[dlAOCVersandZahlungstr] AS [dlAOCVersandZahlungstr]");
+        sql.Append(",Inserted.[dlAOCAbrufKtoAuszug] AS [dlAOCAbrufKtoAuszug]");
+        sql.Append(",Inserted.[dcImportInfo] AS [dcImportInfo]");
+        sql.Append(",Inserted.[dcKundenNrbeiBank] AS [dcKundenNrbeiBank]");
         // OUTPUT goes INTO @tmpTab, and the rows are then read with the SELECT that follows,
         // rather than being returned straight to the caller.
         sql.Append(" INTO @tmpTab; ");
