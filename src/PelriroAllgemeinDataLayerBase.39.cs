@@ -522,23 +522,23 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 }
                 rawCommand.Append(") OUTPUT ");
                 // For an insert Deleted is all NULL, so every value comes from Inserted. For a
-                // matched update Inserted carries the new values, and Deleted only fills a column
-                // whose new value is NULL.
-                rawCommand.Append("COALESCE(Inserted.[ID], Deleted.[ID]) AS [ID]");
-                rawCommand.Append(",COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]");
-                rawCommand.Append(",COALESCE(Inserted.[Bk_Id], Deleted.[Bk_Id]) AS [Bk_Id]");
-                rawCommand.Append(",COALESCE(Inserted.[Bezeichnung], Deleted.[Bezeichnung]) AS [Bezeichnung]");
-                rawCommand.Append(",COALESCE(Inserted.[Bemerkung], Deleted.[Bemerkung]) AS [Bemerkung]");
-                rawCommand.Append(",COALESCE(Inserted.[Hauptmandat], Deleted.[Hauptmandat]) AS [Hauptmandat]");
-                rawCommand.Append(",COALESCE(Inserted.[Mandatsreferenz], Deleted.[Mandatsreferenz]) AS [Mandatsreferenz]");
-                rawCommand.Append(",COALESCE(Inserted.[Ausstellungsdatum], Deleted.[Ausstellungsdatum]) AS [Ausstellungsdatum]");
-                rawCommand.Append(",COALESCE(Inserted.[Lastschriftart], Deleted.[Lastschriftart]) AS [Lastschriftart]");
-                rawCommand.Append(",COALESCE(Inserted.[Zahlungsrythmus], Deleted.[Zahlungsrythmus]) AS [Zahlungsrythmus]");
-                rawCommand.Append(",COALESCE(Inserted.[LetzteVerwendung], Deleted.[LetzteVerwendung]) AS [LetzteVerwendung]");
-                rawCommand.Append(",COALESCE(Inserted.[Deaktiv], Deleted.[Deaktiv]) AS [Deaktiv]");
-                rawCommand.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
-                rawCommand.Append(",COALESCE(Inserted.[Umdeutungsmandat], Deleted.[Umdeutungsmandat]) AS [Umdeutungsmandat]");
-                rawCommand.Append(",COALESCE(Inserted.[Ps_Id_Gueltig], Deleted.[Ps_Id_Gueltig]) AS [Ps_Id_Gueltig]");
+                // matched update Inserted carries the full row after the change, including
+                // columns set to NULL, so every value comes from Inserted as well.
+                rawCommand.Append("Inserted.[ID] AS [ID]");
+                rawCommand.Append(",Inserted.[Ps_Id] AS [Ps_Id]");
+                rawCommand.Append(",Inserted.[Bk_Id] AS [Bk_Id]");
+                rawCommand.Append(",Inserted.[Bezeichnung] AS [Bezeichnung]");
+                rawCommand.Append(",Inserted.[Bemerkung] AS [Bemerkung]");
+                rawCommand.Append(",Inserted.[Hauptmandat] AS [Hauptmandat]");
+                rawCommand.Append(",Inserted.[Mandatsreferenz] AS [Mandatsreferenz]");
+                rawCommand.Append(",Inserted.[Ausstellungsdatum] AS [Ausstellungsdatum]");
+                rawCommand.Append(",Inserted.[Lastschriftart] AS [Lastschriftart]");
+                rawCommand.Append(",Inserted.[Zahlungsrythmus] AS [Zahlungsrythmus]");
+                rawCommand.Append(",Inserted.[LetzteVerwendung] AS [LetzteVerwendung]");
+                rawCommand.Append(",Inserted.[Deaktiv] AS [Deaktiv]");
+                rawCommand.Append(",Inserted.[RowVersion] AS [RowVersion]");
+                rawCommand.Append(",Inserted.[Umdeutungsmandat] AS [Umdeutungsmandat]");
+                rawCommand.Append(",Inserted.[Ps_Id_Gueltig] AS [Ps_Id_Gueltig]");
                 // Collecting OUTPUT into a table variable instead of returning it directly keeps
                 // the statement valid on tables with enabled triggers, where a bare OUTPUT clause
                 // is refused. The semicolon is required as well: SQL Server demands that a MERGE
