@@ -364,21 +364,21 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         }
         sb.Append(") OUTPUT ");
         // For an insert only Inserted is filled. For an update both are filled and Inserted holds
-        // the new values. COALESCE therefore returns the row as it is after the statement either
+        // the new values. Inserted therefore returns the row as it is after the statement either
         // way.
-        sb.Append("COALESCE(Inserted.[La_Kurz], Deleted.[La_Kurz]) AS [La_Kurz]");
-        sb.Append(",COALESCE(Inserted.[La_Name], Deleted.[La_Name]) AS [La_Name]");
-        sb.Append(",COALESCE(Inserted.[La_KZ], Deleted.[La_KZ]) AS [La_KZ]");
-        sb.Append(",COALESCE(Inserted.[La_WaehrungBez], Deleted.[La_WaehrungBez]) AS [La_WaehrungBez]");
-        sb.Append(",COALESCE(Inserted.[La_WaehrungKz], Deleted.[La_WaehrungKz]) AS [La_WaehrungKz]");
-        sb.Append(",COALESCE(Inserted.[La_EUR_Kurs], Deleted.[La_EUR_Kurs]) AS [La_EUR_Kurs]");
-        sb.Append(",COALESCE(Inserted.[La_Id], Deleted.[La_Id]) AS [La_Id]");
-        sb.Append(",COALESCE(Inserted.[dcLandtyp], Deleted.[dcLandtyp]) AS [dcLandtyp]");
-        sb.Append(",COALESCE(Inserted.[dcKFZ], Deleted.[dcKFZ]) AS [dcKFZ]");
-        sb.Append(",COALESCE(Inserted.[dcISO2], Deleted.[dcISO2]) AS [dcISO2]");
-        sb.Append(",COALESCE(Inserted.[dlLaendernummer], Deleted.[dlLaendernummer]) AS [dlLaendernummer]");
-        sb.Append(",COALESCE(Inserted.[dcKurzbez], Deleted.[dcKurzbez]) AS [dcKurzbez]");
-        sb.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
+        sb.Append("Inserted.[La_Kurz] AS [La_Kurz]");
+        sb.Append(",Inserted.[La_Name] AS [La_Name]");
+        sb.Append(",Inserted.[La_KZ] AS [La_KZ]");
+        sb.Append(",Inserted.[La_WaehrungBez] AS [La_WaehrungBez]");
+        sb.Append(",Inserted.[La_WaehrungKz] AS [La_WaehrungKz]");
+        sb.Append(",Inserted.[La_EUR_Kurs] AS [La_EUR_Kurs]");
+        sb.Append(",Inserted.[La_Id] AS [La_Id]");
+        sb.Append(",Inserted.[dcLandtyp] AS [dcLandtyp]");
+        sb.Append(",Inserted.[dcKFZ] AS [dcKFZ]");
+        sb.Append(",Inserted.[dcISO2] AS [dcISO2]");
+        sb.Append(",Inserted.[dlLaendernummer] AS [dlLaendernummer]");
+        sb.Append(",Inserted.[dcKurzbez] AS [dcKurzbez]");
+        sb.Append(",Inserted.[RowVersion] AS [RowVersion]");
         // OUTPUT goes into a table variable and is then selected, rather than sent straight to the
         // client. SQL Server rejects a bare OUTPUT clause when the target table has enabled
         // triggers.
