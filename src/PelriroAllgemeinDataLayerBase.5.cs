@@ -423,28 +423,27 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
 					isFirst = true;
 				}
 				sql.Append(") OUTPUT ");
-				// On an update, both Inserted and Deleted hold the row, and COALESCE takes the new
-				// value first. On an insert, Deleted is all NULL, so the inserted value is
-				// returned. Either way the result row reflects what is now stored, including
-				// columns this statement did not touch.
-				sql.Append("COALESCE(Inserted.[AS_Id], Deleted.[AS_Id]) AS [AS_Id]");
-				sql.Append(",COALESCE(Inserted.[Akt_Id], Deleted.[Akt_Id]) AS [Akt_Id]");
-				sql.Append(",COALESCE(Inserted.[DI_Id], Deleted.[DI_Id]) AS [DI_Id]");
-				sql.Append(",COALESCE(Inserted.[Zt_Id], Deleted.[Zt_Id]) AS [Zt_Id]");
-				sql.Append(",COALESCE(Inserted.[DokV_Id], Deleted.[DokV_Id]) AS [DokV_Id]");
-				sql.Append(",COALESCE(Inserted.[Reg_Id], Deleted.[Reg_Id]) AS [Reg_Id]");
-				sql.Append(",COALESCE(Inserted.[App_Id], Deleted.[App_Id]) AS [App_Id]");
-				sql.Append(",COALESCE(Inserted.[AS_Text], Deleted.[AS_Text]) AS [AS_Text]");
-				sql.Append(",COALESCE(Inserted.[AS_Link], Deleted.[AS_Link]) AS [AS_Link]");
-				sql.Append(",COALESCE(Inserted.[AS_ParentId], Deleted.[AS_ParentId]) AS [AS_ParentId]");
-				sql.Append(",COALESCE(Inserted.[AS_SortNr], Deleted.[AS_SortNr]) AS [AS_SortNr]");
-				sql.Append(",COALESCE(Inserted.[AS_System], Deleted.[AS_System]) AS [AS_System]");
-				sql.Append(",COALESCE(Inserted.[dmProperties], Deleted.[dmProperties]) AS [dmProperties]");
-				sql.Append(",COALESCE(Inserted.[flRegTree], Deleted.[flRegTree]) AS [flRegTree]");
-				sql.Append(",COALESCE(Inserted.[FilterGroupId], Deleted.[FilterGroupId]) AS [FilterGroupId]");
-				sql.Append(",COALESCE(Inserted.[ReleaseType], Deleted.[ReleaseType]) AS [ReleaseType]");
-				sql.Append(",COALESCE(Inserted.[ReleaseId], Deleted.[ReleaseId]) AS [ReleaseId]");
-				sql.Append(",COALESCE(Inserted.[AS_LinkSourceId], Deleted.[AS_LinkSourceId]) AS [AS_LinkSourceId]");
+				// On both an update and an insert, Inserted holds the whole row as it is now
+				// stored, so the result row reflects what is now stored, including columns this
+				// statement did not touch and columns set to NULL.
+				sql.Append("Inserted.[AS_Id] AS [AS_Id]");
+				sql.Append(",Inserted.[Akt_Id] AS [Akt_Id]");
+				sql.Append(",Inserted.[DI_Id] AS [DI_Id]");
+				sql.Append(",Inserted.[Zt_Id] AS [Zt_Id]");
+				sql.Append(",Inserted.[DokV_Id] AS [DokV_Id]");
+				sql.Append(",Inserted.[Reg_Id] AS [Reg_Id]");
+				sql.Append(",Inserted.[App_Id] AS [App_Id]");
+				sql.Append(",Inserted.[AS_Text] AS [AS_Text]");
+				sql.Append(",Inserted.[AS_Link] AS [AS_Link]");
+				sql.Append(",Inserted.[AS_ParentId] AS [AS_ParentId]");
+				sql.Append(",Inserted.[AS_SortNr] AS [AS_SortNr]");
+				sql.Append(",Inserted.[AS_System] AS [AS_System]");
+				sql.Append(",Inserted.[dmProperties] AS [dmProperties]");
+				sql.Append(",Inserted.[flRegTree] AS [flRegTree]");
+				sql.Append(",Inserted.[FilterGroupId] AS [FilterGroupId]");
+				sql.Append(",Inserted.[ReleaseType] AS [ReleaseType]");
+				sql.Append(",Inserted.[ReleaseId] AS [ReleaseId]");
+				sql.Append(",Inserted.[AS_LinkSourceId] AS [AS_LinkSourceId]");
 				// OUTPUT goes into the table variable rather than straight to the client. The
 				// following SELECT then returns the row in the fixed column order declared for
 				// @tmpTab in both branches. The OUTPUT list must keep that declared order, because
