@@ -319,19 +319,19 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 }
 
                 sql.Append(") OUTPUT ");
-                // On update, Inserted holds the new values. On insert, Deleted is all NULL, so
-                // COALESCE yields the stored row in both cases. A column updated to NULL falls
-                // back to its old value from Deleted.
-                sql.Append("COALESCE(Inserted.[Adr_Id], Deleted.[Adr_Id]) AS [Adr_Id]");
-                sql.Append(",COALESCE(Inserted.[La_Id], Deleted.[La_Id]) AS [La_Id]");
-                sql.Append(",COALESCE(Inserted.[Adr_Ort], Deleted.[Adr_Ort]) AS [Adr_Ort]");
-                sql.Append(",COALESCE(Inserted.[Adr_StrNr], Deleted.[Adr_StrNr]) AS [Adr_StrNr]");
-                sql.Append(",COALESCE(Inserted.[Adr_Zusatz], Deleted.[Adr_Zusatz]) AS [Adr_Zusatz]");
-                sql.Append(",COALESCE(Inserted.[Adr_PLZ], Deleted.[Adr_PLZ]) AS [Adr_PLZ]");
-                sql.Append(",COALESCE(Inserted.[dcHausnr], Deleted.[dcHausnr]) AS [dcHausnr]");
-                sql.Append(",COALESCE(Inserted.[dcNrZusatz], Deleted.[dcNrZusatz]) AS [dcNrZusatz]");
-                sql.Append(",COALESCE(Inserted.[dcAufbereitet], Deleted.[dcAufbereitet]) AS [dcAufbereitet]");
-                sql.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
+                // On update, Inserted holds the new values. On insert, Inserted holds the
+                // inserted values, so Inserted yields the stored row in both cases, including
+                // columns set to NULL.
+                sql.Append("Inserted.[Adr_Id] AS [Adr_Id]");
+                sql.Append(",Inserted.[La_Id] AS [La_Id]");
+                sql.Append(",Inserted.[Adr_Ort] AS [Adr_Ort]");
+                sql.Append(",Inserted.[Adr_StrNr] AS [Adr_StrNr]");
+                sql.Append(",Inserted.[Adr_Zusatz] AS [Adr_Zusatz]");
+                sql.Append(",Inserted.[Adr_PLZ] AS [Adr_PLZ]");
+                sql.Append(",Inserted.[dcHausnr] AS [dcHausnr]");
+                sql.Append(",Inserted.[dcNrZusatz] AS [dcNrZusatz]");
+                sql.Append(",Inserted.[dcAufbereitet] AS [dcAufbereitet]");
+                sql.Append(",Inserted.[RowVersion] AS [RowVersion]");
                 // The output goes through the table variable and is then selected. The caller
                 // therefore reads one result set, whichever branch ran.
                 sql.Append(" INTO @tmpTab; ");
