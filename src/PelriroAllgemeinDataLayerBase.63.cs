@@ -247,16 +247,16 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				}
 				
 				queryBuilder.Append(") OUTPUT ");
-				// COALESCE over Inserted and Deleted makes one OUTPUT list serve both branches: an
+				// Inserted alone makes one OUTPUT list serve both branches: an
 				// insert has no Deleted row, and for an update Inserted already holds the new
 				// values.
-				queryBuilder.Append("COALESCE(Inserted.[AN_Id], Deleted.[AN_Id]) AS [AN_Id]");
-				queryBuilder.Append(",COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]");
-				queryBuilder.Append(",COALESCE(Inserted.[AN_Briefanrede], Deleted.[AN_Briefanrede]) AS [AN_Briefanrede]");
-				queryBuilder.Append(",COALESCE(Inserted.[AN_Adressanrede], Deleted.[AN_Adressanrede]) AS [AN_Adressanrede]");
-				queryBuilder.Append(",COALESCE(Inserted.[AN_Art], Deleted.[AN_Art]) AS [AN_Art]");
-				queryBuilder.Append(",COALESCE(Inserted.[AN_Anredeschluessel], Deleted.[AN_Anredeschluessel]) AS [AN_Anredeschluessel]");
-				queryBuilder.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
+				queryBuilder.Append("Inserted.[AN_Id] AS [AN_Id]");
+				queryBuilder.Append(",Inserted.[Ps_Id] AS [Ps_Id]");
+				queryBuilder.Append(",Inserted.[AN_Briefanrede] AS [AN_Briefanrede]");
+				queryBuilder.Append(",Inserted.[AN_Adressanrede] AS [AN_Adressanrede]");
+				queryBuilder.Append(",Inserted.[AN_Art] AS [AN_Art]");
+				queryBuilder.Append(",Inserted.[AN_Anredeschluessel] AS [AN_Anredeschluessel]");
+				queryBuilder.Append(",Inserted.[RowVersion] AS [RowVersion]");
 				
 				queryBuilder.Append(" INTO @tmpTab; ");
 				queryBuilder.Append("SELECT * FROM @tmpTab; ");
