@@ -237,17 +237,17 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     firstProperty = true;
                 }
                 // After a MERGE, Inserted holds the new values for both updates and inserts, and
-                // Deleted holds the old values; COALESCE takes the new value and falls back to the
-                // old one only where the new value is NULL.
+                // Deleted holds the old values; only the new values from Inserted are returned,
+                // including NULLs that were written.
                 builder.Append(") OUTPUT ");
-                builder.Append("COALESCE(Inserted.[idKonsBetWjDaten], Deleted.[idKonsBetWjDaten]) AS [idKonsBetWjDaten]");
-                builder.Append(",COALESCE(Inserted.[flKonsBeteiligung], Deleted.[flKonsBeteiligung]) AS [flKonsBeteiligung]");
-                builder.Append(",COALESCE(Inserted.[ddWjVon], Deleted.[ddWjVon]) AS [ddWjVon]");
-                builder.Append(",COALESCE(Inserted.[ddWjBis], Deleted.[ddWjBis]) AS [ddWjBis]");
-                builder.Append(",COALESCE(Inserted.[diTeilkonzern], Deleted.[diTeilkonzern]) AS [diTeilkonzern]");
-                builder.Append(",COALESCE(Inserted.[diAbwWj], Deleted.[diAbwWj]) AS [diAbwWj]");
-                builder.Append(",COALESCE(Inserted.[ddAbwWjVon], Deleted.[ddAbwWjVon]) AS [ddAbwWjVon]");
-                builder.Append(",COALESCE(Inserted.[ddAbwWjBis], Deleted.[ddAbwWjBis]) AS [ddAbwWjBis]");
+                builder.Append("Inserted.[idKonsBetWjDaten] AS [idKonsBetWjDaten]");
+                builder.Append(",Inserted.[flKonsBeteiligung] AS [flKonsBeteiligung]");
+                builder.Append(",Inserted.[ddWjVon] AS [ddWjVon]");
+                builder.Append(",Inserted.[ddWjBis] AS [ddWjBis]");
+                builder.Append(",Inserted.[diTeilkonzern] AS [diTeilkonzern]");
+                builder.Append(",Inserted.[diAbwWj] AS [diAbwWj]");
+                builder.Append(",Inserted.[ddAbwWjVon] AS [ddAbwWjVon]");
+                builder.Append(",Inserted.[ddAbwWjBis] AS [ddAbwWjBis]");
                 builder.Append(" INTO @tmpTab; ");
                 builder.Append("SELECT * FROM @tmpTab; ");
             }
