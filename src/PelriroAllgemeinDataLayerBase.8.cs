@@ -288,20 +288,19 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     bcValueWritten = true;
                 }
                 sql.Append(") OUTPUT ");
-                // On an update both Inserted and Deleted hold the row and Inserted wins, so the
-                // new values are returned. On an insert Deleted is all NULL, so COALESCE falls
-                // through to the inserted values. Either way the output is one complete row per
-                // merge.
-                sql.Append("COALESCE(Inserted.[idDokVGueltigkeit], Deleted.[idDokVGueltigkeit]) AS [idDokVGueltigkeit]");
-                sql.Append(",COALESCE(Inserted.[flIDApp], Deleted.[flIDApp]) AS [flIDApp]");
-                sql.Append(",COALESCE(Inserted.[dlDokVKey], Deleted.[dlDokVKey]) AS [dlDokVKey]");
-                sql.Append(",COALESCE(Inserted.[dlYearValidFrom], Deleted.[dlYearValidFrom]) AS [dlYearValidFrom]");
-                sql.Append(",COALESCE(Inserted.[dlYearValidUntil], Deleted.[dlYearValidUntil]) AS [dlYearValidUntil]");
-                sql.Append(",COALESCE(Inserted.[diPeriod], Deleted.[diPeriod]) AS [diPeriod]");
-                sql.Append(",COALESCE(Inserted.[dlYearReplaced], Deleted.[dlYearReplaced]) AS [dlYearReplaced]");
-                sql.Append(",COALESCE(Inserted.[dlYearReplacedUntil], Deleted.[dlYearReplacedUntil]) AS [dlYearReplacedUntil]");
-                sql.Append(",COALESCE(Inserted.[flIDDokVReplace], Deleted.[flIDDokVReplace]) AS [flIDDokVReplace]");
-                sql.Append(",COALESCE(Inserted.[dlAktentyp], Deleted.[dlAktentyp]) AS [dlAktentyp]");
+                // On an update and on an insert Inserted holds the stored row, NULL values
+                // included, so the new values are returned. Either way the output is one complete
+                // row per merge.
+                sql.Append("Inserted.[idDokVGueltigkeit] AS [idDokVGueltigkeit]");
+                sql.Append(",Inserted.[flIDApp] AS [flIDApp]");
+                sql.Append(",Inserted.[dlDokVKey] AS [dlDokVKey]");
+                sql.Append(",Inserted.[dlYearValidFrom] AS [dlYearValidFrom]");
+                sql.Append(",Inserted.[dlYearValidUntil] AS [dlYearValidUntil]");
+                sql.Append(",Inserted.[diPeriod] AS [diPeriod]");
+                sql.Append(",Inserted.[dlYearReplaced] AS [dlYearReplaced]");
+                sql.Append(",Inserted.[dlYearReplacedUntil] AS [dlYearReplacedUntil]");
+                sql.Append(",Inserted.[flIDDokVReplace] AS [flIDDokVReplace]");
+                sql.Append(",Inserted.[dlAktentyp] AS [dlAktentyp]");
                 // OUTPUT INTO needs the table variable declared at the top. The closing semicolon
                 // is required because MERGE must be terminated.
                 sql.Append(" INTO @tmpTab; ");
@@ -617,13 +616,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (Daltetec.Pelriro.Shared.Core.Allgemein.DokVGueltigkeitPoco poco in pocos)
                 {
-                    // The command is built from the first poco's valid fields and then reused for
-                    // every later poco. Only the parameter values change between rows.
-                    if (null == preparedCommand)
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
+                    if (null != preparedCommand)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     // A value is assigned only to fields that are marked valid, matching the
                     // parameters created for them.
                     if (poco.GetIsValidFast("idDokVGueltigkeit"))
