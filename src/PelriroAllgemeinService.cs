@@ -79,7 +79,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         public List<NotizBuchungssatzPoco> GetAllNotizBuchungssatz(List<Guid> buchungssatzIds)
         {
             int MY_MAX_DAL_PAGESIZE = 250;  //Ideal wenn gleich oder kleiner als MAX_DAL_PAGESIZE in DAL_NotizArt.cs
-            var r1 = buchungssatzIds;
+            var r1 = new List<Guid>(buchungssatzIds);
             var result = new List<NotizBuchungssatzPoco>();
 
             if (buchungssatzIds.Count > 0)
