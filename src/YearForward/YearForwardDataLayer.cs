@@ -121,14 +121,18 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
 
             #region IDatabaseCommand
 
-            // Unlike the account assignment copy, this has no existence check, so every call
-            // copies all source rows again and repeats the target rows.
+            // Like the account assignment copy, rows already present in the target year are
+            // skipped, so running it twice adds nothing.
             const string sqlTable =
                 "INSERT INTO [dbo].[RE_KER_Verweise]" +
                     "            ([WJ_Id],    [KtoNrFiBu],[MarkeFiBu],[StandortFibu],[KstFiBu],[AbsatzkanalFiBu],[ProduktFiBu],[AntriebsartFiBu],[KtoNrKer],[MarkeKer],[StandortKer],[KstKer],[AbsatzkanalKer],[ProduktKer],[AntriebsartKer],[VZDrehen])" +
                     "      SELECT @targetWJID,[KtoNrFiBu],[MarkeFiBu],[StandortFibu],[KstFiBu],[AbsatzkanalFiBu],[ProduktFiBu],[AntriebsartFiBu],[KtoNrKer],[MarkeKer],[StandortKer],[KstKer],[AbsatzkanalKer],[ProduktKer],[AntriebsartKer],[VZDrehen]" +
                     "      FROM   [dbo].[RE_KER_Verweise]" + 
-                    "      WHERE  [WJ_Id] = @sourceWJID ";
+                    "      WHERE  [WJ_Id] = @sourceWJID " +
+                    "      EXCEPT" +
+                    "      SELECT [WJ_Id],    [KtoNrFiBu],[MarkeFiBu],[StandortFibu],[KstFiBu],[AbsatzkanalFiBu],[ProduktFiBu],[AntriebsartFiBu],[KtoNrKer],[MarkeKer],[StandortKer],[KstKer],[AbsatzkanalKer],[ProduktKer],[AntriebsartKer],[VZDrehen]" +
+                    "      FROM   [dbo].[RE_KER_Verweise]" +
+                    "      WHERE  [WJ_Id] = @targetWJID ";
 
             var parameters = new[] { 
                 connection.CreateParameter("@sourceWJID", () => sourceWJID),
