@@ -369,19 +369,20 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				builder.Append(") OUTPUT ");
 				// Inserted holds the new values for both inserts and updates. Deleted is only a
 				// fallback, so the output reflects the row as stored after the statement,
-				// including the RowVersion the server assigned.
+				// including the RowVersion the server assigned. Nullable columns are read from
+				// Inserted alone, so a column updated to NULL reports NULL.
 				builder.Append("COALESCE(Inserted.[IdBank], Deleted.[IdBank]) AS [IdBank]");
 				builder.Append(",COALESCE(Inserted.[dcBLZ], Deleted.[dcBLZ]) AS [dcBLZ]");
 				builder.Append(",COALESCE(Inserted.[dcBezeichnung], Deleted.[dcBezeichnung]) AS [dcBezeichnung]");
-				builder.Append(",COALESCE(Inserted.[dcKurzbezeichnung], Deleted.[dcKurzbezeichnung]) AS [dcKurzbezeichnung]");
-				builder.Append(",COALESCE(Inserted.[dbIstHauptstelle], Deleted.[dbIstHauptstelle]) AS [dbIstHauptstelle]");
-				builder.Append(",COALESCE(Inserted.[flMitarbeiter], Deleted.[flMitarbeiter]) AS [flMitarbeiter]");
-				builder.Append(",COALESCE(Inserted.[ddDatum], Deleted.[ddDatum]) AS [ddDatum]");
-				builder.Append(",COALESCE(Inserted.[dcSWIFTCode], Deleted.[dcSWIFTCode]) AS [dcSWIFTCode]");
+				builder.Append(",Inserted.[dcKurzbezeichnung] AS [dcKurzbezeichnung]");
+				builder.Append(",Inserted.[dbIstHauptstelle] AS [dbIstHauptstelle]");
+				builder.Append(",Inserted.[flMitarbeiter] AS [flMitarbeiter]");
+				builder.Append(",Inserted.[ddDatum] AS [ddDatum]");
+				builder.Append(",Inserted.[dcSWIFTCode] AS [dcSWIFTCode]");
 				builder.Append(",COALESCE(Inserted.[dlAusland], Deleted.[dlAusland]) AS [dlAusland]");
-				builder.Append(",COALESCE(Inserted.[flAnredeschluessel], Deleted.[flAnredeschluessel]) AS [flAnredeschluessel]");
-				builder.Append(",COALESCE(Inserted.[dcBriefanrede], Deleted.[dcBriefanrede]) AS [dcBriefanrede]");
-				builder.Append(",COALESCE(Inserted.[dcAdressanrede], Deleted.[dcAdressanrede]) AS [dcAdressanrede]");
+				builder.Append(",Inserted.[flAnredeschluessel] AS [flAnredeschluessel]");
+				builder.Append(",Inserted.[dcBriefanrede] AS [dcBriefanrede]");
+				builder.Append(",Inserted.[dcAdressanrede] AS [dcAdressanrede]");
 				builder.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
 				builder.Append(" INTO @tmpTab; ");
 				// Returns zero rows when the RowVersion check blocked the update, and one row

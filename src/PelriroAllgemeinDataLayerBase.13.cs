@@ -1659,9 +1659,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
                 #region OUTPUT -------------------------------------------------------
 
-                // COALESCE picks Inserted for both an insert and an update. Deleted is used only
-                // where an Inserted column is NULL, and then it returns the value from before the
-                // update.
+                // COALESCE picks Inserted for both an insert and an update. Nullable columns are read
+                // from Inserted alone, so a column updated to NULL reports NULL.
                 sbSql.Append(@"OUTPUT ");
                 sbSql.Append(@"COALESCE(Inserted.[DokV_Id], Deleted.[DokV_Id]) AS [DokV_Id]");
                 sbSql.Append(@",COALESCE(Inserted.[Reg_Id], Deleted.[Reg_Id]) AS [Reg_Id]");
@@ -1672,51 +1671,51 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 sbSql.Append(@",COALESCE(Inserted.[DokV_ResID], Deleted.[DokV_ResID]) AS [DokV_ResID]");
                 sbSql.Append(@",COALESCE(Inserted.[DokV_Einmalig], Deleted.[DokV_Einmalig]) AS [DokV_Einmalig]");
                 sbSql.Append(@",COALESCE(Inserted.[DokV_InArbeit], Deleted.[DokV_InArbeit]) AS [DokV_InArbeit]");
-                sbSql.Append(@",COALESCE(Inserted.[DokV_Aktenbereich], Deleted.[DokV_Aktenbereich]) AS [DokV_Aktenbereich]");
+                sbSql.Append(@",Inserted.[DokV_Aktenbereich] AS [DokV_Aktenbereich]");
                 sbSql.Append(@",COALESCE(Inserted.[DokV_Druckbar], Deleted.[DokV_Druckbar]) AS [DokV_Druckbar]");
                 sbSql.Append(@",COALESCE(Inserted.[DokV_PropShowOnStart], Deleted.[DokV_PropShowOnStart]) AS [DokV_PropShowOnStart]");
                 sbSql.Append(@",COALESCE(Inserted.[DokV_DocProperties], Deleted.[DokV_DocProperties]) AS [DokV_DocProperties]");
-                sbSql.Append(@",COALESCE(Inserted.[DokV_DocPropTabCaptions], Deleted.[DokV_DocPropTabCaptions]) AS [DokV_DocPropTabCaptions]");
+                sbSql.Append(@",Inserted.[DokV_DocPropTabCaptions] AS [DokV_DocPropTabCaptions]");
                 sbSql.Append(@",COALESCE(Inserted.[DokV_DocPrntOpt], Deleted.[DokV_DocPrntOpt]) AS [DokV_DocPrntOpt]");
-                sbSql.Append(@",COALESCE(Inserted.[DokV_DocPrntOptTabCs], Deleted.[DokV_DocPrntOptTabCs]) AS [DokV_DocPrntOptTabCs]");
+                sbSql.Append(@",Inserted.[DokV_DocPrntOptTabCs] AS [DokV_DocPrntOptTabCs]");
                 sbSql.Append(@",COALESCE(Inserted.[DokV_Properties], Deleted.[DokV_Properties]) AS [DokV_Properties]");
-                sbSql.Append(@",COALESCE(Inserted.[DokV_PropTabCaptions], Deleted.[DokV_PropTabCaptions]) AS [DokV_PropTabCaptions]");
-                sbSql.Append(@",COALESCE(Inserted.[DokV_PropString], Deleted.[DokV_PropString]) AS [DokV_PropString]");
+                sbSql.Append(@",Inserted.[DokV_PropTabCaptions] AS [DokV_PropTabCaptions]");
+                sbSql.Append(@",Inserted.[DokV_PropString] AS [DokV_PropString]");
                 sbSql.Append(@",COALESCE(Inserted.[DokV_PrntOpt], Deleted.[DokV_PrntOpt]) AS [DokV_PrntOpt]");
-                sbSql.Append(@",COALESCE(Inserted.[DokV_PrntOptTabCs], Deleted.[DokV_PrntOptTabCs]) AS [DokV_PrntOptTabCs]");
-                sbSql.Append(@",COALESCE(Inserted.[DokV_PrntOptText], Deleted.[DokV_PrntOptText]) AS [DokV_PrntOptText]");
-                sbSql.Append(@",COALESCE(Inserted.[DokV_PrntOptGenText], Deleted.[DokV_PrntOptGenText]) AS [DokV_PrntOptGenText]");
+                sbSql.Append(@",Inserted.[DokV_PrntOptTabCs] AS [DokV_PrntOptTabCs]");
+                sbSql.Append(@",Inserted.[DokV_PrntOptText] AS [DokV_PrntOptText]");
+                sbSql.Append(@",Inserted.[DokV_PrntOptGenText] AS [DokV_PrntOptGenText]");
                 sbSql.Append(@",COALESCE(Inserted.[DokV_Bilanzbericht], Deleted.[DokV_Bilanzbericht]) AS [DokV_Bilanzbericht]");
-                sbSql.Append(@",COALESCE(Inserted.[DokV_PrntCaps], Deleted.[DokV_PrntCaps]) AS [DokV_PrntCaps]");
-                sbSql.Append(@",COALESCE(Inserted.[DokV_PrntDlgInfo], Deleted.[DokV_PrntDlgInfo]) AS [DokV_PrntDlgInfo]");
+                sbSql.Append(@",Inserted.[DokV_PrntCaps] AS [DokV_PrntCaps]");
+                sbSql.Append(@",Inserted.[DokV_PrntDlgInfo] AS [DokV_PrntDlgInfo]");
                 sbSql.Append(@",COALESCE(Inserted.[dlDvAktenversion], Deleted.[dlDvAktenversion]) AS [dlDvAktenversion]");
                 sbSql.Append(@",COALESCE(Inserted.[diAEDokumentstufe], Deleted.[diAEDokumentstufe]) AS [diAEDokumentstufe]");
                 sbSql.Append(@",COALESCE(Inserted.[dlDvAuslagern], Deleted.[dlDvAuslagern]) AS [dlDvAuslagern]");
                 sbSql.Append(@",COALESCE(Inserted.[diCreateNodeOnImport], Deleted.[diCreateNodeOnImport]) AS [diCreateNodeOnImport]");
                 sbSql.Append(@",COALESCE(Inserted.[dlDokVListeFunctions], Deleted.[dlDokVListeFunctions]) AS [dlDokVListeFunctions]");
-                sbSql.Append(@",COALESCE(Inserted.[flChangedBy], Deleted.[flChangedBy]) AS [flChangedBy]");
-                sbSql.Append(@",COALESCE(Inserted.[ddChanged], Deleted.[ddChanged]) AS [ddChanged]");
+                sbSql.Append(@",Inserted.[flChangedBy] AS [flChangedBy]");
+                sbSql.Append(@",Inserted.[ddChanged] AS [ddChanged]");
                 sbSql.Append(@",COALESCE(Inserted.[diInheritPropsJahresakte], Deleted.[diInheritPropsJahresakte]) AS [diInheritPropsJahresakte]");
-                sbSql.Append(@",COALESCE(Inserted.[flZustKanzlei], Deleted.[flZustKanzlei]) AS [flZustKanzlei]");
+                sbSql.Append(@",Inserted.[flZustKanzlei] AS [flZustKanzlei]");
                 sbSql.Append(@",COALESCE(Inserted.[dbNoCboZustKanzlei], Deleted.[dbNoCboZustKanzlei]) AS [dbNoCboZustKanzlei]");
-                sbSql.Append(@",COALESCE(Inserted.[flParentRegDauerakte], Deleted.[flParentRegDauerakte]) AS [flParentRegDauerakte]");
-                sbSql.Append(@",COALESCE(Inserted.[flParentRegJahresakte], Deleted.[flParentRegJahresakte]) AS [flParentRegJahresakte]");
-                sbSql.Append(@",COALESCE(Inserted.[dlNotifyOnAction], Deleted.[dlNotifyOnAction]) AS [dlNotifyOnAction]");
+                sbSql.Append(@",Inserted.[flParentRegDauerakte] AS [flParentRegDauerakte]");
+                sbSql.Append(@",Inserted.[flParentRegJahresakte] AS [flParentRegJahresakte]");
+                sbSql.Append(@",Inserted.[dlNotifyOnAction] AS [dlNotifyOnAction]");
                 sbSql.Append(@",COALESCE(Inserted.[dbDeleted], Deleted.[dbDeleted]) AS [dbDeleted]");
-                sbSql.Append(@",COALESCE(Inserted.[diDokTyp], Deleted.[diDokTyp]) AS [diDokTyp]");
+                sbSql.Append(@",Inserted.[diDokTyp] AS [diDokTyp]");
                 sbSql.Append(@",COALESCE(Inserted.[dbPosteingang], Deleted.[dbPosteingang]) AS [dbPosteingang]");
                 sbSql.Append(@",COALESCE(Inserted.[dbPostausgang], Deleted.[dbPostausgang]) AS [dbPostausgang]");
-                sbSql.Append(@",COALESCE(Inserted.[dcMatchcode], Deleted.[dcMatchcode]) AS [dcMatchcode]");
+                sbSql.Append(@",Inserted.[dcMatchcode] AS [dcMatchcode]");
                 sbSql.Append(@",COALESCE(Inserted.[dbIntern], Deleted.[dbIntern]) AS [dbIntern]");
                 sbSql.Append(@",COALESCE(Inserted.[dlFeatures], Deleted.[dlFeatures]) AS [dlFeatures]");
                 sbSql.Append(@",COALESCE(Inserted.[dlAPIContainer], Deleted.[dlAPIContainer]) AS [dlAPIContainer]");
-                sbSql.Append(@",COALESCE(Inserted.[dcDvDatenserver], Deleted.[dcDvDatenserver]) AS [dcDvDatenserver]");
+                sbSql.Append(@",Inserted.[dcDvDatenserver] AS [dcDvDatenserver]");
                 sbSql.Append(@",COALESCE(Inserted.[dbDefault], Deleted.[dbDefault]) AS [dbDefault]");
-                sbSql.Append(@",COALESCE(Inserted.[dcGUID], Deleted.[dcGUID]) AS [dcGUID]");
-                sbSql.Append(@",COALESCE(Inserted.[ResxKeyTitle], Deleted.[ResxKeyTitle]) AS [ResxKeyTitle]");
-                sbSql.Append(@",COALESCE(Inserted.[ResxNameTitle], Deleted.[ResxNameTitle]) AS [ResxNameTitle]");
-                sbSql.Append(@",COALESCE(Inserted.[ResxKeyImage], Deleted.[ResxKeyImage]) AS [ResxKeyImage]");
-                sbSql.Append(@",COALESCE(Inserted.[ResxNameImage], Deleted.[ResxNameImage]) AS [ResxNameImage]");
+                sbSql.Append(@",Inserted.[dcGUID] AS [dcGUID]");
+                sbSql.Append(@",Inserted.[ResxKeyTitle] AS [ResxKeyTitle]");
+                sbSql.Append(@",Inserted.[ResxNameTitle] AS [ResxNameTitle]");
+                sbSql.Append(@",Inserted.[ResxKeyImage] AS [ResxKeyImage]");
+                sbSql.Append(@",Inserted.[ResxNameImage] AS [ResxNameImage]");
                 sbSql.Append(@",COALESCE(Inserted.[timestamp], Deleted.[timestamp]) AS [timestamp]");
                 // MERGE requires a terminating semicolon, and writing OUTPUT INTO the table
                 // variable lets the final SELECT return the row as a normal result set.

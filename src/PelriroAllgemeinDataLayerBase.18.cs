@@ -922,41 +922,41 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 }
 
                 // After an insert, only Inserted holds values, so COALESCE takes them. After an
-                // update, Inserted holds the new values and is taken first. Deleted is used only
-                // where the Inserted column is null. When the version check skips the row, neither
+                // update, Inserted holds the new values and is taken first; nullable columns are read
+                // from Inserted alone, so a column updated to NULL reports NULL. When the version check skips the row, neither
                 // an Inserted nor a Deleted row is produced, and no row reaches @tmpTab.
                 sqlString.Append(") OUTPUT ");
                 sqlString.Append("COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]");
-                sqlString.Append(",COALESCE(Inserted.[Mit_Id], Deleted.[Mit_Id]) AS [Mit_Id]");
-                sqlString.Append(",COALESCE(Inserted.[Ps_GebDat], Deleted.[Ps_GebDat]) AS [Ps_GebDat]");
-                sqlString.Append(",COALESCE(Inserted.[Ps_Nr], Deleted.[Ps_Nr]) AS [Ps_Nr]");
-                sqlString.Append(",COALESCE(Inserted.[Ps_KurzName], Deleted.[Ps_KurzName]) AS [Ps_KurzName]");
-                sqlString.Append(",COALESCE(Inserted.[Ps_Seit], Deleted.[Ps_Seit]) AS [Ps_Seit]");
-                sqlString.Append(",COALESCE(Inserted.[Ps_Bis], Deleted.[Ps_Bis]) AS [Ps_Bis]");
-                sqlString.Append(",COALESCE(Inserted.[Ps_Passwort], Deleted.[Ps_Passwort]) AS [Ps_Passwort]");
-                sqlString.Append(",COALESCE(Inserted.[Ps_ZuHaenden], Deleted.[Ps_ZuHaenden]) AS [Ps_ZuHaenden]");
-                sqlString.Append(",COALESCE(Inserted.[Ps_UstIdfk], Deleted.[Ps_UstIdfk]) AS [Ps_UstIdfk]");
-                sqlString.Append(",COALESCE(Inserted.[Ps_Lea], Deleted.[Ps_Lea]) AS [Ps_Lea]");
-                sqlString.Append(",COALESCE(Inserted.[dcKostNr], Deleted.[dcKostNr]) AS [dcKostNr]");
-                sqlString.Append(",COALESCE(Inserted.[flZustKanzlei], Deleted.[flZustKanzlei]) AS [flZustKanzlei]");
-                sqlString.Append(",COALESCE(Inserted.[flFremdFibu], Deleted.[flFremdFibu]) AS [flFremdFibu]");
-                sqlString.Append(",COALESCE(Inserted.[flPsIdKundenstm], Deleted.[flPsIdKundenstm]) AS [flPsIdKundenstm]");
-                sqlString.Append(",COALESCE(Inserted.[flZustPartner], Deleted.[flZustPartner]) AS [flZustPartner]");
-                sqlString.Append(",COALESCE(Inserted.[dcBeraterNr], Deleted.[dcBeraterNr]) AS [dcBeraterNr]");
-                sqlString.Append(",COALESCE(Inserted.[dlNrFremdsystem], Deleted.[dlNrFremdsystem]) AS [dlNrFremdsystem]");
-                sqlString.Append(",COALESCE(Inserted.[dcStempeltext], Deleted.[dcStempeltext]) AS [dcStempeltext]");
-                sqlString.Append(",COALESCE(Inserted.[dcHomepage], Deleted.[dcHomepage]) AS [dcHomepage]");
-                sqlString.Append(",COALESCE(Inserted.[diGeschlecht], Deleted.[diGeschlecht]) AS [diGeschlecht]");
+                sqlString.Append(",Inserted.[Mit_Id] AS [Mit_Id]");
+                sqlString.Append(",Inserted.[Ps_GebDat] AS [Ps_GebDat]");
+                sqlString.Append(",Inserted.[Ps_Nr] AS [Ps_Nr]");
+                sqlString.Append(",Inserted.[Ps_KurzName] AS [Ps_KurzName]");
+                sqlString.Append(",Inserted.[Ps_Seit] AS [Ps_Seit]");
+                sqlString.Append(",Inserted.[Ps_Bis] AS [Ps_Bis]");
+                sqlString.Append(",Inserted.[Ps_Passwort] AS [Ps_Passwort]");
+                sqlString.Append(",Inserted.[Ps_ZuHaenden] AS [Ps_ZuHaenden]");
+                sqlString.Append(",Inserted.[Ps_UstIdfk] AS [Ps_UstIdfk]");
+                sqlString.Append(",Inserted.[Ps_Lea] AS [Ps_Lea]");
+                sqlString.Append(",Inserted.[dcKostNr] AS [dcKostNr]");
+                sqlString.Append(",Inserted.[flZustKanzlei] AS [flZustKanzlei]");
+                sqlString.Append(",Inserted.[flFremdFibu] AS [flFremdFibu]");
+                sqlString.Append(",Inserted.[flPsIdKundenstm] AS [flPsIdKundenstm]");
+                sqlString.Append(",Inserted.[flZustPartner] AS [flZustPartner]");
+                sqlString.Append(",Inserted.[dcBeraterNr] AS [dcBeraterNr]");
+                sqlString.Append(",Inserted.[dlNrFremdsystem] AS [dlNrFremdsystem]");
+                sqlString.Append(",Inserted.[dcStempeltext] AS [dcStempeltext]");
+                sqlString.Append(",Inserted.[dcHomepage] AS [dcHomepage]");
+                sqlString.Append(",Inserted.[diGeschlecht] AS [diGeschlecht]");
                 sqlString.Append(",COALESCE(Inserted.[dbKonzernbuchh], Deleted.[dbKonzernbuchh]) AS [dbKonzernbuchh]");
-                sqlString.Append(",COALESCE(Inserted.[flKonzernmutter], Deleted.[flKonzernmutter]) AS [flKonzernmutter]");
-                sqlString.Append(",COALESCE(Inserted.[dcTIN], Deleted.[dcTIN]) AS [dcTIN]");
-                sqlString.Append(",COALESCE(Inserted.[AutoMandatOption], Deleted.[AutoMandatOption]) AS [AutoMandatOption]");
+                sqlString.Append(",Inserted.[flKonzernmutter] AS [flKonzernmutter]");
+                sqlString.Append(",Inserted.[dcTIN] AS [dcTIN]");
+                sqlString.Append(",Inserted.[AutoMandatOption] AS [AutoMandatOption]");
                 // RowVersion is returned so the caller can use the value now stored on its next
                 // save.
                 sqlString.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
-                sqlString.Append(",COALESCE(Inserted.[flPsIdLieferStm], Deleted.[flPsIdLieferStm]) AS [flPsIdLieferStm]");
-                sqlString.Append(",COALESCE(Inserted.[dcGuidSDN], Deleted.[dcGuidSDN]) AS [dcGuidSDN]");
-                sqlString.Append(",COALESCE(Inserted.[ddtVerstorben], Deleted.[ddtVerstorben]) AS [ddtVerstorben]");
+                sqlString.Append(",Inserted.[flPsIdLieferStm] AS [flPsIdLieferStm]");
+                sqlString.Append(",Inserted.[dcGuidSDN] AS [dcGuidSDN]");
+                sqlString.Append(",Inserted.[ddtVerstorben] AS [ddtVerstorben]");
 
                 // The OUTPUT rows go through the table variable and are then selected. This way
                 // the command always ends in one plain SELECT that returns the saved row.

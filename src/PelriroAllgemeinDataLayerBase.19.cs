@@ -898,44 +898,45 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				// In a MERGE update both Inserted and Deleted hold the row. On insert only
 				// Inserted does. COALESCE picks the value from Inserted when it is present, and
 				// otherwise from Deleted. Every column of the table is returned, not just the ones
-				// supplied, so the caller gets the full stored row.
+				// supplied, so the caller gets the full stored row. Nullable columns are read from
+				// Inserted alone, so a column updated to NULL reports NULL.
 				sb.Append(") OUTPUT ");
 				sb.Append("COALESCE(Inserted.[Pl_Id], Deleted.[Pl_Id]) AS [Pl_Id]");
-				sb.Append(",COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]");
-				sb.Append(",COALESCE(Inserted.[Pl_Name], Deleted.[Pl_Name]) AS [Pl_Name]");
-				sb.Append(",COALESCE(Inserted.[Pl_Vorname], Deleted.[Pl_Vorname]) AS [Pl_Vorname]");
-				sb.Append(",COALESCE(Inserted.[Pl_Titel], Deleted.[Pl_Titel]) AS [Pl_Titel]");
-				sb.Append(",COALESCE(Inserted.[Pl_Art], Deleted.[Pl_Art]) AS [Pl_Art]");
-				sb.Append(",COALESCE(Inserted.[Pl_Berufsbezeichnung], Deleted.[Pl_Berufsbezeichnung]) AS [Pl_Berufsbezeichnung]");
-				sb.Append(",COALESCE(Inserted.[Pl_FamilienstandId], Deleted.[Pl_FamilienstandId]) AS [Pl_FamilienstandId]");
-				sb.Append(",COALESCE(Inserted.[Pl_Familienstand_Seit], Deleted.[Pl_Familienstand_Seit]) AS [Pl_Familienstand_Seit]");
-				sb.Append(",COALESCE(Inserted.[Rel_Id], Deleted.[Rel_Id]) AS [Rel_Id]");
-				sb.Append(",COALESCE(Inserted.[ddGueltigAb], Deleted.[ddGueltigAb]) AS [ddGueltigAb]");
-				sb.Append(",COALESCE(Inserted.[Pl_UStSollversteuerung], Deleted.[Pl_UStSollversteuerung]) AS [Pl_UStSollversteuerung]");
-				sb.Append(",COALESCE(Inserted.[Pl_DebitorenNr], Deleted.[Pl_DebitorenNr]) AS [Pl_DebitorenNr]");
-				sb.Append(",COALESCE(Inserted.[Pl_Bezeichnung], Deleted.[Pl_Bezeichnung]) AS [Pl_Bezeichnung]");
-				sb.Append(",COALESCE(Inserted.[dbDauerfrVerl], Deleted.[dbDauerfrVerl]) AS [dbDauerfrVerl]");
-				sb.Append(",COALESCE(Inserted.[diFristUStVor], Deleted.[diFristUStVor]) AS [diFristUStVor]");
-				sb.Append(",COALESCE(Inserted.[diFristLStAnm], Deleted.[diFristLStAnm]) AS [diFristLStAnm]");
-				sb.Append(",COALESCE(Inserted.[diPostvollmacht], Deleted.[diPostvollmacht]) AS [diPostvollmacht]");
-				sb.Append(",COALESCE(Inserted.[Pl_Unternehmensart], Deleted.[Pl_Unternehmensart]) AS [Pl_Unternehmensart]");
-				sb.Append(",COALESCE(Inserted.[flBundesland], Deleted.[flBundesland]) AS [flBundesland]");
-				sb.Append(",COALESCE(Inserted.[dlLZBFirmennr], Deleted.[dlLZBFirmennr]) AS [dlLZBFirmennr]");
-				sb.Append(",COALESCE(Inserted.[dcOrtGeschaeftsltg], Deleted.[dcOrtGeschaeftsltg]) AS [dcOrtGeschaeftsltg]");
-				sb.Append(",COALESCE(Inserted.[dcGesetzlVertret1], Deleted.[dcGesetzlVertret1]) AS [dcGesetzlVertret1]");
-				sb.Append(",COALESCE(Inserted.[dcGesetzlVertret2], Deleted.[dcGesetzlVertret2]) AS [dcGesetzlVertret2]");
-				sb.Append(",COALESCE(Inserted.[dcOrtDesSitzes], Deleted.[dcOrtDesSitzes]) AS [dcOrtDesSitzes]");
-				sb.Append(",COALESCE(Inserted.[dcETIN], Deleted.[dcETIN]) AS [dcETIN]");
-				sb.Append(",COALESCE(Inserted.[dcGesellschaftszweck], Deleted.[dcGesellschaftszweck]) AS [dcGesellschaftszweck]");
-				sb.Append(",COALESCE(Inserted.[diUStVABeginn], Deleted.[diUStVABeginn]) AS [diUStVABeginn]");
-				sb.Append(",COALESCE(Inserted.[ddFamStandSeit], Deleted.[ddFamStandSeit]) AS [ddFamStandSeit]");
-				sb.Append(",COALESCE(Inserted.[CreditorIdentifier], Deleted.[CreditorIdentifier]) AS [CreditorIdentifier]");
+				sb.Append(",Inserted.[Ps_Id] AS [Ps_Id]");
+				sb.Append(",Inserted.[Pl_Name] AS [Pl_Name]");
+				sb.Append(",Inserted.[Pl_Vorname] AS [Pl_Vorname]");
+				sb.Append(",Inserted.[Pl_Titel] AS [Pl_Titel]");
+				sb.Append(",Inserted.[Pl_Art] AS [Pl_Art]");
+				sb.Append(",Inserted.[Pl_Berufsbezeichnung] AS [Pl_Berufsbezeichnung]");
+				sb.Append(",Inserted.[Pl_FamilienstandId] AS [Pl_FamilienstandId]");
+				sb.Append(",Inserted.[Pl_Familienstand_Seit] AS [Pl_Familienstand_Seit]");
+				sb.Append(",Inserted.[Rel_Id] AS [Rel_Id]");
+				sb.Append(",Inserted.[ddGueltigAb] AS [ddGueltigAb]");
+				sb.Append(",Inserted.[Pl_UStSollversteuerung] AS [Pl_UStSollversteuerung]");
+				sb.Append(",Inserted.[Pl_DebitorenNr] AS [Pl_DebitorenNr]");
+				sb.Append(",Inserted.[Pl_Bezeichnung] AS [Pl_Bezeichnung]");
+				sb.Append(",Inserted.[dbDauerfrVerl] AS [dbDauerfrVerl]");
+				sb.Append(",Inserted.[diFristUStVor] AS [diFristUStVor]");
+				sb.Append(",Inserted.[diFristLStAnm] AS [diFristLStAnm]");
+				sb.Append(",Inserted.[diPostvollmacht] AS [diPostvollmacht]");
+				sb.Append(",Inserted.[Pl_Unternehmensart] AS [Pl_Unternehmensart]");
+				sb.Append(",Inserted.[flBundesland] AS [flBundesland]");
+				sb.Append(",Inserted.[dlLZBFirmennr] AS [dlLZBFirmennr]");
+				sb.Append(",Inserted.[dcOrtGeschaeftsltg] AS [dcOrtGeschaeftsltg]");
+				sb.Append(",Inserted.[dcGesetzlVertret1] AS [dcGesetzlVertret1]");
+				sb.Append(",Inserted.[dcGesetzlVertret2] AS [dcGesetzlVertret2]");
+				sb.Append(",Inserted.[dcOrtDesSitzes] AS [dcOrtDesSitzes]");
+				sb.Append(",Inserted.[dcETIN] AS [dcETIN]");
+				sb.Append(",Inserted.[dcGesellschaftszweck] AS [dcGesellschaftszweck]");
+				sb.Append(",Inserted.[diUStVABeginn] AS [diUStVABeginn]");
+				sb.Append(",Inserted.[ddFamStandSeit] AS [ddFamStandSeit]");
+				sb.Append(",Inserted.[CreditorIdentifier] AS [CreditorIdentifier]");
 				// The returned RowVersion is the value the caller needs for its next save, since
 				// the check above compares against it.
 				sb.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
-				sb.Append(",COALESCE(Inserted.[dlMonatSollIstverst], Deleted.[dlMonatSollIstverst]) AS [dlMonatSollIstverst]");
-				sb.Append(",COALESCE(Inserted.[flRelSchluessel], Deleted.[flRelSchluessel]) AS [flRelSchluessel]");
-				sb.Append(",COALESCE(Inserted.[KiStSatz], Deleted.[KiStSatz]) AS [KiStSatz]");
+				sb.Append(",Inserted.[dlMonatSollIstverst] AS [dlMonatSollIstverst]");
+				sb.Append(",Inserted.[flRelSchluessel] AS [flRelSchluessel]");
+				sb.Append(",Inserted.[KiStSatz] AS [KiStSatz]");
 				// OUTPUT INTO the table variable instead of directly to the client keeps the
 				// result shape identical to the older-server path.
 				sb.Append(" INTO @tmpTab; ");

@@ -1232,48 +1232,48 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				}
 				// In MERGE, Inserted holds the new row for both the update and the insert path,
 				// and Deleted holds the old row only on update. COALESCE returns the Inserted
-				// value and falls back to Deleted only where that value is NULL. On an insert,
-				// Deleted is NULL, so the Inserted value is taken.
+				// value; nullable columns are read from Inserted alone, so a column updated to NULL
+				// reports NULL.
 				sb.Append(") OUTPUT ");
 				sb.Append("COALESCE(Inserted.[WJ_Id], Deleted.[WJ_Id]) AS [WJ_Id]");
 				sb.Append(",COALESCE(Inserted.[PS_Id], Deleted.[PS_Id]) AS [PS_Id]");
 				sb.Append(",COALESCE(Inserted.[Zt_Id], Deleted.[Zt_Id]) AS [Zt_Id]");
-				sb.Append(",COALESCE(Inserted.[Kr_Id], Deleted.[Kr_Id]) AS [Kr_Id]");
-				sb.Append(",COALESCE(Inserted.[KKr_Id], Deleted.[KKr_Id]) AS [KKr_Id]");
-				sb.Append(",COALESCE(Inserted.[KKk_Id_1], Deleted.[KKk_Id_1]) AS [KKk_Id_1]");
-				sb.Append(",COALESCE(Inserted.[KKk_Id_2], Deleted.[KKk_Id_2]) AS [KKk_Id_2]");
-				sb.Append(",COALESCE(Inserted.[KKk_Id_3], Deleted.[KKk_Id_3]) AS [KKk_Id_3]");
+				sb.Append(",Inserted.[Kr_Id] AS [Kr_Id]");
+				sb.Append(",Inserted.[KKr_Id] AS [KKr_Id]");
+				sb.Append(",Inserted.[KKk_Id_1] AS [KKk_Id_1]");
+				sb.Append(",Inserted.[KKk_Id_2] AS [KKk_Id_2]");
+				sb.Append(",Inserted.[KKk_Id_3] AS [KKk_Id_3]");
 				sb.Append(",COALESCE(Inserted.[WJ_EUR], Deleted.[WJ_EUR]) AS [WJ_EUR]");
-				sb.Append(",COALESCE(Inserted.[WJ_BuchForm], Deleted.[WJ_BuchForm]) AS [WJ_BuchForm]");
-				sb.Append(",COALESCE(Inserted.[WJ_Bezeichnung], Deleted.[WJ_Bezeichnung]) AS [WJ_Bezeichnung]");
-				sb.Append(",COALESCE(Inserted.[WJ_Sachkto_von], Deleted.[WJ_Sachkto_von]) AS [WJ_Sachkto_von]");
-				sb.Append(",COALESCE(Inserted.[WJ_Sachkto_bis], Deleted.[WJ_Sachkto_bis]) AS [WJ_Sachkto_bis]");
-				sb.Append(",COALESCE(Inserted.[WJ_Debitor_von], Deleted.[WJ_Debitor_von]) AS [WJ_Debitor_von]");
-				sb.Append(",COALESCE(Inserted.[WJ_Debitor_bis], Deleted.[WJ_Debitor_bis]) AS [WJ_Debitor_bis]");
-				sb.Append(",COALESCE(Inserted.[WJ_Kreditor_von], Deleted.[WJ_Kreditor_von]) AS [WJ_Kreditor_von]");
-				sb.Append(",COALESCE(Inserted.[WJ_Kreditor_bis], Deleted.[WJ_Kreditor_bis]) AS [WJ_Kreditor_bis]");
-				sb.Append(",COALESCE(Inserted.[Wj_KostErfassung], Deleted.[Wj_KostErfassung]) AS [Wj_KostErfassung]");
-				sb.Append(",COALESCE(Inserted.[Wj_VerarbKs1], Deleted.[Wj_VerarbKs1]) AS [Wj_VerarbKs1]");
-				sb.Append(",COALESCE(Inserted.[Wj_VerarbKs2], Deleted.[Wj_VerarbKs2]) AS [Wj_VerarbKs2]");
-				sb.Append(",COALESCE(Inserted.[Wj_VerarbKs3], Deleted.[Wj_VerarbKs3]) AS [Wj_VerarbKs3]");
-				sb.Append(",COALESCE(Inserted.[Wj_VerarbKa], Deleted.[Wj_VerarbKa]) AS [Wj_VerarbKa]");
-				sb.Append(",COALESCE(Inserted.[Wj_OPBuchhaltung], Deleted.[Wj_OPBuchhaltung]) AS [Wj_OPBuchhaltung]");
-				sb.Append(",COALESCE(Inserted.[Wj_Personenkonten], Deleted.[Wj_Personenkonten]) AS [Wj_Personenkonten]");
+				sb.Append(",Inserted.[WJ_BuchForm] AS [WJ_BuchForm]");
+				sb.Append(",Inserted.[WJ_Bezeichnung] AS [WJ_Bezeichnung]");
+				sb.Append(",Inserted.[WJ_Sachkto_von] AS [WJ_Sachkto_von]");
+				sb.Append(",Inserted.[WJ_Sachkto_bis] AS [WJ_Sachkto_bis]");
+				sb.Append(",Inserted.[WJ_Debitor_von] AS [WJ_Debitor_von]");
+				sb.Append(",Inserted.[WJ_Debitor_bis] AS [WJ_Debitor_bis]");
+				sb.Append(",Inserted.[WJ_Kreditor_von] AS [WJ_Kreditor_von]");
+				sb.Append(",Inserted.[WJ_Kreditor_bis] AS [WJ_Kreditor_bis]");
+				sb.Append(",Inserted.[Wj_KostErfassung] AS [Wj_KostErfassung]");
+				sb.Append(",Inserted.[Wj_VerarbKs1] AS [Wj_VerarbKs1]");
+				sb.Append(",Inserted.[Wj_VerarbKs2] AS [Wj_VerarbKs2]");
+				sb.Append(",Inserted.[Wj_VerarbKs3] AS [Wj_VerarbKs3]");
+				sb.Append(",Inserted.[Wj_VerarbKa] AS [Wj_VerarbKa]");
+				sb.Append(",Inserted.[Wj_OPBuchhaltung] AS [Wj_OPBuchhaltung]");
+				sb.Append(",Inserted.[Wj_Personenkonten] AS [Wj_Personenkonten]");
 				sb.Append(",COALESCE(Inserted.[Wj_Istversteuerung], Deleted.[Wj_Istversteuerung]) AS [Wj_Istversteuerung]");
-				sb.Append(",COALESCE(Inserted.[WJ_Datum], Deleted.[WJ_Datum]) AS [WJ_Datum]");
-				sb.Append(",COALESCE(Inserted.[WJ_Mitarbeiter], Deleted.[WJ_Mitarbeiter]) AS [WJ_Mitarbeiter]");
-				sb.Append(",COALESCE(Inserted.[WJ_Basis], Deleted.[WJ_Basis]) AS [WJ_Basis]");
-				sb.Append(",COALESCE(Inserted.[WJ_KostAufw], Deleted.[WJ_KostAufw]) AS [WJ_KostAufw]");
-				sb.Append(",COALESCE(Inserted.[WJ_KostErtrag], Deleted.[WJ_KostErtrag]) AS [WJ_KostErtrag]");
-				sb.Append(",COALESCE(Inserted.[WJ_KostPerson], Deleted.[WJ_KostPerson]) AS [WJ_KostPerson]");
+				sb.Append(",Inserted.[WJ_Datum] AS [WJ_Datum]");
+				sb.Append(",Inserted.[WJ_Mitarbeiter] AS [WJ_Mitarbeiter]");
+				sb.Append(",Inserted.[WJ_Basis] AS [WJ_Basis]");
+				sb.Append(",Inserted.[WJ_KostAufw] AS [WJ_KostAufw]");
+				sb.Append(",Inserted.[WJ_KostErtrag] AS [WJ_KostErtrag]");
+				sb.Append(",Inserted.[WJ_KostPerson] AS [WJ_KostPerson]");
 				sb.Append(",COALESCE(Inserted.[diBuchungskreise], Deleted.[diBuchungskreise]) AS [diBuchungskreise]");
 				sb.Append(",COALESCE(Inserted.[diKKK1Zuord], Deleted.[diKKK1Zuord]) AS [diKKK1Zuord]");
 				sb.Append(",COALESCE(Inserted.[diKKK2Zuord], Deleted.[diKKK2Zuord]) AS [diKKK2Zuord]");
 				sb.Append(",COALESCE(Inserted.[diKKK3Zuord], Deleted.[diKKK3Zuord]) AS [diKKK3Zuord]");
-				sb.Append(",COALESCE(Inserted.[flFremdKrId], Deleted.[flFremdKrId]) AS [flFremdKrId]");
+				sb.Append(",Inserted.[flFremdKrId] AS [flFremdKrId]");
 				sb.Append(",COALESCE(Inserted.[dbMitDevisen], Deleted.[dbMitDevisen]) AS [dbMitDevisen]");
-				sb.Append(",COALESCE(Inserted.[dzKursDiffErtrag], Deleted.[dzKursDiffErtrag]) AS [dzKursDiffErtrag]");
-				sb.Append(",COALESCE(Inserted.[dzKursDiffAufwand], Deleted.[dzKursDiffAufwand]) AS [dzKursDiffAufwand]");
+				sb.Append(",Inserted.[dzKursDiffErtrag] AS [dzKursDiffErtrag]");
+				sb.Append(",Inserted.[dzKursDiffAufwand] AS [dzKursDiffAufwand]");
 				sb.Append(",COALESCE(Inserted.[diLenFibuendnr], Deleted.[diLenFibuendnr]) AS [diLenFibuendnr]");
 				sb.Append(",COALESCE(Inserted.[dbEingabeFibuendnr], Deleted.[dbEingabeFibuendnr]) AS [dbEingabeFibuendnr]");
 				sb.Append(",COALESCE(Inserted.[diGewinneinkunftsart], Deleted.[diGewinneinkunftsart]) AS [diGewinneinkunftsart]");

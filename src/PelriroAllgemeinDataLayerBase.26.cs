@@ -141,25 +141,24 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				if (poco.GetIsValidFast("IDKostAufbau")) { sb.Append(IsFirst ? ", " : ""); sb.Append("@IDKostAufbau"); IsFirst = true; }
 				sb.Append(") OUTPUT ");
 				// On an update both Inserted and Deleted are filled and COALESCE picks the new
-				// value. On an insert only Inserted is filled. A column that is NULL after the
-				// update falls back to its old value from Deleted, so the output can differ from
-				// what was stored.
+				// value. On an insert only Inserted is filled. Nullable columns are read from
+				// Inserted alone, so a column updated to NULL reports NULL.
 				sb.Append("COALESCE(Inserted.[KKk_Id], Deleted.[KKk_Id]) AS [KKk_Id]");
 				sb.Append(",COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]");
-				sb.Append(",COALESCE(Inserted.[KKk_DiffKostId], Deleted.[KKk_DiffKostId]) AS [KKk_DiffKostId]");
-				sb.Append(",COALESCE(Inserted.[KKk_Bez], Deleted.[KKk_Bez]) AS [KKk_Bez]");
+				sb.Append(",Inserted.[KKk_DiffKostId] AS [KKk_DiffKostId]");
+				sb.Append(",Inserted.[KKk_Bez] AS [KKk_Bez]");
 				sb.Append(",COALESCE(Inserted.[KKk_Kurz], Deleted.[KKk_Kurz]) AS [KKk_Kurz]");
 				sb.Append(",COALESCE(Inserted.[KKk_Sort], Deleted.[KKk_Sort]) AS [KKk_Sort]");
-				sb.Append(",COALESCE(Inserted.[KKk_Eing], Deleted.[KKk_Eing]) AS [KKk_Eing]");
-				sb.Append(",COALESCE(Inserted.[KKk_Maske], Deleted.[KKk_Maske]) AS [KKk_Maske]");
-				sb.Append(",COALESCE(Inserted.[KKk_KsNrvon], Deleted.[KKk_KsNrvon]) AS [KKk_KsNrvon]");
-				sb.Append(",COALESCE(Inserted.[KKk_KsNrbis], Deleted.[KKk_KsNrbis]) AS [KKk_KsNrbis]");
-				sb.Append(",COALESCE(Inserted.[KKk_Sperre], Deleted.[KKk_Sperre]) AS [KKk_Sperre]");
-				sb.Append(",COALESCE(Inserted.[KKk_KzMenge], Deleted.[KKk_KzMenge]) AS [KKk_KzMenge]");
-				sb.Append(",COALESCE(Inserted.[KKk_KzVerarb], Deleted.[KKk_KzVerarb]) AS [KKk_KzVerarb]");
-				sb.Append(",COALESCE(Inserted.[KKk_Datum], Deleted.[KKk_Datum]) AS [KKk_Datum]");
-				sb.Append(",COALESCE(Inserted.[KKk_Mitarb], Deleted.[KKk_Mitarb]) AS [KKk_Mitarb]");
-				sb.Append(",COALESCE(Inserted.[IDKostAufbau], Deleted.[IDKostAufbau]) AS [IDKostAufbau]");
+				sb.Append(",Inserted.[KKk_Eing] AS [KKk_Eing]");
+				sb.Append(",Inserted.[KKk_Maske] AS [KKk_Maske]");
+				sb.Append(",Inserted.[KKk_KsNrvon] AS [KKk_KsNrvon]");
+				sb.Append(",Inserted.[KKk_KsNrbis] AS [KKk_KsNrbis]");
+				sb.Append(",Inserted.[KKk_Sperre] AS [KKk_Sperre]");
+				sb.Append(",Inserted.[KKk_KzMenge] AS [KKk_KzMenge]");
+				sb.Append(",Inserted.[KKk_KzVerarb] AS [KKk_KzVerarb]");
+				sb.Append(",Inserted.[KKk_Datum] AS [KKk_Datum]");
+				sb.Append(",Inserted.[KKk_Mitarb] AS [KKk_Mitarb]");
+				sb.Append(",Inserted.[IDKostAufbau] AS [IDKostAufbau]");
 				sb.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
 				sb.Append(" INTO @tmpTab; ");
 				// The result is one row after an insert or an accepted update, or none when the

@@ -225,15 +225,15 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     needsKomma = true;
                 }
                 // Only INSERT and UPDATE actions can occur, so Inserted is filled for every output
-                // row. Deleted is null on an insert, and on an update Inserted wins wherever it is
-                // non-null.
+                // row. Deleted is null on an insert, and on an update Inserted wins; nullable columns
+                // are read from Inserted alone, so a column updated to NULL reports NULL.
                 sql.Append(@") OUTPUT ");
                 sql.Append(@"COALESCE(Inserted.[Pl_Id], Deleted.[Pl_Id]) AS [Pl_Id]");
                 sql.Append(@",COALESCE(Inserted.[Zt_Id], Deleted.[Zt_Id]) AS [Zt_Id]");
-                sql.Append(@",COALESCE(Inserted.[Asp_Zustaendigkeit], Deleted.[Asp_Zustaendigkeit]) AS [Asp_Zustaendigkeit]");
-                sql.Append(@",COALESCE(Inserted.[Asp_Telefon1], Deleted.[Asp_Telefon1]) AS [Asp_Telefon1]");
-                sql.Append(@",COALESCE(Inserted.[Asp_Telefon2], Deleted.[Asp_Telefon2]) AS [Asp_Telefon2]");
-                sql.Append(@",COALESCE(Inserted.[Asp_Fax], Deleted.[Asp_Fax]) AS [Asp_Fax]");
+                sql.Append(@",Inserted.[Asp_Zustaendigkeit] AS [Asp_Zustaendigkeit]");
+                sql.Append(@",Inserted.[Asp_Telefon1] AS [Asp_Telefon1]");
+                sql.Append(@",Inserted.[Asp_Telefon2] AS [Asp_Telefon2]");
+                sql.Append(@",Inserted.[Asp_Fax] AS [Asp_Fax]");
                 sql.Append(@",COALESCE(Inserted.[dbMain], Deleted.[dbMain]) AS [dbMain]");
                 sql.Append(@",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
                 // OUTPUT goes into @tmpTab and is selected afterwards rather than returned

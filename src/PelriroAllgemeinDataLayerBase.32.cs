@@ -198,14 +198,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 			    }
 			    sqlbuilder.Append(") OUTPUT ");
 			    // On an update both Inserted and Deleted hold the row, and on an insert only
-			    // Inserted does. COALESCE takes the Inserted value of each column and falls back
-			    // to the Deleted value when it is NULL.
+			    // Inserted does. COALESCE takes the Inserted value of each column; nullable columns
+			    // are read from Inserted alone, so a column updated to NULL reports NULL.
 			    sqlbuilder.Append("COALESCE(Inserted.[Pl_Id], Deleted.[Pl_Id]) AS [Pl_Id]");
 			    sqlbuilder.Append(",COALESCE(Inserted.[Zt_Id], Deleted.[Zt_Id]) AS [Zt_Id]");
-			    sqlbuilder.Append(",COALESCE(Inserted.[LapZt_Religion], Deleted.[LapZt_Religion]) AS [LapZt_Religion]");
-			    sqlbuilder.Append(",COALESCE(Inserted.[LapZt_Religion_Eintritt], Deleted.[LapZt_Religion_Eintritt]) AS [LapZt_Religion_Eintritt]");
-			    sqlbuilder.Append(",COALESCE(Inserted.[LapZt_Religion_Austritt], Deleted.[LapZt_Religion_Austritt]) AS [LapZt_Religion_Austritt]");
-			    sqlbuilder.Append(",COALESCE(Inserted.[LapZt_Beruf], Deleted.[LapZt_Beruf]) AS [LapZt_Beruf]");
+			    sqlbuilder.Append(",Inserted.[LapZt_Religion] AS [LapZt_Religion]");
+			    sqlbuilder.Append(",Inserted.[LapZt_Religion_Eintritt] AS [LapZt_Religion_Eintritt]");
+			    sqlbuilder.Append(",Inserted.[LapZt_Religion_Austritt] AS [LapZt_Religion_Austritt]");
+			    sqlbuilder.Append(",Inserted.[LapZt_Beruf] AS [LapZt_Beruf]");
 			    sqlbuilder.Append(" INTO @tmpTab; ");
 			    sqlbuilder.Append("SELECT * FROM @tmpTab; ");
             }

@@ -229,12 +229,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     isFirst = true;
                 }
                 // COALESCE takes the value from Inserted when there is one and otherwise from
-                // Deleted. This yields one complete row per affected record.
+                // Deleted. This yields one complete row per affected record. Nullable columns are read
+                // from Inserted alone, so a column updated to NULL reports NULL.
                 cmd.Append($") OUTPUT ");
                 cmd.Append($"COALESCE(Inserted.[Zt_Id], Deleted.[Zt_Id]) AS [Zt_Id]");
                 cmd.Append($",COALESCE(Inserted.[Adr_Id], Deleted.[Adr_Id]) AS [Adr_Id]");
                 cmd.Append($",COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]");
-                cmd.Append($",COALESCE(Inserted.[Adr_Typ], Deleted.[Adr_Typ]) AS [Adr_Typ]");
+                cmd.Append($",Inserted.[Adr_Typ] AS [Adr_Typ]");
                 cmd.Append($",COALESCE(Inserted.[dbElster], Deleted.[dbElster]) AS [dbElster]");
                 cmd.Append($",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
                 cmd.Append($" INTO @tmpTab; ");

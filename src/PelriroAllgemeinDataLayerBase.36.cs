@@ -574,25 +574,25 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         // stored values lands in @tmpTab.
         sql.Append(") OUTPUT ");
         sql.Append("COALESCE(Inserted.[BWJId], Deleted.[BWJId]) AS [BWJId]");
-        sql.Append(",COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]");
-        sql.Append(",COALESCE(Inserted.[WJ_Id], Deleted.[WJ_Id]) AS [WJ_Id]");
-        sql.Append(",COALESCE(Inserted.[StSchl_Id_VSt], Deleted.[StSchl_Id_VSt]) AS [StSchl_Id_VSt]");
-        sql.Append(",COALESCE(Inserted.[StSchl_Id_USt], Deleted.[StSchl_Id_USt]) AS [StSchl_Id_USt]");
-        sql.Append(",COALESCE(Inserted.[BWJ_AktMonat], Deleted.[BWJ_AktMonat]) AS [BWJ_AktMonat]");
-        sql.Append(",COALESCE(Inserted.[BWJ_KommaAuto], Deleted.[BWJ_KommaAuto]) AS [BWJ_KommaAuto]");
-        sql.Append(",COALESCE(Inserted.[BWJ_SperrMonat], Deleted.[BWJ_SperrMonat]) AS [BWJ_SperrMonat]");
-        sql.Append(",COALESCE(Inserted.[BWJ_SperrForm], Deleted.[BWJ_SperrForm]) AS [BWJ_SperrForm]");
-        sql.Append(",COALESCE(Inserted.[dlTextFlag], Deleted.[dlTextFlag]) AS [dlTextFlag]");
-        sql.Append(",COALESCE(Inserted.[dcText], Deleted.[dcText]) AS [dcText]");
-        sql.Append(",COALESCE(Inserted.[dlSkontoAnlag], Deleted.[dlSkontoAnlag]) AS [dlSkontoAnlag]");
-        sql.Append(",COALESCE(Inserted.[dbSVPruef], Deleted.[dbSVPruef]) AS [dbSVPruef]");
-        sql.Append(",COALESCE(Inserted.[dbySaldenVorgetragen], Deleted.[dbySaldenVorgetragen]) AS [dbySaldenVorgetragen]");
-        sql.Append(",COALESCE(Inserted.[HinweisUStVa], Deleted.[HinweisUStVa]) AS [HinweisUStVa]");
-        sql.Append(",COALESCE(Inserted.[dlBuTextMehrzeilig], Deleted.[dlBuTextMehrzeilig]) AS [dlBuTextMehrzeilig]");
-        sql.Append(",COALESCE(Inserted.[dbSkontoAuft], Deleted.[dbSkontoAuft]) AS [dbSkontoAuft]");
-        sql.Append(",COALESCE(Inserted.[dlSkontoStSchlIdUst], Deleted.[dlSkontoStSchlIdUst]) AS [dlSkontoStSchlIdUst]");
-        sql.Append(",COALESCE(Inserted.[dlSkontoStSchlIdVst], Deleted.[dlSkontoStSchlIdVst]) AS [dlSkontoStSchlIdVst]");
-        sql.Append(",COALESCE(Inserted.[dbMandatsReferenz], Deleted.[dbMandatsReferenz]) AS [dbMandatsReferenz]");
+        sql.Append(",Inserted.[Ps_Id] AS [Ps_Id]");
+        sql.Append(",Inserted.[WJ_Id] AS [WJ_Id]");
+        sql.Append(",Inserted.[StSchl_Id_VSt] AS [StSchl_Id_VSt]");
+        sql.Append(",Inserted.[StSchl_Id_USt] AS [StSchl_Id_USt]");
+        sql.Append(",Inserted.[BWJ_AktMonat] AS [BWJ_AktMonat]");
+        sql.Append(",Inserted.[BWJ_KommaAuto] AS [BWJ_KommaAuto]");
+        sql.Append(",Inserted.[BWJ_SperrMonat] AS [BWJ_SperrMonat]");
+        sql.Append(",Inserted.[BWJ_SperrForm] AS [BWJ_SperrForm]");
+        sql.Append(",Inserted.[dlTextFlag] AS [dlTextFlag]");
+        sql.Append(",Inserted.[dcText] AS [dcText]");
+        sql.Append(",Inserted.[dlSkontoAnlag] AS [dlSkontoAnlag]");
+        sql.Append(",Inserted.[dbSVPruef] AS [dbSVPruef]");
+        sql.Append(",Inserted.[dbySaldenVorgetragen] AS [dbySaldenVorgetragen]");
+        sql.Append(",Inserted.[HinweisUStVa] AS [HinweisUStVa]");
+        sql.Append(",Inserted.[dlBuTextMehrzeilig] AS [dlBuTextMehrzeilig]");
+        sql.Append(",Inserted.[dbSkontoAuft] AS [dbSkontoAuft]");
+        sql.Append(",Inserted.[dlSkontoStSchlIdUst] AS [dlSkontoStSchlIdUst]");
+        sql.Append(",Inserted.[dlSkontoStSchlIdVst] AS [dlSkontoStSchlIdVst]");
+        sql.Append(",Inserted.[dbMandatsReferenz] AS [dbMandatsReferenz]");
         // The MERGE output is routed into @tmpTab rather than returned straight away, so this
         // branch ends with the same SELECT as the fallback.
         sql.Append(" INTO @tmpTab; ");

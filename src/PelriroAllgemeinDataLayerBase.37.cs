@@ -399,23 +399,24 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 // Inserted holds the new values for both the insert and the update action, and
                 // Deleted is null on an insert. COALESCE therefore returns the row as it now
                 // stands. Because Inserted comes first, the update case also returns the new
-                // values rather than the old ones.
+                // values rather than the old ones. Nullable columns are read from Inserted alone, so a
+                // column updated to NULL reports NULL.
                 queryBuilder.Append("COALESCE(Inserted.[Bk_Id], Deleted.[Bk_Id]) AS [Bk_Id]"); // BankkontoProperty.BkId
                 queryBuilder.Append(",COALESCE(Inserted.[Ba_Id], Deleted.[Ba_Id]) AS [Ba_Id]"); // BankkontoProperty.BaId
-                queryBuilder.Append(",COALESCE(Inserted.[Bk_KtoNr], Deleted.[Bk_KtoNr]) AS [Bk_KtoNr]"); // BankkontoProperty.BkKtonr
-                queryBuilder.Append(",COALESCE(Inserted.[Bk_Abw_Inhaber], Deleted.[Bk_Abw_Inhaber]) AS [Bk_Abw_Inhaber]"); // BankkontoProperty.BkAbwInhaber
-                queryBuilder.Append(",COALESCE(Inserted.[Bk_Asp], Deleted.[Bk_Asp]) AS [Bk_Asp]"); // BankkontoProperty.BkAsp
-                queryBuilder.Append(",COALESCE(Inserted.[Bk_Tel], Deleted.[Bk_Tel]) AS [Bk_Tel]"); // BankkontoProperty.BkTel
-                queryBuilder.Append(",COALESCE(Inserted.[Bk_VorzugKz], Deleted.[Bk_VorzugKz]) AS [Bk_VorzugKz]"); // BankkontoProperty.BkVorzugkz
-                queryBuilder.Append(",COALESCE(Inserted.[diLastschrift], Deleted.[diLastschrift]) AS [diLastschrift]"); // BankkontoProperty.DiLastschrift
-                queryBuilder.Append(",COALESCE(Inserted.[dcIBAN], Deleted.[dcIBAN]) AS [dcIBAN]"); // BankkontoProperty.DcIban
-                queryBuilder.Append(",COALESCE(Inserted.[flAsp], Deleted.[flAsp]) AS [flAsp]"); // BankkontoProperty.FlAsp
+                queryBuilder.Append(",Inserted.[Bk_KtoNr] AS [Bk_KtoNr]"); // BankkontoProperty.BkKtonr
+                queryBuilder.Append(",Inserted.[Bk_Abw_Inhaber] AS [Bk_Abw_Inhaber]"); // BankkontoProperty.BkAbwInhaber
+                queryBuilder.Append(",Inserted.[Bk_Asp] AS [Bk_Asp]"); // BankkontoProperty.BkAsp
+                queryBuilder.Append(",Inserted.[Bk_Tel] AS [Bk_Tel]"); // BankkontoProperty.BkTel
+                queryBuilder.Append(",Inserted.[Bk_VorzugKz] AS [Bk_VorzugKz]"); // BankkontoProperty.BkVorzugkz
+                queryBuilder.Append(",Inserted.[diLastschrift] AS [diLastschrift]"); // BankkontoProperty.DiLastschrift
+                queryBuilder.Append(",Inserted.[dcIBAN] AS [dcIBAN]"); // BankkontoProperty.DcIban
+                queryBuilder.Append(",Inserted.[flAsp] AS [flAsp]"); // BankkontoProperty.FlAsp
                 // RowVersion is returned from the row as stored, so the caller receives the
                 // current value to send with its next save.
                 queryBuilder.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]"); // BankkontoProperty.RowVersion
-                queryBuilder.Append(",COALESCE(Inserted.[flAdresse], Deleted.[flAdresse]) AS [flAdresse]"); // BankkontoProperty.FlAdresse
-                queryBuilder.Append(",COALESCE(Inserted.[dbSRZChanged], Deleted.[dbSRZChanged]) AS [dbSRZChanged]"); // BankkontoProperty.DbSrzChanged
-                queryBuilder.Append(",COALESCE(Inserted.[ddtSRZChanged], Deleted.[ddtSRZChanged]) AS [ddtSRZChanged]"); // BankkontoProperty.DdtSrzChanged
+                queryBuilder.Append(",Inserted.[flAdresse] AS [flAdresse]"); // BankkontoProperty.FlAdresse
+                queryBuilder.Append(",Inserted.[dbSRZChanged] AS [dbSRZChanged]"); // BankkontoProperty.DbSrzChanged
+                queryBuilder.Append(",Inserted.[ddtSRZChanged] AS [ddtSRZChanged]"); // BankkontoProperty.DdtSrzChanged
                 // The semicolon ends the MERGE statement, which SQL Server requires; the existing
                 // comment above covers this.
                 queryBuilder.Append(" INTO @tmpTab; ");

@@ -268,11 +268,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
                 }
                 columns.Append(") OUTPUT ");
                 // On an update Inserted holds the new values; COALESCE with Deleted keeps the
-                // OUTPUT row complete for whichever action MERGE took.
+                // OUTPUT row complete for whichever action MERGE took. Nullable columns are read from
+                // Inserted alone, so a column updated to NULL reports NULL.
                 columns.Append("COALESCE(Inserted.[IdFinanzbezirk], Deleted.[IdFinanzbezirk]) AS [IdFinanzbezirk]");
                 columns.Append(",COALESCE(Inserted.[flBundesland], Deleted.[flBundesland]) AS [flBundesland]");
-                columns.Append(",COALESCE(Inserted.[dlNummer], Deleted.[dlNummer]) AS [dlNummer]");
-                columns.Append(",COALESCE(Inserted.[dcBezeichnung], Deleted.[dcBezeichnung]) AS [dcBezeichnung]");
+                columns.Append(",Inserted.[dlNummer] AS [dlNummer]");
+                columns.Append(",Inserted.[dcBezeichnung] AS [dcBezeichnung]");
                 columns.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
                 columns.Append(" INTO @tmpTab; ");
                 columns.Append("SELECT * FROM @tmpTab; ");

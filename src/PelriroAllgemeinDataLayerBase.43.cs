@@ -323,12 +323,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 }
                 selectCommand.Append(") OUTPUT ");
                 // On an insert only Inserted is filled, and on an update both are filled. COALESCE
-                // therefore yields the stored values in either case.
+                // therefore yields the stored values in either case. Nullable columns are read from
+                // Inserted alone, so a column updated to NULL reports NULL.
                 selectCommand.Append("COALESCE(Inserted.[Km_Id], Deleted.[Km_Id]) AS [Km_Id]");
                 selectCommand.Append(",COALESCE(Inserted.[Kom_Mitt_Id], Deleted.[Kom_Mitt_Id]) AS [Kom_Mitt_Id]");
-                selectCommand.Append(",COALESCE(Inserted.[Km_Bemerkung], Deleted.[Km_Bemerkung]) AS [Km_Bemerkung]");
+                selectCommand.Append(",Inserted.[Km_Bemerkung] AS [Km_Bemerkung]");
                 selectCommand.Append(",COALESCE(Inserted.[Km_Hauptflag], Deleted.[Km_Hauptflag]) AS [Km_Hauptflag]");
-                selectCommand.Append(",COALESCE(Inserted.[Km_Nummer], Deleted.[Km_Nummer]) AS [Km_Nummer]");
+                selectCommand.Append(",Inserted.[Km_Nummer] AS [Km_Nummer]");
                 selectCommand.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
                 selectCommand.Append(" INTO @tmpTab; ");
                 selectCommand.Append("SELECT * FROM @tmpTab; ");

@@ -456,20 +456,21 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				commandBuilder.Append(") OUTPUT ");
 				// On an update both Inserted and Deleted are filled and Inserted wins, so the new
 				// values are returned. On an insert Deleted is null and COALESCE falls back to
-				// Inserted. A column that is null in the new row falls back to the old value.
+				// Inserted. Nullable columns are read from Inserted alone, so a column updated to NULL
+				// reports NULL.
 				commandBuilder.Append("COALESCE(Inserted.[idPLZ], Deleted.[idPLZ]) AS [idPLZ]");
-				commandBuilder.Append(",COALESCE(Inserted.[dcPLZ], Deleted.[dcPLZ]) AS [dcPLZ]");
-				commandBuilder.Append(",COALESCE(Inserted.[dcOrt], Deleted.[dcOrt]) AS [dcOrt]");
-				commandBuilder.Append(",COALESCE(Inserted.[flLand], Deleted.[flLand]) AS [flLand]");
-				commandBuilder.Append(",COALESCE(Inserted.[flBundesland], Deleted.[flBundesland]) AS [flBundesland]");
-				commandBuilder.Append(",COALESCE(Inserted.[dbHauptkenner], Deleted.[dbHauptkenner]) AS [dbHauptkenner]");
-				commandBuilder.Append(",COALESCE(Inserted.[dbZuletztVerwendet], Deleted.[dbZuletztVerwendet]) AS [dbZuletztVerwendet]");
-				commandBuilder.Append(",COALESCE(Inserted.[flMitarbeiter], Deleted.[flMitarbeiter]) AS [flMitarbeiter]");
-				commandBuilder.Append(",COALESCE(Inserted.[ddDatum], Deleted.[ddDatum]) AS [ddDatum]");
-				commandBuilder.Append(",COALESCE(Inserted.[District], Deleted.[District]) AS [District]");
-				commandBuilder.Append(",COALESCE(Inserted.[Department], Deleted.[Department]) AS [Department]");
-				commandBuilder.Append(",COALESCE(Inserted.[LicencePlateNumber], Deleted.[LicencePlateNumber]) AS [LicencePlateNumber]");
-				commandBuilder.Append(",COALESCE(Inserted.[TelefonePrefix], Deleted.[TelefonePrefix]) AS [TelefonePrefix]");
+				commandBuilder.Append(",Inserted.[dcPLZ] AS [dcPLZ]");
+				commandBuilder.Append(",Inserted.[dcOrt] AS [dcOrt]");
+				commandBuilder.Append(",Inserted.[flLand] AS [flLand]");
+				commandBuilder.Append(",Inserted.[flBundesland] AS [flBundesland]");
+				commandBuilder.Append(",Inserted.[dbHauptkenner] AS [dbHauptkenner]");
+				commandBuilder.Append(",Inserted.[dbZuletztVerwendet] AS [dbZuletztVerwendet]");
+				commandBuilder.Append(",Inserted.[flMitarbeiter] AS [flMitarbeiter]");
+				commandBuilder.Append(",Inserted.[ddDatum] AS [ddDatum]");
+				commandBuilder.Append(",Inserted.[District] AS [District]");
+				commandBuilder.Append(",Inserted.[Department] AS [Department]");
+				commandBuilder.Append(",Inserted.[LicencePlateNumber] AS [LicencePlateNumber]");
+				commandBuilder.Append(",Inserted.[TelefonePrefix] AS [TelefonePrefix]");
 				commandBuilder.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
 				commandBuilder.Append(" INTO @tmpTab; ");
 

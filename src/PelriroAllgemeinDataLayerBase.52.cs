@@ -112,11 +112,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         { sb.Append(appendedParam ? ", " : "" ); sb.Append("@dcKey"); appendedParam = true; }
         sb.Append(") OUTPUT ");
         // COALESCE of Inserted and Deleted keeps each output column filled whether the row was
-        // inserted or updated.
+        // inserted or updated. Nullable columns are read from Inserted alone, so a column
+        // updated to NULL reports NULL.
         sb.Append("COALESCE(Inserted.[Rel_Id], Deleted.[Rel_Id]) AS [Rel_Id]");
         sb.Append(",COALESCE(Inserted.[Rel_Bezeichnung], Deleted.[Rel_Bezeichnung]) AS [Rel_Bezeichnung]");
         sb.Append(",COALESCE(Inserted.[Rel_Schluessel], Deleted.[Rel_Schluessel]) AS [Rel_Schluessel]");
-        sb.Append(",COALESCE(Inserted.[Rel_Kuerzel], Deleted.[Rel_Kuerzel]) AS [Rel_Kuerzel]");
+        sb.Append(",Inserted.[Rel_Kuerzel] AS [Rel_Kuerzel]");
         sb.Append(",COALESCE(Inserted.[dbOriginal], Deleted.[dbOriginal]) AS [dbOriginal]");
         sb.Append(",COALESCE(Inserted.[dcKey], Deleted.[dcKey]) AS [dcKey]");
         sb.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");

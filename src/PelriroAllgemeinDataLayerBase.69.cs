@@ -419,21 +419,22 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 }
                 // In MERGE output, an inserted row has no Deleted values, so COALESCE falls back
                 // to Inserted. An updated row has both, and Inserted wins, so the returned row
-                // always shows the stored state after the statement.
+                // always shows the stored state after the statement. Nullable columns are read from
+                // Inserted alone, so a column updated to NULL reports NULL.
                 sb.Append(") OUTPUT ");
                 sb.Append("COALESCE(Inserted.[idKonzOrganGes], Deleted.[idKonzOrganGes]) AS [idKonzOrganGes]");
-                sb.Append(",COALESCE(Inserted.[dcKey], Deleted.[dcKey]) AS [dcKey]");
+                sb.Append(",Inserted.[dcKey] AS [dcKey]");
                 sb.Append(",COALESCE(Inserted.[flMandant], Deleted.[flMandant]) AS [flMandant]");
                 sb.Append(",COALESCE(Inserted.[flMandantParent], Deleted.[flMandantParent]) AS [flMandantParent]");
                 sb.Append(",COALESCE(Inserted.[dlLfdNr], Deleted.[dlLfdNr]) AS [dlLfdNr]");
-                sb.Append(",COALESCE(Inserted.[ddGueltigVon], Deleted.[ddGueltigVon]) AS [ddGueltigVon]");
-                sb.Append(",COALESCE(Inserted.[ddGueltigBis], Deleted.[ddGueltigBis]) AS [ddGueltigBis]");
+                sb.Append(",Inserted.[ddGueltigVon] AS [ddGueltigVon]");
+                sb.Append(",Inserted.[ddGueltigBis] AS [ddGueltigBis]");
                 sb.Append(",COALESCE(Inserted.[dlTyp], Deleted.[dlTyp]) AS [dlTyp]");
-                sb.Append(",COALESCE(Inserted.[dcInfo], Deleted.[dcInfo]) AS [dcInfo]");
+                sb.Append(",Inserted.[dcInfo] AS [dcInfo]");
                 sb.Append(",COALESCE(Inserted.[flMitCreated], Deleted.[flMitCreated]) AS [flMitCreated]");
-                sb.Append(",COALESCE(Inserted.[flMitUpdated], Deleted.[flMitUpdated]) AS [flMitUpdated]");
+                sb.Append(",Inserted.[flMitUpdated] AS [flMitUpdated]");
                 sb.Append(",COALESCE(Inserted.[ddCreated], Deleted.[ddCreated]) AS [ddCreated]");
-                sb.Append(",COALESCE(Inserted.[ddUpdated], Deleted.[ddUpdated]) AS [ddUpdated]");
+                sb.Append(",Inserted.[ddUpdated] AS [ddUpdated]");
                 // OUTPUT goes INTO the table variable instead of straight to the client, and a
                 // separate SELECT returns it. The reader therefore sees exactly one result set in
                 // either branch.

@@ -364,30 +364,31 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 }
                 // OUTPUT returns every column, not only the valid ones, so the caller gets the
                 // full stored row. COALESCE prefers Inserted, which is filled for both insert and
-                // update, and falls back to Deleted.
+                // update, and falls back to Deleted; nullable columns are read from Inserted alone, so
+                // a column updated to NULL reports NULL.
                 sql.Append(") OUTPUT ");
                 sql.Append(
                     "COALESCE(Inserted.[idKonsBeteiligung], Deleted.[idKonsBeteiligung]) AS [idKonsBeteiligung]");
                 sql.Append(
                     ",COALESCE(Inserted.[flKonzOrganGes], Deleted.[flKonzOrganGes]) AS [flKonzOrganGes]");
                 sql.Append(
-                    ",COALESCE(Inserted.[ddKonzernVon], Deleted.[ddKonzernVon]) AS [ddKonzernVon]");
+                    ",Inserted.[ddKonzernVon] AS [ddKonzernVon]");
                 sql.Append(
-                    ",COALESCE(Inserted.[ddKonzernBis], Deleted.[ddKonzernBis]) AS [ddKonzernBis]");
+                    ",Inserted.[ddKonzernBis] AS [ddKonzernBis]");
                 sql.Append(
                     ",COALESCE(Inserted.[dzKtoBeteiligung], Deleted.[dzKtoBeteiligung]) AS [dzKtoBeteiligung]");
                 sql.Append(
-                    ",COALESCE(Inserted.[dcInfo], Deleted.[dcInfo]) AS [dcInfo]");
+                    ",Inserted.[dcInfo] AS [dcInfo]");
                 sql.Append(
-                    ",COALESCE(Inserted.[diNichtAktiv], Deleted.[diNichtAktiv]) AS [diNichtAktiv]");
+                    ",Inserted.[diNichtAktiv] AS [diNichtAktiv]");
                 sql.Append(
                     ",COALESCE(Inserted.[flMitCreated], Deleted.[flMitCreated]) AS [flMitCreated]");
                 sql.Append(
-                    ",COALESCE(Inserted.[flMitUpdated], Deleted.[flMitUpdated]) AS [flMitUpdated]");
+                    ",Inserted.[flMitUpdated] AS [flMitUpdated]");
                 sql.Append(
                     ",COALESCE(Inserted.[ddCreated], Deleted.[ddCreated]) AS [ddCreated]");
                 sql.Append(
-                    ",COALESCE(Inserted.[ddUpdated], Deleted.[ddUpdated]) AS [ddUpdated]");
+                    ",Inserted.[ddUpdated] AS [ddUpdated]");
                 sql.Append(" INTO @tmpTab; ");
                 sql.Append("SELECT * FROM @tmpTab; ");
             }

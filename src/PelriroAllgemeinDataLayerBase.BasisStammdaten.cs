@@ -327,7 +327,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     " WHEN MATCHED" + (valid.Any(p => p.Name == "RowVersion") ? " AND " + table + ".[RowVersion] <= source.[RowVersion]" : "") +
                     " THEN UPDATE SET " + string.Join(", ", updated.Select(c => "[" + c + "] = source.[" + c + "]")) +
                     " WHEN NOT MATCHED THEN INSERT(" + string.Join(", ", inserted.Select(c => "[" + c + "]")) + ") VALUES(" + string.Join(", ", inserted.Select(c => "@" + c)) + ")" +
-                    " OUTPUT " + string.Join(",", all.Select(p => "COALESCE(Inserted.[" + p.Name + "], Deleted.[" + p.Name + "]) AS [" + p.Name + "]")) + " INTO @tmpTab; SELECT * FROM @tmpTab; ";
+                    " OUTPUT " + string.Join(",", all.Select(p => "Inserted.[" + p.Name + "] AS [" + p.Name + "]")) + " INTO @tmpTab; SELECT * FROM @tmpTab; ";
                 var parameters = valid.Select(p => connection.CreateParameter("@" + p.Name, () => p.GetValue(poco))).ToArray();
                 using (var reader = connection.ExecuteReader(sql, CommandType.Text, CommandBehavior.Default, parameters))
                 {

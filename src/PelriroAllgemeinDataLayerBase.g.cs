@@ -144,8 +144,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
                 sb.Append(@") OUTPUT ");
                 sb.Append(@"COALESCE(Inserted.[Zt_Id], Deleted.[Zt_Id]) AS [Zt_Id]");
-		        sb.Append(@",COALESCE(Inserted.[Zt_Von], Deleted.[Zt_Von]) AS [Zt_Von]");
-		        sb.Append(@",COALESCE(Inserted.[Zt_Bis], Deleted.[Zt_Bis]) AS [Zt_Bis]");
+		        sb.Append(@",Inserted.[Zt_Von] AS [Zt_Von]");
+		        sb.Append(@",Inserted.[Zt_Bis] AS [Zt_Bis]");
 
                 sb.Append(@" INTO @tmpTab; ");
                 sb.Append(@"SELECT * FROM @tmpTab; ");

@@ -820,13 +820,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
                 sql.Append(") OUTPUT ");
                 // The OUTPUT column order must stay aligned with @tmpTab and IstBuchungskreis.
                 sql.Append("COALESCE(Inserted.[idBukreis], Deleted.[idBukreis]) AS [idBukreis]");
-                sql.Append(",COALESCE(Inserted.[dlLfdNr], Deleted.[dlLfdNr]) AS [dlLfdNr]");
-                sql.Append(",COALESCE(Inserted.[dcBezeichnung], Deleted.[dcBezeichnung]) AS [dcBezeichnung]");
-                sql.Append(",COALESCE(Inserted.[dcKurzBezeichnung], Deleted.[dcKurzBezeichnung]) AS [dcKurzBezeichnung]");
-                sql.Append(",COALESCE(Inserted.[ddGueltigVon], Deleted.[ddGueltigVon]) AS [ddGueltigVon]");
-                sql.Append(",COALESCE(Inserted.[ddGueltigBis], Deleted.[ddGueltigBis]) AS [ddGueltigBis]");
-                sql.Append(",COALESCE(Inserted.[dlTyp], Deleted.[dlTyp]) AS [dlTyp]");
-                sql.Append(",COALESCE(Inserted.[dlUeberleitung], Deleted.[dlUeberleitung]) AS [dlUeberleitung]");
+                sql.Append(",Inserted.[dlLfdNr] AS [dlLfdNr]");
+                sql.Append(",Inserted.[dcBezeichnung] AS [dcBezeichnung]");
+                sql.Append(",Inserted.[dcKurzBezeichnung] AS [dcKurzBezeichnung]");
+                sql.Append(",Inserted.[ddGueltigVon] AS [ddGueltigVon]");
+                sql.Append(",Inserted.[ddGueltigBis] AS [ddGueltigBis]");
+                sql.Append(",Inserted.[dlTyp] AS [dlTyp]");
+                sql.Append(",Inserted.[dlUeberleitung] AS [dlUeberleitung]");
                 sql.Append(",COALESCE(Inserted.[dbVorbelegen], Deleted.[dbVorbelegen]) AS [dbVorbelegen]");
                 sql.Append(" INTO @tmpTab; ");
                 sql.Append("SELECT * FROM @tmpTab; ");
@@ -1883,10 +1883,10 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
                 sql.Append("COALESCE(Inserted.[idBuKreisBez], Deleted.[idBuKreisBez]) AS [idBuKreisBez]");
                 sql.Append(",COALESCE(Inserted.[flBuKreisId], Deleted.[flBuKreisId]) AS [flBuKreisId]");
                 sql.Append(",COALESCE(Inserted.[flPersonId], Deleted.[flPersonId]) AS [flPersonId]");
-                sql.Append(",COALESCE(Inserted.[dcBezeichnung], Deleted.[dcBezeichnung]) AS [dcBezeichnung]");
-                sql.Append(",COALESCE(Inserted.[dcKurzBezeichnung], Deleted.[dcKurzBezeichnung]) AS [dcKurzBezeichnung]");
+                sql.Append(",Inserted.[dcBezeichnung] AS [dcBezeichnung]");
+                sql.Append(",Inserted.[dcKurzBezeichnung] AS [dcKurzBezeichnung]");
                 sql.Append(",COALESCE(Inserted.[dbNichtBeruecksichtigen], Deleted.[dbNichtBeruecksichtigen]) AS [dbNichtBeruecksichtigen]");
-                sql.Append(",COALESCE(Inserted.[TypNichtVerwenden], Deleted.[TypNichtVerwenden]) AS [TypNichtVerwenden]");
+                sql.Append(",Inserted.[TypNichtVerwenden] AS [TypNichtVerwenden]");
                 sql.Append(",COALESCE(Inserted.[dbVorbelegen], Deleted.[dbVorbelegen]) AS [dbVorbelegen]");
                 sql.Append(" INTO @tmpTab; ");
                 sql.Append("SELECT * FROM @tmpTab; ");

@@ -937,12 +937,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.DokumentEigenschaften
                 }
                 // COALESCE of Inserted and Deleted covers both branches of the MERGE. An insert
                 // has no Deleted row and an update has both, so each row returns its current
-                // values.
+                // values. Nullable columns are read from Inserted alone, so a column updated to NULL
+                // reports NULL.
                 sb.Append(") OUTPUT ");
                 sb.Append("COALESCE(Inserted.[REt_DokumentEigenschaft_Id], Deleted.[REt_DokumentEigenschaft_Id]) AS [REt_DokumentEigenschaft_Id]");
                 sb.Append(",COALESCE(Inserted.[AS_Id], Deleted.[AS_Id]) AS [AS_Id]");
                 sb.Append(",COALESCE(Inserted.[Schluessel], Deleted.[Schluessel]) AS [Schluessel]");
-                sb.Append(",COALESCE(Inserted.[Wert], Deleted.[Wert]) AS [Wert]");
+                sb.Append(",Inserted.[Wert] AS [Wert]");
                 sb.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
                 // OUTPUT is collected into the table variable first and then selected. Clients
                 // therefore get one ordinary result set whose column order matches
