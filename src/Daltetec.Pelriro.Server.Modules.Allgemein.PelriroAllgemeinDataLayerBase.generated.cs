@@ -734,13 +734,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 					// pocos just rebind values, so a field that is valid only on a later poco is
 					// not written. A parameter that is present but not rebound keeps the previous
 					// poco's value.
-					if(preparedCommand == null)
+					if(preparedCommand != null)
 					{
-						preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-						// The command is prepared once and executed once per poco with new
-						// parameter values.
-						preparedCommand.Prepare();
+						preparedCommand.Dispose();
 					}
+					preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+					// The command is prepared once and executed once per poco with new
+					// parameter values.
+					preparedCommand.Prepare();
 					if (poco.GetIsValidFast("IdBank"))
 					{
 						preparedCommand["@IdBank"] = poco.IdBank;

@@ -75,11 +75,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 			{
 				foreach (var poco in pocos)
 				{
-					if (preparedCommand == null)
+					if (preparedCommand != null)
 					{
-						preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-						preparedCommand.Prepare();
+						preparedCommand.Dispose();
 					}
+					preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+					preparedCommand.Prepare();
 					
 					// Only fields the record marks as valid are copied, so a field never set on
 					// the record is not sent from it.

@@ -68,13 +68,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        // The command is created once, for the first poco only, and prepared for
-                        // reuse.
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    // The command is created once, for the first poco only, and prepared for
+                    // reuse.
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     // A parameter is only assigned when its property is valid on the current poco.
                     // A parameter skipped here keeps whatever value was assigned to it for an
                     // earlier poco in the same batch.

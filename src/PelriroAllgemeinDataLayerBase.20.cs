@@ -92,11 +92,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				{
 					// Prepare is done once per call, not once per item; every later item only
 					// rebinds parameter values on the already prepared command.
-					if (preparedCommand == null)
+					if (preparedCommand != null)
 					{
-						preparedCommand = CreateInsertOrUpdateCommand(connection, item);
-						preparedCommand.Prepare();
+						preparedCommand.Dispose();
 					}
+					preparedCommand = CreateInsertOrUpdateCommand(connection, item);
+					preparedCommand.Prepare();
 
 					// Only fields flagged valid on this item are bound. A field that is not valid
 					// keeps whatever value the previous item bound to that parameter, because the

@@ -51,11 +51,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                         // The command is built and prepared once, from the first poco's shape, and
                         // then reused for every later poco. Later pocos therefore bind into the
                         // parameter set chosen by the first one.
-                        if (preparedCommand == null)
+                        if (preparedCommand != null)
                         {
-                            preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                            preparedCommand.Prepare(); 
+                            preparedCommand.Dispose();
                         }
+                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                        preparedCommand.Prepare(); 
                         // Only properties marked valid on the poco are written into the command. A
                         // parameter that is not valid here keeps whatever value the previous poco
                         // bound, because the prepared command is shared across iterations.

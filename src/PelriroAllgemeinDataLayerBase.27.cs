@@ -62,11 +62,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     // The command is built from the first record only and reused for the rest, so
                     // every later record is bound against the first one's parameter set. If the
                     // sequence is empty, no command is created and nothing is yielded.
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, p);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, p);
+                    preparedCommand.Prepare();
 
 					// A parameter is only set when the record marks that property valid. An unset
 					// parameter keeps the value from the previous record in the batch, because the

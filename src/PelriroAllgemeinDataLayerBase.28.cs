@@ -401,11 +401,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     // The command is built and prepared from the first poco only; later pocos just
                     // overwrite the parameter values. An invalid property on a later poco keeps
                     // the value left by the previous poco.
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     if (poco.GetIsValidFast("Pl_Id")) { preparedCommand["@Pl_Id"] = poco.Pl_Id; }
                     if (poco.GetIsValidFast("Zt_Id")) { preparedCommand["@Zt_Id"] = poco.Zt_Id; }
                     if (poco.GetIsValidFast("MaZt_Kanzlei")) { preparedCommand["@MaZt_Kanzlei"] = poco.MaZt_Kanzlei; }

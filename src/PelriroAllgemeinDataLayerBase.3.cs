@@ -919,11 +919,12 @@ $@"SELECT COUNT_BIG(*) FROM {AktenTableName}{" WHERE "}{"((@IsNull_Ps_Id = 1 AND
                 // later pocos unsaved.
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     // Only valid columns get a value, mirroring the parameters created from the
                     // first poco; a column valid on a later poco but not on the first has no

@@ -479,13 +479,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var p in pocos)
                 {
-                    if ((preparedCommand == null))
+                    if ((preparedCommand != null))
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, p);
-                        // Preparing once lets the server reuse the plan for every following poco,
-                        // with only parameter values changing between executions.
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, p);
+                    // Preparing once lets the server reuse the plan for every following poco,
+                    // with only parameter values changing between executions.
+                    preparedCommand.Prepare();
                     if (p.GetIsValidFast("Pl_Id"))
                     {
                         preparedCommand["@Pl_Id"] = p.Pl_Id;

@@ -446,11 +446,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     // later poco must mark the same properties as valid, because only the
                     // parameter values are replaced for them. A poco with a different valid set
                     // would reuse SQL text that does not fit it.
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, p);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, p);
+                    preparedCommand.Prepare();
 
                     // Each value is set only when its parameter exists in the prepared command,
                     // which again depends on the valid set of the first poco.

@@ -507,12 +507,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
           // The command is built and prepared from the first item only. Every later item is bound
           // to that shape, so a property valid only on later items is not written, and one missing
           // on them keeps the previous item's value in its parameter.
-          if (__preparedCommand == null)
+          if (__preparedCommand != null)
           {
-            __preparedCommand = CreateInsertOrUpdateCommand(connection, __item);
-
-            __preparedCommand.Prepare();
+            __preparedCommand.Dispose();
           }
+          __preparedCommand = CreateInsertOrUpdateCommand(connection, __item);
+          __preparedCommand.Prepare();
 
           if (__item.GetIsValidFast("Pl_Id"))
           {

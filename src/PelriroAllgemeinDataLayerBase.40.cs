@@ -436,10 +436,11 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
             try {
                 foreach (Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco poco in pocos) {
                     // we create the command here because only here we can find out the parameter values
-                    if ((preparedCommand == null)) {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                    if ((preparedCommand != null)) {
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     //update the prepared command
                     if (poco.GetIsValidFast("IdFinanzbezirk")) {
                         preparedCommand["@IdFinanzbezirk"] = poco.IdFinanzbezirk;

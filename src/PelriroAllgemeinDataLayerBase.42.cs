@@ -88,11 +88,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				// result. The caller's connection must stay open for the whole enumeration.
 				foreach(var poco in pocos)
 				{
-					if (preparedCommand == null)
+					if (preparedCommand != null)
 					{
-						preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-						preparedCommand.Prepare();
+						preparedCommand.Dispose();
 					}
+					preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+					preparedCommand.Prepare();
 					// A parameter is assigned only when the poco marks that property as valid.
 					if (poco.GetIsValidFast("flFinanzamt")) preparedCommand["@flFinanzamt"] = poco.flFinanzamt;
 					if (poco.GetIsValidFast("flKommunikation")) preparedCommand["@flKommunikation"] = poco.flKommunikation;

@@ -519,11 +519,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 {
                     // The command is built and prepared once, using the first poco. Later pocos
                     // reuse the same SQL text and parameter set and only change parameter values.
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     // Only parameters that are valid on the current poco get a new value. Any
                     // other parameter keeps the value from the previous poco.
                     if (poco.GetIsValidFast("Km_Id"))

@@ -59,11 +59,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     // The command is built and prepared once, from the first item only, then
                     // reused for every later item. Items must therefore share the shape of the
                     // first one, since the command text comes from that item.
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, item);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, item);
+                    preparedCommand.Prepare();
                     // A parameter is set only when the property is marked valid on the item. If it
                     // is not, the command keeps the value left by the previous item, so an item
                     // with fewer valid properties than the one before it would send that item's

@@ -537,11 +537,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     // therefore have the same fields valid. Any field that only a later poco has
                     // valid is ignored, and a field valid on the first but not on a later one
                     // keeps the previous poco's value.
-                    if (preparedCommand is null)
+                    if (preparedCommand is not null)
                     {
-                      preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                      preparedCommand.Prepare();
+                      preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     if (poco.GetIsValidFast("idFaAsp"))
                     {

@@ -765,11 +765,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
           // Every poco in one call should therefore have the same set of valid fields as the
           // first. A field that is valid only on a later poco has no parameter and no column in
           // the SQL text. An empty sequence creates no command at all.
-          if (preparedCommand == null)
+          if (preparedCommand != null)
           {
-            preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-            preparedCommand.Prepare();
+            preparedCommand.Dispose();
           }
+          preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+          preparedCommand.Prepare();
           // Only parameters for valid fields are assigned. This mirrors the conditions under which
           // the parameters were declared.
           if (poco.GetIsValidFast(nameof(poco.La_Kurz)))

@@ -264,12 +264,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         foreach (ReligionPoco poco in pocos)
         {
           // Build an insert-or-update command
-          if (preparedCommand == null)
+          if (preparedCommand != null)
           {
-            // Building on the first element lets an empty sequence run no SQL and return nothing.
-            preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-            preparedCommand.Prepare();
+            preparedCommand.Dispose();
           }
+          // Building on the first element lets an empty sequence run no SQL and return nothing.
+          preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+          preparedCommand.Prepare();
 
           if(poco.GetIsValidFast("Rel_Id"))
             preparedCommand["@Rel_Id"] = (object)poco.Rel_Id;

@@ -667,11 +667,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     // The command is built and prepared once, from the first poco, and reused for
                     // the rest. Parameter values are not cleared between rows, so a field missing
                     // on a later poco keeps the previous poco's value.
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     // Only valid fields are assigned. This mirrors the parameter list created for
                     // the command.

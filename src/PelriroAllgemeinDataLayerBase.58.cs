@@ -449,11 +449,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				{
 					// Built and prepared once from the first poco only; the later pocos only
 					// change parameter values.
-					if (preparedCommand == null)
+					if (preparedCommand != null)
 					{
-						preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-						preparedCommand.Prepare();
+						preparedCommand.Dispose();
 					}
+					preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+					preparedCommand.Prepare();
 
 					if (poco.GetIsValidFast("fiBank"))
 					{

@@ -387,11 +387,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         {
           // The command is built from the first poco only; an empty sequence creates no command
           // and yields nothing.
-          if (preparedCommand == null)
+          if (preparedCommand != null)
           {
-            preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-            preparedCommand.Prepare();
+            preparedCommand.Dispose();
           }
+          preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+          preparedCommand.Prepare();
           // Only columns valid on this poco are assigned, so values for a column invalid here but
           // valid on the first poco carry over from the previous iteration.
           if (poco.GetIsValidFast(@"flBank")) preparedCommand["@flBank"] = poco.flBank;

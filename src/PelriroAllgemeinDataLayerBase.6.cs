@@ -69,11 +69,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     // The command is built and prepared from the first entry only and is then
                     // reused for every later entry, so all entries in one call are expected to
                     // share the shape of that first one.
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare( );
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare( );
 
                     // Only properties marked valid on the entry are written to the command; a
                     // parameter that is not set here keeps whatever value the previous entry left

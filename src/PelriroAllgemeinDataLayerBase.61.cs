@@ -351,10 +351,11 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
                 // This is an iterator, so nothing is written until the caller enumerates it. An
                 // empty input never creates a command and yields nothing.
                 foreach (Daltetec.Pelriro.Shared.Core.Allgemein.BankAnsprechpartnerPoco poco in pocos) {
-                    if ((preparedCommand == null)) {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                    if ((preparedCommand != null)) {
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     // Only values for valid properties are assigned. A property that is valid on a
                     // later POCO but not on the first has no parameter on the command.
                     if (poco.GetIsValidFast("idBankAsp")) {

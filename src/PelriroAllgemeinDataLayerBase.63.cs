@@ -551,11 +551,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				// abandoned.
 				foreach(var p in pocos)
 				{
-					if (preparedCommand == null)
+					if (preparedCommand != null)
 					{
-						preparedCommand = CreateInsertOrUpdateCommand(connection, p);
-						preparedCommand.Prepare();
+						preparedCommand.Dispose();
 					}
+					preparedCommand = CreateInsertOrUpdateCommand(connection, p);
+					preparedCommand.Prepare();
 
 
 

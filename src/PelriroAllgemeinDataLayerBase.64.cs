@@ -489,11 +489,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     // The command is built and prepared from the first poco only and is then
                     // reused for all the others, so only the parameter values change between rows.
                     // An empty sequence creates no command and yields nothing.
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     // A property that is not valid on a later poco leaves the previous row's value
                     // in its parameter, because the command is shared across iterations.
                     if (poco.GetIsValidFast("flGemeinde"))

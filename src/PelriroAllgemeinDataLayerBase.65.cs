@@ -68,11 +68,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                             foreach (var poco in pocos)
                             {
                           
-                              if (preparedCommand == null)
+                              if (preparedCommand != null)
                               {
-                                preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                                preparedCommand.Prepare();
+                                preparedCommand.Dispose();
                               }
+                              preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                              preparedCommand.Prepare();
                           
                               // Only fields marked valid on the poco are copied into parameters;
                               // any other parameter keeps the value from the previous poco in the

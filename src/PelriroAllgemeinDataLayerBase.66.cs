@@ -535,11 +535,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 {
                     // The command is built and prepared once, from the first poco. Later pocos
                     // reuse it, so they must carry the same valid properties as the first.
-                    if (preparedCommand is null)
+                    if (preparedCommand is not null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     // Only parameters that exist on the command are assigned. The checks mirror
                     // those in CreateInsertOrUpdateCommand.

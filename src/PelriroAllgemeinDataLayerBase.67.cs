@@ -569,11 +569,12 @@ permissionSql, string.IsNullOrEmpty(orderBy) ? "" : " ORDER BY ", orderBy, " OPT
 				{
 					// The command is built and prepared once, on the first poco, and then reused
 					// for every later poco with only the parameter values changed.
-					if (preparedCommand == null)
+					if (preparedCommand != null)
 					{
-						preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-						preparedCommand.Prepare();
+						preparedCommand.Dispose();
 					}
+					preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+					preparedCommand.Prepare();
 					if (poco.GetIsValidFast("IDTyp"))
 					{
 						preparedCommand["@IDTyp"] = poco.IDTyp;

@@ -513,13 +513,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 // caller asks for its result row, and an empty sequence never builds a command.
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        // The command is prepared once per call, so the server plans the statement
-                        // a single time for all pocos.
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    // The command is prepared once per call, so the server plans the statement
+                    // a single time for all pocos.
+                    preparedCommand.Prepare();
 
                     // Only the parameters that were created for the first poco can be filled.
                     // Values are overwritten for each poco, so no value carries over except where

@@ -890,11 +890,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     // first poco, and then reused for every later poco. An empty sequence
                     // therefore creates no command and returns nothing. All pocos in one call are
                     // expected to have the same valid fields as the first.
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     // Only parameters for valid fields are assigned, mirroring the checks used
                     // when the command was built. A parameter that is not assigned for a poco

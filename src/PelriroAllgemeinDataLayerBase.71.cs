@@ -762,13 +762,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        // Preparing once lets the server reuse the plan for every poco in the
-                        // sequence.
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    // Preparing once lets the server reuse the plan for every poco in the
+                    // sequence.
+                    preparedCommand.Prepare();
                     // Only parameters that exist on the command are assigned; the checks must
                     // match those used in CreateInsertOrUpdateCommand.
                     if (poco.GetIsValidFast("idKonsBeteiligung"))

@@ -521,13 +521,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 // result, and the connection must stay open for the whole enumeration.
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        // Prepare is called once so that later executions reuse the compiled
-                        // statement with only new parameter values.
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    // Prepare is called once so that later executions reuse the compiled
+                    // statement with only new parameter values.
+                    preparedCommand.Prepare();
 
                     // Values are bound only for valid properties, the same checks that chose the
                     // SQL text, so each placeholder receives the value of the current POCO.

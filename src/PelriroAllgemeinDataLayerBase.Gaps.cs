@@ -409,11 +409,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     if (poco.GetIsValidFast("idPLZ")) preparedCommand["@idPLZ"] = poco.idPLZ;
                     if (poco.GetIsValidFast("dcPLZ")) preparedCommand["@dcPLZ"] = poco.dcPLZ;
                     if (poco.GetIsValidFast("dcOrt")) preparedCommand["@dcOrt"] = poco.dcOrt;
@@ -520,11 +521,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     if (poco.GetIsValidFast("Bk_Id")) preparedCommand["@Bk_Id"] = poco.Bk_Id;
                     if (poco.GetIsValidFast("Ba_Id")) preparedCommand["@Ba_Id"] = poco.Ba_Id;
                     if (poco.GetIsValidFast("Bk_KtoNr")) preparedCommand["@Bk_KtoNr"] = poco.Bk_KtoNr;
@@ -608,11 +610,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     if (poco.GetIsValidFast("ID")) preparedCommand["@ID"] = poco.ID;
                     if (poco.GetIsValidFast("Ps_Id")) preparedCommand["@Ps_Id"] = poco.Ps_Id;
                     if (poco.GetIsValidFast("Bk_Id")) preparedCommand["@Bk_Id"] = poco.Bk_Id;

@@ -1111,11 +1111,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
             {
                 foreach (BuchungskreisPoco poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     // Only the parameters of valid properties exist on the command, so only those
                     // are assigned.
@@ -2138,11 +2139,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
             {
                 foreach (BuchungskreisMandantPoco poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     if (poco.GetIsValidFast("idBuKreisBez"))
                     {

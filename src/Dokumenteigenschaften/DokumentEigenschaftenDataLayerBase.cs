@@ -1165,18 +1165,19 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.DokumentEigenschaften
                 {
                     // Prepare das Command wenn das erste mal die Schleife durchgegangen wird, insertOrUpdateCommand ist dann 
                     // nicht null und die if-Klausel wird übersprungen.
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        // The command text and parameter list are built from the first poco's
-                        // valid properties only. Every later poco in the sequence must have the
-                        // same set of valid properties, or a parameter keeps the previous poco's
-                        // value or stays unset.
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        // Prepare runs once, and each later iteration only rebinds parameter
-                        // values. That is why the command is built lazily inside the loop and
-                        // reused.
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    // The command text and parameter list are built from the first poco's
+                    // valid properties only. Every later poco in the sequence must have the
+                    // same set of valid properties, or a parameter keeps the previous poco's
+                    // value or stays unset.
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    // Prepare runs once, and each later iteration only rebinds parameter
+                    // values. That is why the command is built lazily inside the loop and
+                    // reused.
+                    preparedCommand.Prepare();
 
                     // Uebertragen der Parameterwerte
                     // Die Abfrage auf den Key wurde aufgrund der Performance rausgenommen . Das EntityObject hat ein valides Key.

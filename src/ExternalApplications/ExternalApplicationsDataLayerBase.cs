@@ -1454,11 +1454,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ExternalApplications
             {
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     if (poco.GetIsValidFast("idAkteProgramm")) { preparedCommand["@idAkteProgramm"] = poco.idAkteProgramm; }
                     if (poco.GetIsValidFast("Title")) { preparedCommand["@Title"] = poco.Title; }
                     if (poco.GetIsValidFast("Executable")) { preparedCommand["@Executable"] = poco.Executable; }

@@ -1633,21 +1633,21 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ListenLayoutVerwaltung
                     // Create columns list only on first import, using all
                     // other records uses the cached command
                     //
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        // The command text and parameter list are built from the first poco's
-                        // valid properties only, then reused for every later poco. Every poco in
-                        // one call must therefore share the same set of valid properties. A
-                        // property valid on a later poco but not on the first has no parameter to
-                        // receive it. A property valid on the first poco but not on a later one
-                        // keeps the value from the previous poco.
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-
-                        //
-                        // Prepare command to gain speed
-                        //
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    // The command text and parameter list are built from the first poco's
+                    // valid properties only, then reused for every later poco. Every poco in
+                    // one call must therefore share the same set of valid properties. A
+                    // property valid on a later poco but not on the first has no parameter to
+                    // receive it. A property valid on the first poco but not on a later one
+                    // keeps the value from the previous poco.
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    //
+                    // Prepare command to gain speed
+                    //
+                    preparedCommand.Prepare();
 
                     //
                     // Set parameters
