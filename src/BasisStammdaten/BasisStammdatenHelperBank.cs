@@ -17,7 +17,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
     {
         #region Private-Member
 
-        private Dictionary<int, BankAdressePoco> _BankAdressen;
+        private Dictionary<string, BankAdressePoco> _BankAdressen;
         private Dictionary<int, List<BankKommunikationPoco>> _BankKommunikations;
         private Dictionary<int, List<BankAnsprechpartnerPoco>> _BankAnsprechpartners;
         private Dictionary<int, List<PersonKommunikationPoco>> _PersonKommunikations;
@@ -33,7 +33,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
         private void FillCache(IDatabaseConnection conn)
         {
             //Bank
-            _BankAdressen = PelriroAllgemeinDataLayer.GetAllAdresseOfBank(conn, null).ToDictionary(p => (p.fiBank + "-" + p.diAdrTyp).GetHashCode());
+            _BankAdressen = PelriroAllgemeinDataLayer.GetAllAdresseOfBank(conn, null).ToDictionary(p => p.fiBank + "-" + p.diAdrTyp);
             // Communication entries and contact persons are grouped by bank id; a bank without
             // rows gets no key at all, so lookups must handle a missing entry.
             _BankKommunikations = PelriroAllgemeinDataLayer.GetAllKommunikationOfBank(conn, null).ToList().GroupBy(p => p.flBank).ToDictionary(p => p.Key, p => p.ToList());
@@ -237,11 +237,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 
         private BankAdressePoco GetBankAdresse(IDatabaseConnection conn, int bankId, int adrTyp)
         {
-            // The key must be built exactly as in FillCache: bank id, a dash and the address type,
-            // hashed as a string. Example: bank 12, type 1 gives the hash of "12-1". A collision
-            // between two strings maps two addresses to one key, and ToDictionary in FillCache
-            // throws on such a duplicate.
-            var key = (bankId + "-" + adrTyp).GetHashCode();
+            // The key must be built exactly as in FillCache: bank id, a dash and the address type.
+            // Example: bank 12, type 1 gives "12-1".
+            var key = bankId + "-" + adrTyp;
             var bankAdresse = GetCacheValue(_BankAdressen, key, () =>
             {
                var tempBankAdresse = PelriroAllgemeinDataLayer.GetAllBankAdresse(conn, adrTyp, bankId).SingleOrDefault();

@@ -28,7 +28,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 
 	internal class BasisStammdatenHelperFinanzamt : BasisStammdatenHelperBase
 	{
-		private Dictionary<int, FinanzamtAdressePoco> _FinanzamtAdressen = null;
+		private Dictionary<string, FinanzamtAdressePoco> _FinanzamtAdressen = null;
 		private Dictionary<int, List<FinanzamtKommunikationPoco>> _FinanzamtKommunikations = null;
 		private Dictionary<int, List<FinanzamtBankkontoPoco>> _FinanzamtBankkontos = null;
 		private Dictionary<int, List<FinanzamtAnsprechpartnerPoco>> _FinanzamtAnsprechpartners = null;
@@ -205,10 +205,10 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 
 		private void FillCache(IDatabaseConnection conn)
 		{
-			// Cache key is the string hash of "<finanzamtId>-<adrTyp>", e.g. office 42 with post
-			// address gives "42-1".GetHashCode(); two addresses of the same type for one office
-			// make ToDictionary throw on the duplicate key.
-			this._FinanzamtAdressen = this.PelriroAllgemeinDataLayer.GetAllFinanzamtAdresse(conn).ToDictionary((FinanzamtAdressePoco p) => (p.fiFinanzamt.ToString() + "-" + p.diAdrTyp.ToString()).GetHashCode());
+			// Cache key is the string "<finanzamtId>-<adrTyp>", e.g. office 42 with post address
+			// gives "42-1"; two addresses of the same type for one office make ToDictionary throw
+			// on the duplicate key.
+			this._FinanzamtAdressen = this.PelriroAllgemeinDataLayer.GetAllFinanzamtAdresse(conn).ToDictionary((FinanzamtAdressePoco p) => p.fiFinanzamt.ToString() + "-" + p.diAdrTyp.ToString());
 			this._FinanzamtKommunikations = this.PelriroAllgemeinDataLayer.GetAllKommunikationOfFinanzamt(conn).ToList().GroupBy((FinanzamtKommunikationPoco p) => p.flFinanzamt).ToDictionary(p => p.Key, p => p.ToList());
 			this._FinanzamtBankkontos = this.PelriroAllgemeinDataLayer.GetAllFinanzamtBankkonto(conn).ToList().GroupBy((FinanzamtBankkontoPoco p) => p.flFinanzamt).ToDictionary(p => p.Key, p => p.ToList());
 			this._FinanzamtAnsprechpartners = this.PelriroAllgemeinDataLayer.GetAllAnsprechpartnerOfFinanzamt(conn).ToList().GroupBy((FinanzamtAnsprechpartnerPoco p) => p.flFinanzamt).ToDictionary(p => p.Key, p => p.ToList());
@@ -259,7 +259,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
         {
             // Must build the key exactly as FillCache does, otherwise every lookup misses and
             // falls back to a per-office query.
-            int key = (finanzamtId.ToString() + "-" + adrTyp.ToString()).GetHashCode();
+            string key = finanzamtId.ToString() + "-" + adrTyp.ToString();
             FinanzamtAdressePoco finanzamtAdressePoco = GetCacheValue(this._FinanzamtAdressen, key, () => this.PelriroAllgemeinDataLayer.GetAllFinanzamtAdresse(conn, adrTyp, finanzamtId).SingleOrDefault());
 
             if (finanzamtAdressePoco == null)

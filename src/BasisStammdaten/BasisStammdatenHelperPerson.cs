@@ -19,7 +19,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
     /// </summary>
     internal class BasisStammdatenHelperPerson : BasisStammdatenHelperBase
     {
-        private Dictionary<int, PersonAdressePoco> _BenutzerAdressen;
+        private Dictionary<string, PersonAdressePoco> _BenutzerAdressen;
         private Dictionary<int, List<PersonKommunikationPoco>> _BenutzerKommunikations;
         private IPrincipalDataLayer _PrincipalDataLayer;
 
@@ -162,7 +162,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
         {
             // Cache key is the hash of "PsId-AdrTyp", e.g. person 42 with type 2 hashes "42-2";
             // ToDictionary throws if two addresses produce the same key.
-            this._BenutzerAdressen = this.PelriroAllgemeinDataLayer.GetAllAdresseOfBenutzer(conn, null).ToDictionary(p => (p.Ps_Id.ToString() + "-" + p.Adr_Typ.ToString()).GetHashCode());
+            this._BenutzerAdressen = this.PelriroAllgemeinDataLayer.GetAllAdresseOfBenutzer(conn, null).ToDictionary(p => p.Ps_Id.ToString() + "-" + p.Adr_Typ.ToString());
             this._BenutzerKommunikations = this.PelriroAllgemeinDataLayer.GetAllKommunikationOfBenutzer(conn, null).ToList().GroupBy(p => p.Ps_Id).ToDictionary(p => p.Key, p => p.ToList());
         }
 
@@ -184,8 +184,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
         private PersonAdressePoco GetBenutzerAdresse(IDatabaseConnection conn, Int32 personId, Int32 adrTyp)
         {
             // Must build the key exactly as FillCache does, or cached addresses are never found.
-            var cacheId = (personId.ToString() + "-" + adrTyp.ToString()).GetHashCode();
-            var benutzerAdresse = BasisStammdatenHelperBase.GetCacheValue<int, PersonAdressePoco>(this._BenutzerAdressen, cacheId,
+            var cacheId = personId.ToString() + "-" + adrTyp.ToString();
+            var benutzerAdresse = BasisStammdatenHelperBase.GetCacheValue<string, PersonAdressePoco>(this._BenutzerAdressen, cacheId,
                 () =>
                     {
                         var personAdresse = this.PelriroAllgemeinDataLayer.GetAllPersonAdresseByPsIdAndAdrTyp(conn, personId, adrTyp).FirstOrDefault();
