@@ -29,8 +29,11 @@ namespace Pelriro.Tests
             using (var test = new TestHost())
             {
                 var service = test.Get<IListenLayoutVerwaltungService>();
-                var written = service.WriteGetListenLayoutVerwaltung(new List<ListenLayoutVerwaltungPoco> { Layout("Anna's", Anna), Layout("Ben's", Ben) });
+                var first = Layout("Anna's", Anna);
+                first.AS_Id = 4;
+                var written = service.WriteGetListenLayoutVerwaltung(new List<ListenLayoutVerwaltungPoco> { first, Layout("Ben's", Ben) });
                 Assert.Equal(2, written.Count);
+                Assert.Null(written[1].AS_Id);
                 Assert.All(written, l => { Assert.NotEqual(Guid.Empty, l.SYSt_ListenLayoutVerwaltung_Id); Assert.Equal(8, l.RowVersion.Length); });
 
                 Assert.Equal(new[] { "Anna's" }, service.GetListenLayoutVerwaltung(Anna).Select(l => l.Titel));
@@ -38,8 +41,10 @@ namespace Pelriro.Tests
 
                 var anna = written[0];
                 anna.Titel = "Anna's, renamed";
+                anna.AS_Id = null;
                 var updated = service.WriteGetListeLayoutVerwaltung(anna);
                 Assert.Equal("Anna's, renamed", updated.Titel);
+                Assert.Null(updated.AS_Id);
                 Assert.True(updated.RowVersion.Zip(anna.RowVersion, (a, b) => a.CompareTo(b)).First(c => c != 0) > 0);
 
                 // A write carrying the older row version leaves the newer row as it is.

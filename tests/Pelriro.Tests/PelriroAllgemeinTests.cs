@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Daltetec.Framework.Server.Core.Infrastructure.DataAccess;
 using Daltetec.Framework.Shared.Core.SharedFunctions;
 using Daltetec.Pelriro.Server.Modules.Allgemein;
 using Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis;
@@ -100,7 +101,9 @@ namespace Pelriro.Tests
             _Test.Sql("WITH n AS (SELECT 1 AS i UNION ALL SELECT i + 1 FROM n WHERE i < 300) " +
                 "INSERT INTO RE_NotizBuchungssatz (idNotizBuchungssatz, Bus_Id, idNotizArt, Notiz) SELECT i, i, 1, CASE WHEN i % 2 = 0 THEN 'eigene' END FROM n");
 
-            var notes = _Service.GetAllNotizBuchungssatz(ids.Select(i => i.ToGuid()).ToList());
+            var guids = ids.Select(i => i.ToGuid()).ToList();
+            var notes = _Service.GetAllNotizBuchungssatz(guids);
+            Assert.Equal(300, guids.Count);
             Assert.Equal(ids, notes.Select(n => n.Bus_Id).OrderBy(i => i));
             Assert.Equal(150, notes.Count(n => n.Notiz == "Bitte prüfen"));
             Assert.Equal("Hinweis", _Service.GetAllNotizart().Single().NotizArt);
@@ -132,6 +135,10 @@ namespace Pelriro.Tests
             _Layer.InsertOrUpdateBankkonto(new BankkontoPoco { Bk_Id = 1, Ba_Id = 1, Bk_KtoNr = "123" });
             _Test.Sql("INSERT INTO Person_Bankkonto (Zt_Id, Ps_Id, Bk_Id) VALUES (9, 1, 1)");
             Assert.Equal("123", _Layer.GetAllBankkontoByPsIdAndZtId(1, 9).Single().Bk_KtoNr);
+
+            _Test.Sql("INSERT INTO Adresse (Adr_Id, Adr_Ort) VALUES (1, 'Bonn'), (2, 'Köln'); INSERT INTO tGemeinde_Adresse (fiGemeinde, diAdrTyp, fiAdresse) VALUES (1, 1, 1), (2, 1, 2)");
+            using (var connection = _Test.Get<IDatabaseConnectionsManager>().CreateConnection())
+                Assert.Equal("Köln", _Layer.GetAllAdresseOfGemeinde(connection, 2).Single().Adr_Ort);
 
             FiscalYear(1, 1, new DateTime(2024, 1, 1), "2024");
             Assert.Equal("2024", _Layer.GetWirtschaftsjahrWithZeitraum(1, 0, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)).WJ_Bezeichnung);

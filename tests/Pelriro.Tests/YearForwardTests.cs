@@ -96,7 +96,7 @@ namespace Pelriro.Tests
         }
 
         [Fact]
-        public void AccountAssignmentsAreCarriedOnce()
+        public void AccountAssignmentsAndReferencesAreCarriedOnce()
         {
             var year = new DateTime(2025, 1, 1);
             _Test.Sql("INSERT INTO Zeitraum (Zt_Id, Zt_Von, Zt_Bis) VALUES (102, @p0, @p1)", year, year.AddYears(1).AddDays(-1));
@@ -108,9 +108,13 @@ namespace Pelriro.Tests
             {
                 layer.VortragKontenzuordnung(connection, 1, 100, 102, 7);
                 layer.VortragKontenzuordnung(connection, 1, 100, 102, 7);
+                _Test.Sql("INSERT INTO RE_KER_Verweise (WJ_Id, KtoNrFiBu, KtoNrKer) VALUES (60, 4400, 8400)");
+                layer.VortragKERVerweise(connection, 1, 60, 61, 7);
+                layer.VortragKERVerweise(connection, 1, 60, 61, 7);
             }
 
             Assert.Equal(1, _Test.Count("tKontenzuordnung WHERE ParentZeitraumVon = @p0 AND SubsidiaryZeitraumVon = @p0 AND Subsidiary = 2", year));
+            Assert.Equal(1, _Test.Count("RE_KER_Verweise WHERE WJ_Id = 61 AND KtoNrFiBu = 4400 AND KtoNrKer = 8400"));
         }
 
         [Fact]
