@@ -270,7 +270,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
             }
             else if (_Param.CompanyType == PelriroCompanyType.Sonstig)
             {
-                // #5210
                 if (_PelriroAllgemeinDataLayer.GetAktenstrukturZeitraum(_Param.CompanyPsId.ToInteger(), _Param.SourceYear).FirstOrDefault() == null)
                 {
                     throw CreateErrorInfo(new ErrorInfo("CompanyYearDoesNotExists", YearForwardResourcesName, new ErrorInfo(_Param.SourceYear.ToString()).AsEnumerable().ToList())).CreateFaultException();
@@ -305,7 +304,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
             }
             else if (_Param.CompanyType == PelriroCompanyType.Sonstig)
             {
-                // #5210
                 targetZeitraum = _PelriroAllgemeinDataLayer.GetAktenstrukturZeitraum(_Param.CompanyPsId.ToInteger(), _Param.TargetYear).FirstOrDefault();
             }
             else
@@ -762,7 +760,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
                 return newWjPoco;
             }
 
-            // #2709: Update der Basiswährung beim Vortrag von Wirtschaftsjahren
+            // Update der Basiswährung beim Vortrag von Wirtschaftsjahren
             if (targetWjPoco.WJ_Basis == WJBasiswaehrungDM && zeitraumBis >= new DateTime(2002, 1, 1))
                 targetWjPoco.WJ_Basis = WJBasiswaehrungEUR;
 
@@ -813,7 +811,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
             targetFibuWj.BWJId = default(int);
             targetFibuWj.WJ_Id = targetWjPoco.WJ_Id;
 
-            // #0004670 
             if (targetWjPoco.ZeitraumBis < DateTime.Now)
                 targetFibuWj.BWJ_AktMonat = targetWjPoco.ZeitraumBis.Month;
             else
@@ -909,7 +906,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.YearForward
             if (_Param == null || _Param.CompanyId == Guid.Empty || _Param.CompanyPsId == Guid.Empty
                 || _Param.SourceYear == 0 || _Param.TargetYear == 0 || _Param.CompanyType == PelriroCompanyType.None
                 || _Param.ForwardType == YearForwardType.None ||
-                // #0004657
                 (_Param.ForwardType.HasFlag(YearForwardType.CompanyData) && _Param.CompanyType == PelriroCompanyType.Sonstig))
             {
                 throw CreateErrorInfo(new ErrorInfo("InvalidParameters", YearForwardResourcesName)).CreateFaultException();
