@@ -79,7 +79,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         public List<NotizBuchungssatzPoco> GetAllNotizBuchungssatz(List<Guid> buchungssatzIds)
         {
             int MY_MAX_DAL_PAGESIZE = 250;  //Ideal wenn gleich oder kleiner als MAX_DAL_PAGESIZE in DAL_NotizArt.cs
-            var r1 = new List<Guid>(buchungssatzIds);
+            var remainingIds = new List<Guid>(buchungssatzIds);
             var result = new List<NotizBuchungssatzPoco>();
 
             if (buchungssatzIds.Count > 0)
@@ -88,11 +88,11 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
                 do
                 { //Du mußt aufsplitten, sonst knallt es bei sehr großen Zugriffsmengen. Ab einmalig 1000 Buchungssätzen knallt die Datenbank im Stack Overflow
-                    var r2 = Math.Min(MY_MAX_DAL_PAGESIZE, r1.Count); //r2=der maximal einmalig zu verarbeitende Teilbetrag unter Berücksichtigung, daß das letzte Päckchen rein muß.
-                    var r3 = r1.GetRange(0, r2).Select(x => x.ToInteger()).ToList();
-                    result.AddRange(dal.GetAllNotizBuchungssatzByBusId(r3));
-                    r1.RemoveRange(0, r2);
-                } while (r1.Count > 0);
+                    var batchSize = Math.Min(MY_MAX_DAL_PAGESIZE, remainingIds.Count); //batchSize=der maximal einmalig zu verarbeitende Teilbetrag unter Berücksichtigung, daß das letzte Päckchen rein muß.
+                    var batchIds = remainingIds.GetRange(0, batchSize).Select(x => x.ToInteger()).ToList();
+                    result.AddRange(dal.GetAllNotizBuchungssatzByBusId(batchIds));
+                    remainingIds.RemoveRange(0, batchSize);
+                } while (remainingIds.Count > 0);
 
                 // ============================ Ab hier alles Aufbereiten================================================
                 // Holt alle definierten NotizArten (sind zwar alle immer vorhanden und defintiv max 4 plus Luft nach oben, aber die NotizArt soll Teil der Sammlung sein)
