@@ -26,8 +26,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 		/// <summary>
 		/// Builds one statement from the fields that are valid on the given poco. Only fields that
 		/// pass GetIsValidFast appear in the column lists, the VALUES lists and the parameters.
-		/// Because the statement is reused, every poco run through it must have the same set of
-		/// valid fields.
 		/// </summary>
 		private static IDatabaseCommand CreateInsertOrUpdateCommand(IDatabaseConnection connection, BankPoco poco)
 		{
@@ -730,17 +728,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 			{
 				foreach(var poco in pocos)
 				{
-					// The command text and parameter set come from the first poco only. Later
-					// pocos just rebind values, so a field that is valid only on a later poco is
-					// not written. A parameter that is present but not rebound keeps the previous
-					// poco's value.
+					// The command is built from each poco's own valid fields, so no row reuses
+					// another row's values.
 					if(preparedCommand != null)
 					{
 						preparedCommand.Dispose();
 					}
 					preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-					// The command is prepared once and executed once per poco with new
-					// parameter values.
+					// Each poco's command is prepared and executed once.
 					preparedCommand.Prepare();
 					if (poco.GetIsValidFast("IdBank"))
 					{

@@ -67,9 +67,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 		/// <returns>An IEnumerable<DokumentvorlagenPoco> holding the updated Dokumentvorlagens.</returns>
 		public IEnumerable<DokumentvorlagenPoco> InsertOrUpdatePreparedDokumentvorlagen(IDatabaseConnection connection, IEnumerable<DokumentvorlagenPoco> pocos)
 		{
-			// The command is built and prepared from the first record only, so its parameter set
-			// follows that record; later records reuse it and a value they leave unset keeps the
-			// previous record's value.
+			// The command is built from each record's own valid fields, so no record reuses
+			// another record's values.
 			IDatabaseCommand preparedCommand = null;
 			try
 			{
@@ -196,8 +195,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 					preparedCommand["@timestamp"] = poco.timestamp;
 
 					// Each record is sent in its own round trip; the reader is drained and
-					// disposed before the next record sets parameters, since one command cannot
-					// run while its reader is still open.
+					// disposed before the next record sets parameters, since the connection cannot
+					// run another command while a reader is still open.
 					using (var dbDataReader = connection.ExecuteReader(preparedCommand))
 					{
 						// ToList reads every row before the first yield, so the reader is complete

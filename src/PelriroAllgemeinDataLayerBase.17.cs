@@ -61,8 +61,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         public IEnumerable<DokumentInfoPoco> InsertOrUpdatePreparedDokumentInfo(IDatabaseConnection connection, IEnumerable<DokumentInfoPoco> pocos)
         {
             // This is an iterator, so nothing runs until the caller enumerates it. The command is
-            // built from the shape of the first poco and then reused for every later one. All
-            // pocos in one batch should mark the same properties valid as the first poco does.
+            // built from each poco's own valid fields, so no row reuses another row's values.
             IDatabaseCommand preparedCommand = null;
             try
             {
@@ -72,13 +71,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     {
                         preparedCommand.Dispose();
                     }
-                    // The command is created once, for the first poco only, and prepared for
-                    // reuse.
                     preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
                     preparedCommand.Prepare();
                     // A parameter is only assigned when its property is valid on the current poco.
-                    // A parameter skipped here keeps whatever value was assigned to it for an
-                    // earlier poco in the same batch.
                     if (poco.GetIsValidFast("DI_Id")) preparedCommand["@DI_Id"] = poco.DI_Id;
                     if (poco.GetIsValidFast("Zt_Id")) preparedCommand["@Zt_Id"] = poco.Zt_Id;
                     if (poco.GetIsValidFast("Ps_Id")) preparedCommand["@Ps_Id"] = poco.Ps_Id;

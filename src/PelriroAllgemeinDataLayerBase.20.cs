@@ -79,9 +79,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 		/// <returns>Aufbereitetes POCO mit einem Datensatz einschliesslich ggf. (beim INSERT) erzeugtem DatensatzIndex</returns>
 		public IEnumerable<PersonaliePoco> InsertOrUpdatePreparedPersonalie(IDatabaseConnection connection, IEnumerable<PersonaliePoco> pocos)
 		{
-			// Created lazily from the first item and then reused for every later item, so the
-			// command text and parameter set come from the first poco alone; items whose field
-			// mask differs still run through that same command.
+			// The command is built from each item's own valid fields, so no item reuses
+			// another item's values.
 			IDatabaseCommand preparedCommand = null;
 			try
 			{
@@ -90,8 +89,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				// prepares a command.
 				foreach (PersonaliePoco item in pocos)
 				{
-					// Prepare is done once per call, not once per item; every later item only
-					// rebinds parameter values on the already prepared command.
 					if (preparedCommand != null)
 					{
 						preparedCommand.Dispose();
@@ -99,9 +96,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 					preparedCommand = CreateInsertOrUpdateCommand(connection, item);
 					preparedCommand.Prepare();
 
-					// Only fields flagged valid on this item are bound. A field that is not valid
-					// keeps whatever value the previous item bound to that parameter, because the
-					// prepared command is reused across the loop.
+					// Only fields flagged valid on this item are bound.
 					if (item.GetIsValidFast(@"Pl_Id"))
 					{
 						preparedCommand["@Pl_Id"] = item.Pl_Id;
@@ -276,8 +271,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 					}
 
 					// One round trip per item; the reader returns the stored row, including a key
-					// generated on insert, and is closed before the next item rebinds the
-					// parameters.
+					// generated on insert, and is closed before the next item runs.
 					using (DbDataReader reader = connection.ExecuteReader(preparedCommand))
 					{
 						// ToList drains the reader completely before the first yield, so the

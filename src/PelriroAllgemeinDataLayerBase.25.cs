@@ -48,18 +48,15 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 {
                     foreach (var poco in pocos)
                     {
-                        // The command is built and prepared once, from the first poco's shape, and
-                        // then reused for every later poco. Later pocos therefore bind into the
-                        // parameter set chosen by the first one.
+                        // The command is built from each poco's own valid fields, so no row reuses
+                        // another row's values.
                         if (preparedCommand != null)
                         {
                             preparedCommand.Dispose();
                         }
                         preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
                         preparedCommand.Prepare(); 
-                        // Only properties marked valid on the poco are written into the command. A
-                        // parameter that is not valid here keeps whatever value the previous poco
-                        // bound, because the prepared command is shared across iterations.
+                        // Only properties marked valid on the poco are written into the command.
                         if (poco.GetIsValidFast("WJ_Id"))
                         {
                             preparedCommand["@WJ_Id"] = poco.WJ_Id;

@@ -59,9 +59,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var p in pocos)
                 {
-                    // The command is built from the first record only and reused for the rest, so
-                    // every later record is bound against the first one's parameter set. If the
-                    // sequence is empty, no command is created and nothing is yielded.
+                    // The command is built from each record's own valid fields, so no record reuses
+                    // another record's values. If the sequence is empty, no command is created and
+                    // nothing is yielded.
                     if (preparedCommand != null)
                     {
                         preparedCommand.Dispose();
@@ -69,9 +69,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     preparedCommand = CreateInsertOrUpdateCommand(connection, p);
                     preparedCommand.Prepare();
 
-					// A parameter is only set when the record marks that property valid. An unset
-					// parameter keeps the value from the previous record in the batch, because the
-					// command is shared.
+					// A parameter is only set when the record marks that property valid.
 					if (p.GetIsValidFast("KKk_Id"))
 					{
 						preparedCommand["@KKk_Id"] = p.KKk_Id;
@@ -141,7 +139,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 						preparedCommand["@RowVersion"] = p.RowVersion;
 					}
 
-                    // Each record is run through the same prepared command, and the reader's rows
+                    // Each record is run through its own prepared command, and the reader's rows
                     // are fully read into a list before they are yielded, so the reader is closed
                     // before the next record sets its parameters.
                     using (var dbDataReader = connection.ExecuteReader(preparedCommand))

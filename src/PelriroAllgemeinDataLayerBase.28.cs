@@ -87,8 +87,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             var query = new StringBuilder();
             var co = false;
             // The set of columns and parameters depends on which properties are valid on this one
-            // poco. The command built here is reused for the whole batch, so every later poco must
-            // have the same valid properties.
+            // poco.
             query.Append("DECLARE @tmpTab table(");
             query.Append("[Pl_Id] int");
             query.Append(",[Zt_Id] int");
@@ -387,7 +386,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         /// <summary>
         /// This is an iterator: nothing runs until the result is enumerated, and the prepared
-        /// command is disposed only when enumeration ends or is abandoned. An empty input never
+        /// command is disposed when enumeration ends or is abandoned. An empty input never
         /// builds a command.
         /// </summary>
         public IEnumerable<MandantZeitPoco> InsertOrUpdatePreparedMandantZeit(IDatabaseConnection connection, IEnumerable<MandantZeitPoco> pocos)
@@ -398,9 +397,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 // foreach requiered - because we need IEnumerable as result
                 foreach (var poco in pocos)
                 {
-                    // The command is built and prepared from the first poco only; later pocos just
-                    // overwrite the parameter values. An invalid property on a later poco keeps
-                    // the value left by the previous poco.
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
                     if (preparedCommand != null)
                     {
                         preparedCommand.Dispose();

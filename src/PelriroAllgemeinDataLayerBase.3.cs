@@ -910,7 +910,7 @@ $@"SELECT COUNT_BIG(*) FROM {AktenTableName}{" WHERE "}{"((@IsNull_Ps_Id = 1 AND
             IDatabaseConnection connection,
             IEnumerable<AktenPoco> pocos)
         {
-            // create the MERGE command once to reuse it
+            // create the MERGE command for each poco
             IDatabaseCommand preparedCommand = null;
             try
             {
@@ -927,8 +927,7 @@ $@"SELECT COUNT_BIG(*) FROM {AktenTableName}{" WHERE "}{"((@IsNull_Ps_Id = 1 AND
                     preparedCommand.Prepare();
 
                     // Only valid columns get a value, mirroring the parameters created from the
-                    // first poco; a column valid on a later poco but not on the first has no
-                    // parameter to set.
+                    // same poco.
                     if (poco.GetIsValidFast("Akt_Id"))
             		{
             	        preparedCommand["@Akt_Id"] = poco.Akt_Id;

@@ -465,10 +465,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             }
         }
         /// <summary>
-        /// The SQL text comes from the first poco's valid properties only, and one prepared command
-        /// is reused for the whole sequence. Every poco must therefore mark the same properties as
-        /// valid as the first. A parameter that a later poco leaves unset keeps the value from the
-        /// previous row.
+        /// The command is built from each poco's own valid fields, so no row reuses another row's
+        /// values.
         /// </summary>
         public IEnumerable<AnsprechpartnerZeitPoco> InsertOrUpdatePreparedAnsprechpartnerZeit(IDatabaseConnection connection, IEnumerable<AnsprechpartnerZeitPoco> pocos)
         {
@@ -484,8 +482,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                         preparedCommand.Dispose();
                     }
                     preparedCommand = CreateInsertOrUpdateCommand(connection, p);
-                    // Preparing once lets the server reuse the plan for every following poco,
-                    // with only parameter values changing between executions.
                     preparedCommand.Prepare();
                     if (p.GetIsValidFast("Pl_Id"))
                     {

@@ -442,10 +442,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 // An empty sequence creates no command and yields nothing.
                 foreach (var p in pocos)
                 {
-                    // The command is built and prepared only once, from the first poco. Every
-                    // later poco must mark the same properties as valid, because only the
-                    // parameter values are replaced for them. A poco with a different valid set
-                    // would reuse SQL text that does not fit it.
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
                     if (preparedCommand != null)
                     {
                         preparedCommand.Dispose();
@@ -454,7 +452,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     preparedCommand.Prepare();
 
                     // Each value is set only when its parameter exists in the prepared command,
-                    // which again depends on the valid set of the first poco.
+                    // which again depends on the valid set of the same poco.
                     if (p.GetIsValidFast("Pl_Id"))
                     {
                         preparedCommand["@Pl_Id"] = p.Pl_Id;
@@ -483,7 +481,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     using (var reader = connection.ExecuteReader(preparedCommand))
                     {
                         // ToList reads the reader to the end before any result is yielded. This
-                        // way the reader is closed before the next poco runs the command again on
+                        // way the reader is closed before the next poco runs its own command on
                         // the same connection, even if the caller pauses between items.
                         foreach (var np in GetAll(reader, IsLAP_Zeit, CreateNewLAP_ZeitPoco).ToList())
                         {

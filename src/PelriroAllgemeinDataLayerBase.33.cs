@@ -504,9 +504,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
       {
         foreach (var __item in pocos)
         {
-          // The command is built and prepared from the first item only. Every later item is bound
-          // to that shape, so a property valid only on later items is not written, and one missing
-          // on them keeps the previous item's value in its parameter.
+          // The command is built from each item's own valid fields, so no item reuses another
+          // item's values.
           if (__preparedCommand != null)
           {
             __preparedCommand.Dispose();

@@ -431,7 +431,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
         /// <returns>The list of updated entities as enumerable.</returns>
         public System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco> InsertOrUpdatePreparedFinanzamtBezirk(Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection, System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco> pocos) {
             // This method is an iterator: nothing runs until it is enumerated, and the prepared
-            // command is disposed only when enumeration ends or is abandoned.
+            // command is disposed when enumeration ends or is abandoned.
             Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseCommand preparedCommand = null;
             try {
                 foreach (Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco poco in pocos) {

@@ -78,9 +78,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 		/// </returns>
 		public IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtKommunikationPoco> InsertOrUpdatePreparedFinanzamtKommunikation(Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection,  IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtKommunikationPoco> pocos)
 		{
-			// The command is created and prepared only once, from the first poco, and then reused
-			// for every later poco. An empty sequence never creates a command, so nothing is
-			// executed and nothing is disposed.
+			// The command is built from each poco's own valid fields, so no row reuses another row's
+			// values. An empty sequence never creates a command, so nothing is executed and nothing
+			// is disposed.
 			Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseCommand preparedCommand = null;
 			try
 			{

@@ -517,16 +517,15 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var poco in pocos)
                 {
-                    // The command is built and prepared once, using the first poco. Later pocos
-                    // reuse the same SQL text and parameter set and only change parameter values.
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
                     if (preparedCommand != null)
                     {
                         preparedCommand.Dispose();
                     }
                     preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
                     preparedCommand.Prepare();
-                    // Only parameters that are valid on the current poco get a new value. Any
-                    // other parameter keeps the value from the previous poco.
+                    // Only parameters that are valid on the current poco get a new value.
                     if (poco.GetIsValidFast("Km_Id"))
                         preparedCommand["@Km_Id"] = poco.Km_Id;
                     if (poco.GetIsValidFast("Kom_Mitt_Id"))

@@ -56,19 +56,15 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var item in pocos)
                 {
-                    // The command is built and prepared once, from the first item only, then
-                    // reused for every later item. Items must therefore share the shape of the
-                    // first one, since the command text comes from that item.
+                    // The command is built from each item's own valid fields, so no item reuses
+                    // another item's values.
                     if (preparedCommand != null)
                     {
                         preparedCommand.Dispose();
                     }
                     preparedCommand = CreateInsertOrUpdateCommand(connection, item);
                     preparedCommand.Prepare();
-                    // A parameter is set only when the property is marked valid on the item. If it
-                    // is not, the command keeps the value left by the previous item, so an item
-                    // with fewer valid properties than the one before it would send that item's
-                    // values.
+                    // A parameter is set only when the property is marked valid on the item.
                     if (item.GetIsValidFast(nameof(item.flFinanzamt)))
                     {
                         preparedCommand["@flFinanzamt"] = item.flFinanzamt;

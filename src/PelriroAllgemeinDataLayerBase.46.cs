@@ -532,11 +532,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 // Prepared all pocos
                 foreach (var poco in pocos)
                 {
-                    // The command is built and prepared once, from the first poco's valid-field
-                    // set, and then reused for every later poco. All pocos in one call must
-                    // therefore have the same fields valid. Any field that only a later poco has
-                    // valid is ignored, and a field valid on the first but not on a later one
-                    // keeps the previous poco's value.
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
                     if (preparedCommand is not null)
                     {
                       preparedCommand.Dispose();

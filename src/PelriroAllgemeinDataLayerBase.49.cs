@@ -761,10 +761,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
       {
         foreach (var poco in pocos)
         {
-          // The command is built and prepared once, from the first poco, and reused for the rest.
-          // Every poco in one call should therefore have the same set of valid fields as the
-          // first. A field that is valid only on a later poco has no parameter and no column in
-          // the SQL text. An empty sequence creates no command at all.
+          // The command is built from each poco's own valid fields, so no row reuses another row's
+          // values. An empty sequence creates no command at all.
           if (preparedCommand != null)
           {
             preparedCommand.Dispose();
@@ -829,7 +827,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
           // because of the version check, otherwise one row with the stored values.
           using var reader = connection.ExecuteReader(preparedCommand);
           // Results are copied into a list before yielding so that the reader is read completely
-          // and can be disposed before the next poco reuses the prepared command.
+          // and can be disposed before the next poco's command runs.
           foreach (var result in GetAll(reader, IsLand, CreateNewLandPoco).ToList())
           {
             yield return result;

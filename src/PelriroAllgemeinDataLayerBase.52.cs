@@ -249,9 +249,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
     }
 
     /// <summary>
-    /// Only the first poco decides which columns the command text and parameters hold, because the
-    /// command is built once and reused. Later pocos have only those parameters set that they mark
-    /// valid; a column valid in the first poco but not in a later one keeps the earlier value. The
+    /// The command is built from each poco's own valid fields, so no row reuses another row's
+    /// values. The
     /// method is an iterator, so nothing runs until the result is enumerated, and the command is
     /// disposed in finally when enumeration ends or stops early.
     /// </summary>
@@ -268,7 +267,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
           {
             preparedCommand.Dispose();
           }
-          // Building on the first element lets an empty sequence run no SQL and return nothing.
+          // Building inside the loop lets an empty sequence run no SQL and return nothing.
           preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
           preparedCommand.Prepare();
 

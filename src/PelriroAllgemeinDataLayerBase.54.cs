@@ -15,8 +15,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
     {
         /// <summary>
         /// Builds one parameterised statement whose column lists come from the fields marked valid
-        /// on this poco. The batch method builds it from the first poco only and reuses it for
-        /// every row, so all pocos in one batch must have the same set of valid fields.
+        /// on this poco. The batch method builds it anew for each poco.
         /// </summary>
         private static IDatabaseCommand CreateInsertOrUpdateCommand(IDatabaseConnection connection, AdressePoco poco)
         {
@@ -664,9 +663,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (AdressePoco poco in pocos)
                 {
-                    // The command is built and prepared once, from the first poco, and reused for
-                    // the rest. Parameter values are not cleared between rows, so a field missing
-                    // on a later poco keeps the previous poco's value.
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
                     if (preparedCommand != null)
                     {
                         preparedCommand.Dispose();

@@ -166,9 +166,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				sb.Append("USING (SELECT ");
 
 				// Only properties marked valid on the poco enter the statement and get a
-				// parameter, so the SQL text depends on which fields are set. The command is
-				// prepared from the first poco and reused, so every poco in a batch must have the
-				// same set of valid properties.
+				// parameter, so the SQL text depends on which fields are set.
 				if (poco.GetIsValidFast("fiBank"))
 				{
 					sb.Append(first ? ", " : "");
@@ -447,8 +445,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 			{
 				foreach (var poco in pocos)
 				{
-					// Built and prepared once from the first poco only; the later pocos only
-					// change parameter values.
+					// The command is built from each poco's own valid fields, so no row reuses
+					// another row's values.
 					if (preparedCommand != null)
 					{
 						preparedCommand.Dispose();

@@ -212,8 +212,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
     /// <summary>
     /// Builds one parameterized MERGE (SQL Server 10 and later) or IF-guarded INSERT whose text
-    /// depends only on which columns this poco reports as valid; the caller prepares it once and
-    /// reuses it, so every later poco in the same batch must have the same set of valid columns.
+    /// depends only on which columns this poco reports as valid.
     /// </summary>
     private static IDatabaseCommand CreateInsertOrUpdateCommand(IDatabaseConnection connection, BankKommunikationPoco poco)
     {
@@ -385,16 +384,15 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
       {
         foreach (var poco in pocos)
         {
-          // The command is built from the first poco only; an empty sequence creates no command
-          // and yields nothing.
+          // The command is built from each poco's own valid fields, so no row reuses another row's
+          // values. An empty sequence creates no command and yields nothing.
           if (preparedCommand != null)
           {
             preparedCommand.Dispose();
           }
           preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
           preparedCommand.Prepare();
-          // Only columns valid on this poco are assigned, so values for a column invalid here but
-          // valid on the first poco carry over from the previous iteration.
+          // Only columns valid on this poco are assigned.
           if (poco.GetIsValidFast(@"flBank")) preparedCommand["@flBank"] = poco.flBank;
           if (poco.GetIsValidFast(@"flKommunikation")) preparedCommand["@flKommunikation"] = poco.flKommunikation;
           if (poco.GetIsValidFast(@"RowVersion")) preparedCommand["@RowVersion"] = poco.RowVersion;

@@ -66,9 +66,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var poco in pocos)
                 {
-                    // The command is built and prepared from the first entry only and is then
-                    // reused for every later entry, so all entries in one call are expected to
-                    // share the shape of that first one.
+                    // The command is built from each entry's own valid fields, so no entry reuses
+                    // another entry's values.
                     if (preparedCommand != null)
                     {
                         preparedCommand.Dispose();
@@ -76,9 +75,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
                     preparedCommand.Prepare( );
 
-                    // Only properties marked valid on the entry are written to the command; a
-                    // parameter that is not set here keeps whatever value the previous entry left
-                    // on the shared command.
+                    // Only properties marked valid on the entry are written to the command.
                     if (poco.GetIsValidFast("AS_Id"))
                     {
                         preparedCommand["@AS_Id"] = poco.AS_Id;
@@ -171,7 +168,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
                     // Each input entry runs its own command and its rows are read and buffered
                     // before being yielded, so the reader is closed before the caller resumes and
-                    // before the next entry reuses the same command.
+                    // before the next entry runs its command.
                     using (var dbDataReader = connection.ExecuteReader(preparedCommand))
                     {
                         foreach (var returnPoco in GetAll(dbDataReader, IsAktenstruktur, this.CreateNewAktenstrukturPoco).ToList( ))

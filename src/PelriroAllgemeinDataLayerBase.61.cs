@@ -343,9 +343,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
         /// Inserts or updates all rows of type BankAnsprechpartnerPoco
         /// </summary>
         public System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.BankAnsprechpartnerPoco> InsertOrUpdatePreparedBankAnsprechpartner(IDatabaseConnection connection, System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.BankAnsprechpartnerPoco> pocos) {
-            // The command is built and prepared once, from the first POCO. Its SQL and parameter
-            // set depend on which properties that POCO has valid, so every later POCO in the same
-            // call is expected to have the same valid properties.
+            // The command is built from each POCO's own valid properties, so no row reuses another
+            // row's values.
             IDatabaseCommand preparedCommand = null;
             try {
                 // This is an iterator, so nothing is written until the caller enumerates it. An
@@ -356,8 +355,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
                     }
                     preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
                     preparedCommand.Prepare();
-                    // Only values for valid properties are assigned. A property that is valid on a
-                    // later POCO but not on the first has no parameter on the command.
+                    // Only values for valid properties are assigned.
                     if (poco.GetIsValidFast("idBankAsp")) {
                         preparedCommand["@idBankAsp"] = poco.idBankAsp;
                     }

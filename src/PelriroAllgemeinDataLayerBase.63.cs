@@ -539,15 +539,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 		/// <remarks>Please note: The actual number of updated records may differ depending on the number of records for cascading deletions</remarks>
 		public IEnumerable<AnredePoco> InsertOrUpdatePreparedAnrede(IDatabaseConnection connection, IEnumerable<AnredePoco> pocos)
 		{
-			// The command is built from the first poco's valid properties and reused for all of
-			// them, so every poco in one call must have the same set of valid properties; a later
-			// poco with a different set would reuse the first one's parameters and SQL.
+			// The command is built from each poco's own valid properties, so no row reuses another
+			// row's values.
 			IDatabaseCommand preparedCommand = null;
 
 			try
 			{
 				// This is an iterator: nothing runs against the database until the caller
-				// enumerates, and the command is disposed only when enumeration ends or is
+				// enumerates, and the command is disposed when enumeration ends or is
 				// abandoned.
 				foreach(var p in pocos)
 				{

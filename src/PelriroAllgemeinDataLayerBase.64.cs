@@ -430,8 +430,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             }
 
             // The command text and its parameter set are fixed by the valid properties of the poco
-            // passed in here. Callers reuse the command for later pocos, so those pocos should
-            // have the same valid properties.
+            // passed in here.
             return connection.CreateCommand(sbSql.ToString(), CommandType.Text, parameters.ToArray());
         }
         #endregion
@@ -486,17 +485,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (GemeindeKommunikationPoco poco in pocos)
                 {
-                    // The command is built and prepared from the first poco only and is then
-                    // reused for all the others, so only the parameter values change between rows.
-                    // An empty sequence creates no command and yields nothing.
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values. An empty sequence creates no command and yields nothing.
                     if (preparedCommand != null)
                     {
                         preparedCommand.Dispose();
                     }
                     preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
                     preparedCommand.Prepare();
-                    // A property that is not valid on a later poco leaves the previous row's value
-                    // in its parameter, because the command is shared across iterations.
                     if (poco.GetIsValidFast("flGemeinde"))
                     {
                         preparedCommand["@flGemeinde"] = poco.flGemeinde;

@@ -58,9 +58,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                         /// </summary>
                         public IEnumerable<GemeindeBankkontoPoco> InsertOrUpdatePreparedGemeindeBankkonto(IDatabaseConnection connection, IEnumerable<GemeindeBankkontoPoco> pocos)
                         {
-                          // The command is built from the first poco only and then reused for
-                          // every later one, so all pocos in one call must need the same command
-                          // shape; it is disposed in finally even when the caller stops
+                          // The command is built from each poco's own valid fields, so no row reuses
+                          // another row's values; it is disposed in finally even if the caller stops
                           // enumerating early.
                           IDatabaseCommand preparedCommand = null;
                           try
@@ -75,9 +74,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                               preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
                               preparedCommand.Prepare();
                           
-                              // Only fields marked valid on the poco are copied into parameters;
-                              // any other parameter keeps the value from the previous poco in the
-                              // same batch.
+                              // Only fields marked valid on the poco are copied into parameters.
                               if (poco.GetIsValidFast("flGemeinde"))
                               {
                                 preparedCommand["@flGemeinde"] = poco.flGemeinde;
@@ -95,7 +92,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                               {
                                 // The reader is drained with ToList before yielding, so it is
                                 // disposed before the caller resumes and the next poco reuses the
-                                // same connection and prepared command without an open reader.
+                                // same connection without an open reader.
                                 foreach (var temp in GetAll(dbDataReader, IstGemeinde_Bankkonto, CreateNewtGemeinde_BankkontoPoco).ToList())
                                 {
                                   yield return temp;

@@ -533,8 +533,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var poco in pocos)
                 {
-                    // The command is built and prepared once, from the first poco. Later pocos
-                    // reuse it, so they must carry the same valid properties as the first.
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
                     if (preparedCommand is not null)
                     {
                         preparedCommand.Dispose();

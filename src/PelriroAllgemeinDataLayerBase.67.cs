@@ -317,9 +317,8 @@ permissionSql, string.IsNullOrEmpty(orderBy) ? "" : " ORDER BY ", orderBy, " OPT
 			}, null);
 		}
 		/// <summary>
-		/// Builds one SQL text for the first poco only. Which columns and parameters appear depends
-		/// on that poco's valid fields, so every later poco in the batch must have the same valid
-		/// fields.
+		/// Builds one SQL text for the given poco. Which columns and parameters appear depends
+		/// on that poco's valid fields.
 		/// </summary>
 		private static IDatabaseCommand CreateInsertOrUpdateCommand(IDatabaseConnection connection, GemeindeTypPoco poco)
 		{
@@ -567,8 +566,8 @@ permissionSql, string.IsNullOrEmpty(orderBy) ? "" : " ORDER BY ", orderBy, " OPT
 				// with ToList inside its using block.
 				foreach (var poco in pocos)
 				{
-					// The command is built and prepared once, on the first poco, and then reused
-					// for every later poco with only the parameter values changed.
+					// The command is built from each poco's own valid fields, so no row reuses
+					// another row's values.
 					if (preparedCommand != null)
 					{
 						preparedCommand.Dispose();

@@ -502,9 +502,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             IDatabaseConnection connection,
             IEnumerable<GemeindeAnsprechpartnerPoco> pocos)
         {
-            // The command is built from the first poco and then reused for every later poco. The
-            // SQL text and its parameters are therefore fixed by the first poco's valid
-            // properties. All pocos in one call should have the same set of valid properties.
+            // The command is built from each poco's own valid fields, so no row reuses
+            // another row's values.
             IDatabaseCommand preparedCommand = null;
 
             try
@@ -518,13 +517,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                         preparedCommand.Dispose();
                     }
                     preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                    // The command is prepared once per call, so the server plans the statement
-                    // a single time for all pocos.
                     preparedCommand.Prepare();
 
-                    // Only the parameters that were created for the first poco can be filled.
-                    // Values are overwritten for each poco, so no value carries over except where
-                    // a later poco leaves a property invalid.
+                    // Only the parameters that were created for this poco can be filled.
                     if (poco.GetIsValidFast("idGmdAsp"))
                     {
                         preparedCommand["@idGmdAsp"] = poco.idGmdAsp;

@@ -869,9 +869,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         /// <summary>
         /// Used to create or update the passed KonzOrganGes objects in the database.
-        /// The sql command is created once per passed IEnumerable, prepared and then used for each passed poco.
-        /// This is so that the overhead of beginning and setting up the command object is only born once.
-        /// This method has a noticable speed increase when many pocos are passed.
+        /// The command is built from each poco's own valid fields, so no row reuses another row's values.
         /// In addition, the created or updated pocos are then returned by this method.
         /// </summary>
         /// <param name="connection">Database connection.</param>
@@ -880,16 +878,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         {
             // This method is an iterator, so nothing runs until the caller enumerates it. The
             // finally block runs when enumeration ends or the enumerator is disposed, and only
-            // then is the command released.
+            // then is the last command released.
             IDatabaseCommand preparedCommand = null;
             try
             {
                 foreach (var poco in pocos)
                 {
-                    // The command text and parameter list are built and prepared once, from the
-                    // first poco, and then reused for every later poco. An empty sequence
-                    // therefore creates no command and returns nothing. All pocos in one call are
-                    // expected to have the same valid fields as the first.
+                    // The command is built from each poco's own valid fields, so no row reuses another
+                    // row's values. An empty sequence creates no command and returns nothing.
                     if (preparedCommand != null)
                     {
                         preparedCommand.Dispose();
@@ -898,8 +894,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     preparedCommand.Prepare();
 
                     // Only parameters for valid fields are assigned, mirroring the checks used
-                    // when the command was built. A parameter that is not assigned for a poco
-                    // keeps whatever value it held before.
+                    // when the command was built.
                     if (poco.GetIsValidFast("idKonzOrganGes"))
                     {
                         preparedCommand["@idKonzOrganGes"] = poco.idKonzOrganGes;

@@ -752,11 +752,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         /// <returns>The updated poco.  This means an autom generated id to be used by application logic that must be returned.</returns>
         public IEnumerable<KonsBeteiligungPoco> InsertOrUpdatePreparedKonsBeteiligung(IDatabaseConnection connection, IEnumerable<KonsBeteiligungPoco> pocos)
         {
-            // The command is built and prepared once, from the first poco, and reused for all
-            // following pocos. All pocos in one call must therefore have the same set of valid
-            // fields. Values are only assigned for valid fields, so a parameter not assigned for a
-            // later poco keeps the previous poco's value. An empty sequence never creates a
-            // command and yields nothing.
+            // The command is built from each poco's own valid fields, so no row reuses another
+            // row's values. An empty sequence never creates a command and yields nothing.
             IDatabaseCommand preparedCommand = null;
             try
             {
@@ -767,8 +764,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                         preparedCommand.Dispose();
                     }
                     preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                    // Preparing once lets the server reuse the plan for every poco in the
-                    // sequence.
                     preparedCommand.Prepare();
                     // Only parameters that exist on the command are assigned; the checks must
                     // match those used in CreateInsertOrUpdateCommand.

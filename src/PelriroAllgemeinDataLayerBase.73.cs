@@ -510,10 +510,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         /// <returns> POCOs, der die geänderten Zeilen repräsentiert.</returns>
         public IEnumerable<KonsBetWjDatenPoco> InsertOrUpdatePreparedKonsBetWjDaten(IDatabaseConnection connection, IEnumerable<KonsBetWjDatenPoco> pocos)
         {
-            // The command is built from the first POCO only and reused for all following POCOs, so
-            // every POCO in one call must have the same set of valid properties; a POCO with more
-            // valid properties than the first would bind parameters that the SQL text does not
-            // contain.
+            // The command is built from each POCO's own valid properties, so no row reuses another
+            // row's values.
             IDatabaseCommand preparedCommand = null;
             try
             {
@@ -526,8 +524,6 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                         preparedCommand.Dispose();
                     }
                     preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                    // Prepare is called once so that later executions reuse the compiled
-                    // statement with only new parameter values.
                     preparedCommand.Prepare();
 
                     // Values are bound only for valid properties, the same checks that chose the

@@ -1101,7 +1101,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
 
         /// <summary>
         /// This is an iterator: nothing executes until it is enumerated. The command is built and
-        /// prepared from the first poco only, so later pocos must mark the same properties as
+        /// prepared for each poco, so pocos need not mark the same properties as
         /// valid. Exceptions are not routed through ExceptionManager, so they reach the caller.
         /// </summary>
         public IEnumerable<BuchungskreisPoco> InsertOrUpdatePreparedBuchungskreis(IDatabaseConnection connection, IEnumerable<BuchungskreisPoco> pocos)
@@ -1655,8 +1655,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
         }
 
         /// <summary>
-        /// Same upsert scheme as for tBuchungskreis, keyed on idBuKreisBez. The command is reused
-        /// for the whole batch, so every poco must share the first poco's valid-property set.
+        /// Same upsert scheme as for tBuchungskreis, keyed on idBuKreisBez.
         /// </summary>
         private static IDatabaseCommand CreateInsertOrUpdateCommand(IDatabaseConnection connection, BuchungskreisMandantPoco poco)
         {
@@ -2129,8 +2128,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
 
         /// <summary>
         /// This is a lazy iterator: nothing runs until it is enumerated. The prepared command is
-        /// built from the first poco and disposed in the finally block, even when enumeration stops
-        /// early.
+        /// built from each poco, and the last one is disposed in the finally block, even when
+        /// enumeration stops early.
         /// </summary>
         public IEnumerable<BuchungskreisMandantPoco> InsertOrUpdatePreparedBuchungskreisMandant(IDatabaseConnection connection, IEnumerable<BuchungskreisMandantPoco> pocos)
         {

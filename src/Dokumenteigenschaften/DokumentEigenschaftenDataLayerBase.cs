@@ -1163,20 +1163,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.DokumentEigenschaften
                 foreach (
                     var poco in pocos)
                 {
-                    // Prepare das Command wenn das erste mal die Schleife durchgegangen wird, insertOrUpdateCommand ist dann 
-                    // nicht null und die if-Klausel wird übersprungen.
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
                     if (preparedCommand != null)
                     {
                         preparedCommand.Dispose();
                     }
-                    // The command text and parameter list are built from the first poco's
-                    // valid properties only. Every later poco in the sequence must have the
-                    // same set of valid properties, or a parameter keeps the previous poco's
-                    // value or stays unset.
                     preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                    // Prepare runs once, and each later iteration only rebinds parameter
-                    // values. That is why the command is built lazily inside the loop and
-                    // reused.
                     preparedCommand.Prepare();
 
                     // Uebertragen der Parameterwerte
@@ -1213,8 +1206,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.DokumentEigenschaften
                     using (var dbDataReader = connection.ExecuteReader(preparedCommand))
                     {
                         // The rows are materialised before they are yielded, so the reader is
-                        // fully consumed and closed before the next poco reuses the same prepared
-                        // command.
+                        // fully consumed and closed before the next poco's command runs.
                         foreach (var insertedPoco in GetAll(dbDataReader, DokumentEigenschaftenDataLayerBase.IsREt_DokumentEigenschaft, this.CreateNewREt_DokumentEigenschaftPoco).ToList())
                         {
                             yield return insertedPoco;

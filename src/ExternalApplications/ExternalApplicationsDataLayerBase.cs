@@ -1440,9 +1440,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ExternalApplications
         }
 
         /// <summary>
-        /// The SQL and parameter set are built and prepared once, from the first poco only. Every
-        /// later poco must have the same valid-property flags. A parameter the first poco lacks
-        /// cannot be set, and a flag a later poco lacks leaves the previous poco's value in place.
+        /// The command is built from each poco's own valid fields, so no row reuses another row's
+        /// values.
         /// </summary>
         public IEnumerable<ExternalApplicationPoco> InsertOrUpdatePreparedExternalApplication(IDatabaseConnection connection, IEnumerable<ExternalApplicationPoco> pocos)
         {
@@ -1472,7 +1471,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ExternalApplications
                     if (poco.GetIsValidFast("dlCheck")) { preparedCommand["@dlCheck"] = poco.dlCheck; }
                     using (var dbDataReader = connection.ExecuteReader(preparedCommand))
                     {
-                        // ToList drains the reader before the next poco reuses the same command,
+                        // ToList drains the reader before the next poco runs,
                         // and before the using block closes the reader.
                         foreach (var result in GetAll(dbDataReader, ExternalApplicationsDataLayerBase.IstAkteProgramm, CreateNewtAkteProgrammPoco).ToList())
                         {

@@ -1630,19 +1630,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ListenLayoutVerwaltung
                 foreach (var poco in pocos)
                 {
                     //
-                    // Create columns list only on first import, using all
-                    // other records uses the cached command
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
                     //
                     if (preparedCommand != null)
                     {
                         preparedCommand.Dispose();
                     }
-                    // The command text and parameter list are built from the first poco's
-                    // valid properties only, then reused for every later poco. Every poco in
-                    // one call must therefore share the same set of valid properties. A
-                    // property valid on a later poco but not on the first has no parameter to
-                    // receive it. A property valid on the first poco but not on a later one
-                    // keeps the value from the previous poco.
                     preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
                     //
                     // Prepare command to gain speed
