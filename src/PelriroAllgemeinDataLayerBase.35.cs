@@ -73,8 +73,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         /// <summary>
         /// Builds one SQL command from the properties that are valid on the given poco. The command
         /// text and its parameter list depend only on which properties are valid, not on their
-        /// values. The caller prepares the command once and reuses it, so every later poco is
-        /// expected to have the same set of valid properties.
+        /// values.
         /// </summary>
         private static IDatabaseCommand CreateInsertOrUpdateCommand(IDatabaseConnection connection, PersonAdressePoco poco)
         {
@@ -441,15 +440,15 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var poco in pocos)
                 {
-                    // The command is built and prepared from the first poco only, and then reused
-                    // for all the others. An empty sequence builds no command and returns nothing.
-                    if (preparedCommand == null)
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values. An empty sequence builds no command and returns nothing.
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = PelriroAllgemeinDataLayerBase.CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
-                    // A property that is not valid on a later poco keeps the value set for the
-                    // previous poco.
+                    preparedCommand = PelriroAllgemeinDataLayerBase.CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
+                    // Only the properties valid on this poco are assigned.
                     if (poco.GetIsValidFast("Zt_Id"))
                         preparedCommand["@Zt_Id"] = poco.Zt_Id;
                     if (poco.GetIsValidFast("Adr_Id"))
