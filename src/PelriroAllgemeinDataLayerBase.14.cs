@@ -67,19 +67,19 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 		/// <returns>An IEnumerable<DokumentvorlagenPoco> holding the updated Dokumentvorlagens.</returns>
 		public IEnumerable<DokumentvorlagenPoco> InsertOrUpdatePreparedDokumentvorlagen(IDatabaseConnection connection, IEnumerable<DokumentvorlagenPoco> pocos)
 		{
-			// The command is built and prepared from the first record only, so its parameter set
-			// follows that record; later records reuse it and a value they leave unset keeps the
-			// previous record's value.
+			// The command is built from each record's own valid fields, so no record reuses
+			// another record's values.
 			IDatabaseCommand preparedCommand = null;
 			try
 			{
 				foreach (var poco in pocos)
 				{
-					if (preparedCommand == null)
+					if (preparedCommand != null)
 					{
-						preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-						preparedCommand.Prepare();
+						preparedCommand.Dispose();
 					}
+					preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+					preparedCommand.Prepare();
 					
 					// Only fields the record marks as valid are copied, so a field never set on
 					// the record is not sent from it.
@@ -195,8 +195,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 					preparedCommand["@timestamp"] = poco.timestamp;
 
 					// Each record is sent in its own round trip; the reader is drained and
-					// disposed before the next record sets parameters, since one command cannot
-					// run while its reader is still open.
+					// disposed before the next record sets parameters, since the connection cannot
+					// run another command while a reader is still open.
 					using (var dbDataReader = connection.ExecuteReader(preparedCommand))
 					{
 						// ToList reads every row before the first yield, so the reader is complete

@@ -198,14 +198,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 			    }
 			    sqlbuilder.Append(") OUTPUT ");
 			    // On an update both Inserted and Deleted hold the row, and on an insert only
-			    // Inserted does. COALESCE takes the Inserted value of each column and falls back
-			    // to the Deleted value when it is NULL.
+			    // Inserted does. COALESCE takes the Inserted value of each column; nullable columns
+			    // are read from Inserted alone, so a column updated to NULL reports NULL.
 			    sqlbuilder.Append("COALESCE(Inserted.[Pl_Id], Deleted.[Pl_Id]) AS [Pl_Id]");
 			    sqlbuilder.Append(",COALESCE(Inserted.[Zt_Id], Deleted.[Zt_Id]) AS [Zt_Id]");
-			    sqlbuilder.Append(",COALESCE(Inserted.[LapZt_Religion], Deleted.[LapZt_Religion]) AS [LapZt_Religion]");
-			    sqlbuilder.Append(",COALESCE(Inserted.[LapZt_Religion_Eintritt], Deleted.[LapZt_Religion_Eintritt]) AS [LapZt_Religion_Eintritt]");
-			    sqlbuilder.Append(",COALESCE(Inserted.[LapZt_Religion_Austritt], Deleted.[LapZt_Religion_Austritt]) AS [LapZt_Religion_Austritt]");
-			    sqlbuilder.Append(",COALESCE(Inserted.[LapZt_Beruf], Deleted.[LapZt_Beruf]) AS [LapZt_Beruf]");
+			    sqlbuilder.Append(",Inserted.[LapZt_Religion] AS [LapZt_Religion]");
+			    sqlbuilder.Append(",Inserted.[LapZt_Religion_Eintritt] AS [LapZt_Religion_Eintritt]");
+			    sqlbuilder.Append(",Inserted.[LapZt_Religion_Austritt] AS [LapZt_Religion_Austritt]");
+			    sqlbuilder.Append(",Inserted.[LapZt_Beruf] AS [LapZt_Beruf]");
 			    sqlbuilder.Append(" INTO @tmpTab; ");
 			    sqlbuilder.Append("SELECT * FROM @tmpTab; ");
             }
@@ -442,18 +442,17 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 // An empty sequence creates no command and yields nothing.
                 foreach (var p in pocos)
                 {
-                    // The command is built and prepared only once, from the first poco. Every
-                    // later poco must mark the same properties as valid, because only the
-                    // parameter values are replaced for them. A poco with a different valid set
-                    // would reuse SQL text that does not fit it.
-                    if (preparedCommand == null)
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, p);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, p);
+                    preparedCommand.Prepare();
 
                     // Each value is set only when its parameter exists in the prepared command,
-                    // which again depends on the valid set of the first poco.
+                    // which again depends on the valid set of the same poco.
                     if (p.GetIsValidFast("Pl_Id"))
                     {
                         preparedCommand["@Pl_Id"] = p.Pl_Id;
@@ -482,7 +481,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     using (var reader = connection.ExecuteReader(preparedCommand))
                     {
                         // ToList reads the reader to the end before any result is yielded. This
-                        // way the reader is closed before the next poco runs the command again on
+                        // way the reader is closed before the next poco runs its own command on
                         // the same connection, even if the caller pauses between items.
                         foreach (var np in GetAll(reader, IsLAP_Zeit, CreateNewLAP_ZeitPoco).ToList())
                         {

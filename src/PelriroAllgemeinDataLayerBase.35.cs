@@ -73,8 +73,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         /// <summary>
         /// Builds one SQL command from the properties that are valid on the given poco. The command
         /// text and its parameter list depend only on which properties are valid, not on their
-        /// values. The caller prepares the command once and reuses it, so every later poco is
-        /// expected to have the same set of valid properties.
+        /// values.
         /// </summary>
         private static IDatabaseCommand CreateInsertOrUpdateCommand(IDatabaseConnection connection, PersonAdressePoco poco)
         {
@@ -229,12 +228,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     isFirst = true;
                 }
                 // COALESCE takes the value from Inserted when there is one and otherwise from
-                // Deleted. This yields one complete row per affected record.
+                // Deleted. This yields one complete row per affected record. Nullable columns are read
+                // from Inserted alone, so a column updated to NULL reports NULL.
                 cmd.Append($") OUTPUT ");
                 cmd.Append($"COALESCE(Inserted.[Zt_Id], Deleted.[Zt_Id]) AS [Zt_Id]");
                 cmd.Append($",COALESCE(Inserted.[Adr_Id], Deleted.[Adr_Id]) AS [Adr_Id]");
                 cmd.Append($",COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]");
-                cmd.Append($",COALESCE(Inserted.[Adr_Typ], Deleted.[Adr_Typ]) AS [Adr_Typ]");
+                cmd.Append($",Inserted.[Adr_Typ] AS [Adr_Typ]");
                 cmd.Append($",COALESCE(Inserted.[dbElster], Deleted.[dbElster]) AS [dbElster]");
                 cmd.Append($",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
                 cmd.Append($" INTO @tmpTab; ");
@@ -440,15 +440,15 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (var poco in pocos)
                 {
-                    // The command is built and prepared from the first poco only, and then reused
-                    // for all the others. An empty sequence builds no command and returns nothing.
-                    if (preparedCommand == null)
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values. An empty sequence builds no command and returns nothing.
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = PelriroAllgemeinDataLayerBase.CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
-                    // A property that is not valid on a later poco keeps the value set for the
-                    // previous poco.
+                    preparedCommand = PelriroAllgemeinDataLayerBase.CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
+                    // Only the properties valid on this poco are assigned.
                     if (poco.GetIsValidFast("Zt_Id"))
                         preparedCommand["@Zt_Id"] = poco.Zt_Id;
                     if (poco.GetIsValidFast("Adr_Id"))

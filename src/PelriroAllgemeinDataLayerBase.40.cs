@@ -268,11 +268,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
                 }
                 columns.Append(") OUTPUT ");
                 // On an update Inserted holds the new values; COALESCE with Deleted keeps the
-                // OUTPUT row complete for whichever action MERGE took.
+                // OUTPUT row complete for whichever action MERGE took. Nullable columns are read from
+                // Inserted alone, so a column updated to NULL reports NULL.
                 columns.Append("COALESCE(Inserted.[IdFinanzbezirk], Deleted.[IdFinanzbezirk]) AS [IdFinanzbezirk]");
                 columns.Append(",COALESCE(Inserted.[flBundesland], Deleted.[flBundesland]) AS [flBundesland]");
-                columns.Append(",COALESCE(Inserted.[dlNummer], Deleted.[dlNummer]) AS [dlNummer]");
-                columns.Append(",COALESCE(Inserted.[dcBezeichnung], Deleted.[dcBezeichnung]) AS [dcBezeichnung]");
+                columns.Append(",Inserted.[dlNummer] AS [dlNummer]");
+                columns.Append(",Inserted.[dcBezeichnung] AS [dcBezeichnung]");
                 columns.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
                 columns.Append(" INTO @tmpTab; ");
                 columns.Append("SELECT * FROM @tmpTab; ");
@@ -430,15 +431,16 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein {
         /// <returns>The list of updated entities as enumerable.</returns>
         public System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco> InsertOrUpdatePreparedFinanzamtBezirk(Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection, System.Collections.Generic.IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco> pocos) {
             // This method is an iterator: nothing runs until it is enumerated, and the prepared
-            // command is disposed only when enumeration ends or is abandoned.
+            // command is disposed when enumeration ends or is abandoned.
             Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseCommand preparedCommand = null;
             try {
                 foreach (Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtBezirkPoco poco in pocos) {
                     // we create the command here because only here we can find out the parameter values
-                    if ((preparedCommand == null)) {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                    if ((preparedCommand != null)) {
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     //update the prepared command
                     if (poco.GetIsValidFast("IdFinanzbezirk")) {
                         preparedCommand["@IdFinanzbezirk"] = poco.IdFinanzbezirk;

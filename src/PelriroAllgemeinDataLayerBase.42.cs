@@ -78,9 +78,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 		/// </returns>
 		public IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtKommunikationPoco> InsertOrUpdatePreparedFinanzamtKommunikation(Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseConnection connection,  IEnumerable<Daltetec.Pelriro.Shared.Core.Allgemein.FinanzamtKommunikationPoco> pocos)
 		{
-			// The command is created and prepared only once, from the first poco, and then reused
-			// for every later poco. An empty sequence never creates a command, so nothing is
-			// executed and nothing is disposed.
+			// The command is built from each poco's own valid fields, so no row reuses another row's
+			// values. An empty sequence never creates a command, so nothing is executed and nothing
+			// is disposed.
 			Daltetec.Framework.Server.Core.Infrastructure.DataAccess.IDatabaseCommand preparedCommand = null;
 			try
 			{
@@ -88,11 +88,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 				// result. The caller's connection must stay open for the whole enumeration.
 				foreach(var poco in pocos)
 				{
-					if (preparedCommand == null)
+					if (preparedCommand != null)
 					{
-						preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-						preparedCommand.Prepare();
+						preparedCommand.Dispose();
 					}
+					preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+					preparedCommand.Prepare();
 					// A parameter is assigned only when the poco marks that property as valid.
 					if (poco.GetIsValidFast("flFinanzamt")) preparedCommand["@flFinanzamt"] = poco.flFinanzamt;
 					if (poco.GetIsValidFast("flKommunikation")) preparedCommand["@flKommunikation"] = poco.flKommunikation;

@@ -532,16 +532,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 // Prepared all pocos
                 foreach (var poco in pocos)
                 {
-                    // The command is built and prepared once, from the first poco's valid-field
-                    // set, and then reused for every later poco. All pocos in one call must
-                    // therefore have the same fields valid. Any field that only a later poco has
-                    // valid is ignored, and a field valid on the first but not on a later one
-                    // keeps the previous poco's value.
-                    if (preparedCommand is null)
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
+                    if (preparedCommand is not null)
                     {
-                      preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                      preparedCommand.Prepare();
+                      preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     if (poco.GetIsValidFast("idFaAsp"))
                     {

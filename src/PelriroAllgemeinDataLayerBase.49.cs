@@ -364,21 +364,21 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         }
         sb.Append(") OUTPUT ");
         // For an insert only Inserted is filled. For an update both are filled and Inserted holds
-        // the new values. COALESCE therefore returns the row as it is after the statement either
+        // the new values. Inserted therefore returns the row as it is after the statement either
         // way.
-        sb.Append("COALESCE(Inserted.[La_Kurz], Deleted.[La_Kurz]) AS [La_Kurz]");
-        sb.Append(",COALESCE(Inserted.[La_Name], Deleted.[La_Name]) AS [La_Name]");
-        sb.Append(",COALESCE(Inserted.[La_KZ], Deleted.[La_KZ]) AS [La_KZ]");
-        sb.Append(",COALESCE(Inserted.[La_WaehrungBez], Deleted.[La_WaehrungBez]) AS [La_WaehrungBez]");
-        sb.Append(",COALESCE(Inserted.[La_WaehrungKz], Deleted.[La_WaehrungKz]) AS [La_WaehrungKz]");
-        sb.Append(",COALESCE(Inserted.[La_EUR_Kurs], Deleted.[La_EUR_Kurs]) AS [La_EUR_Kurs]");
-        sb.Append(",COALESCE(Inserted.[La_Id], Deleted.[La_Id]) AS [La_Id]");
-        sb.Append(",COALESCE(Inserted.[dcLandtyp], Deleted.[dcLandtyp]) AS [dcLandtyp]");
-        sb.Append(",COALESCE(Inserted.[dcKFZ], Deleted.[dcKFZ]) AS [dcKFZ]");
-        sb.Append(",COALESCE(Inserted.[dcISO2], Deleted.[dcISO2]) AS [dcISO2]");
-        sb.Append(",COALESCE(Inserted.[dlLaendernummer], Deleted.[dlLaendernummer]) AS [dlLaendernummer]");
-        sb.Append(",COALESCE(Inserted.[dcKurzbez], Deleted.[dcKurzbez]) AS [dcKurzbez]");
-        sb.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
+        sb.Append("Inserted.[La_Kurz] AS [La_Kurz]");
+        sb.Append(",Inserted.[La_Name] AS [La_Name]");
+        sb.Append(",Inserted.[La_KZ] AS [La_KZ]");
+        sb.Append(",Inserted.[La_WaehrungBez] AS [La_WaehrungBez]");
+        sb.Append(",Inserted.[La_WaehrungKz] AS [La_WaehrungKz]");
+        sb.Append(",Inserted.[La_EUR_Kurs] AS [La_EUR_Kurs]");
+        sb.Append(",Inserted.[La_Id] AS [La_Id]");
+        sb.Append(",Inserted.[dcLandtyp] AS [dcLandtyp]");
+        sb.Append(",Inserted.[dcKFZ] AS [dcKFZ]");
+        sb.Append(",Inserted.[dcISO2] AS [dcISO2]");
+        sb.Append(",Inserted.[dlLaendernummer] AS [dlLaendernummer]");
+        sb.Append(",Inserted.[dcKurzbez] AS [dcKurzbez]");
+        sb.Append(",Inserted.[RowVersion] AS [RowVersion]");
         // OUTPUT goes into a table variable and is then selected, rather than sent straight to the
         // client. SQL Server rejects a bare OUTPUT clause when the target table has enabled
         // triggers.
@@ -761,15 +761,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
       {
         foreach (var poco in pocos)
         {
-          // The command is built and prepared once, from the first poco, and reused for the rest.
-          // Every poco in one call should therefore have the same set of valid fields as the
-          // first. A field that is valid only on a later poco has no parameter and no column in
-          // the SQL text. An empty sequence creates no command at all.
-          if (preparedCommand == null)
+          // The command is built from each poco's own valid fields, so no row reuses another row's
+          // values. An empty sequence creates no command at all.
+          if (preparedCommand != null)
           {
-            preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-            preparedCommand.Prepare();
+            preparedCommand.Dispose();
           }
+          preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+          preparedCommand.Prepare();
           // Only parameters for valid fields are assigned. This mirrors the conditions under which
           // the parameters were declared.
           if (poco.GetIsValidFast(nameof(poco.La_Kurz)))
@@ -828,7 +827,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
           // because of the version check, otherwise one row with the stored values.
           using var reader = connection.ExecuteReader(preparedCommand);
           // Results are copied into a list before yielding so that the reader is read completely
-          // and can be disposed before the next poco reuses the prepared command.
+          // and can be disposed before the next poco's command runs.
           foreach (var result in GetAll(reader, IsLand, CreateNewLandPoco).ToList())
           {
             yield return result;

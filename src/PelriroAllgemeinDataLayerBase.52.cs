@@ -112,11 +112,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         { sb.Append(appendedParam ? ", " : "" ); sb.Append("@dcKey"); appendedParam = true; }
         sb.Append(") OUTPUT ");
         // COALESCE of Inserted and Deleted keeps each output column filled whether the row was
-        // inserted or updated.
+        // inserted or updated. Nullable columns are read from Inserted alone, so a column
+        // updated to NULL reports NULL.
         sb.Append("COALESCE(Inserted.[Rel_Id], Deleted.[Rel_Id]) AS [Rel_Id]");
         sb.Append(",COALESCE(Inserted.[Rel_Bezeichnung], Deleted.[Rel_Bezeichnung]) AS [Rel_Bezeichnung]");
         sb.Append(",COALESCE(Inserted.[Rel_Schluessel], Deleted.[Rel_Schluessel]) AS [Rel_Schluessel]");
-        sb.Append(",COALESCE(Inserted.[Rel_Kuerzel], Deleted.[Rel_Kuerzel]) AS [Rel_Kuerzel]");
+        sb.Append(",Inserted.[Rel_Kuerzel] AS [Rel_Kuerzel]");
         sb.Append(",COALESCE(Inserted.[dbOriginal], Deleted.[dbOriginal]) AS [dbOriginal]");
         sb.Append(",COALESCE(Inserted.[dcKey], Deleted.[dcKey]) AS [dcKey]");
         sb.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
@@ -248,9 +249,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
     }
 
     /// <summary>
-    /// Only the first poco decides which columns the command text and parameters hold, because the
-    /// command is built once and reused. Later pocos have only those parameters set that they mark
-    /// valid; a column valid in the first poco but not in a later one keeps the earlier value. The
+    /// The command is built from each poco's own valid fields, so no row reuses another row's
+    /// values. The
     /// method is an iterator, so nothing runs until the result is enumerated, and the command is
     /// disposed in finally when enumeration ends or stops early.
     /// </summary>
@@ -263,12 +263,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         foreach (ReligionPoco poco in pocos)
         {
           // Build an insert-or-update command
-          if (preparedCommand == null)
+          if (preparedCommand != null)
           {
-            // Building on the first element lets an empty sequence run no SQL and return nothing.
-            preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-            preparedCommand.Prepare();
+            preparedCommand.Dispose();
           }
+          // Building inside the loop lets an empty sequence run no SQL and return nothing.
+          preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+          preparedCommand.Prepare();
 
           if(poco.GetIsValidFast("Rel_Id"))
             preparedCommand["@Rel_Id"] = (object)poco.Rel_Id;

@@ -15,8 +15,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
     {
         /// <summary>
         /// Builds one parameterised statement whose column lists come from the fields marked valid
-        /// on this poco. The batch method builds it from the first poco only and reuses it for
-        /// every row, so all pocos in one batch must have the same set of valid fields.
+        /// on this poco. The batch method builds it anew for each poco.
         /// </summary>
         private static IDatabaseCommand CreateInsertOrUpdateCommand(IDatabaseConnection connection, AdressePoco poco)
         {
@@ -319,19 +318,19 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 }
 
                 sql.Append(") OUTPUT ");
-                // On update, Inserted holds the new values. On insert, Deleted is all NULL, so
-                // COALESCE yields the stored row in both cases. A column updated to NULL falls
-                // back to its old value from Deleted.
-                sql.Append("COALESCE(Inserted.[Adr_Id], Deleted.[Adr_Id]) AS [Adr_Id]");
-                sql.Append(",COALESCE(Inserted.[La_Id], Deleted.[La_Id]) AS [La_Id]");
-                sql.Append(",COALESCE(Inserted.[Adr_Ort], Deleted.[Adr_Ort]) AS [Adr_Ort]");
-                sql.Append(",COALESCE(Inserted.[Adr_StrNr], Deleted.[Adr_StrNr]) AS [Adr_StrNr]");
-                sql.Append(",COALESCE(Inserted.[Adr_Zusatz], Deleted.[Adr_Zusatz]) AS [Adr_Zusatz]");
-                sql.Append(",COALESCE(Inserted.[Adr_PLZ], Deleted.[Adr_PLZ]) AS [Adr_PLZ]");
-                sql.Append(",COALESCE(Inserted.[dcHausnr], Deleted.[dcHausnr]) AS [dcHausnr]");
-                sql.Append(",COALESCE(Inserted.[dcNrZusatz], Deleted.[dcNrZusatz]) AS [dcNrZusatz]");
-                sql.Append(",COALESCE(Inserted.[dcAufbereitet], Deleted.[dcAufbereitet]) AS [dcAufbereitet]");
-                sql.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
+                // On update, Inserted holds the new values. On insert, Inserted holds the
+                // inserted values, so Inserted yields the stored row in both cases, including
+                // columns set to NULL.
+                sql.Append("Inserted.[Adr_Id] AS [Adr_Id]");
+                sql.Append(",Inserted.[La_Id] AS [La_Id]");
+                sql.Append(",Inserted.[Adr_Ort] AS [Adr_Ort]");
+                sql.Append(",Inserted.[Adr_StrNr] AS [Adr_StrNr]");
+                sql.Append(",Inserted.[Adr_Zusatz] AS [Adr_Zusatz]");
+                sql.Append(",Inserted.[Adr_PLZ] AS [Adr_PLZ]");
+                sql.Append(",Inserted.[dcHausnr] AS [dcHausnr]");
+                sql.Append(",Inserted.[dcNrZusatz] AS [dcNrZusatz]");
+                sql.Append(",Inserted.[dcAufbereitet] AS [dcAufbereitet]");
+                sql.Append(",Inserted.[RowVersion] AS [RowVersion]");
                 // The output goes through the table variable and is then selected. The caller
                 // therefore reads one result set, whichever branch ran.
                 sql.Append(" INTO @tmpTab; ");
@@ -664,14 +663,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
             {
                 foreach (AdressePoco poco in pocos)
                 {
-                    // The command is built and prepared once, from the first poco, and reused for
-                    // the rest. Parameter values are not cleared between rows, so a field missing
-                    // on a later poco keeps the previous poco's value.
-                    if (preparedCommand == null)
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     // Only valid fields are assigned. This mirrors the parameter list created for
                     // the command.

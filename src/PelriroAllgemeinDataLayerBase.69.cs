@@ -419,21 +419,22 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 }
                 // In MERGE output, an inserted row has no Deleted values, so COALESCE falls back
                 // to Inserted. An updated row has both, and Inserted wins, so the returned row
-                // always shows the stored state after the statement.
+                // always shows the stored state after the statement. Nullable columns are read from
+                // Inserted alone, so a column updated to NULL reports NULL.
                 sb.Append(") OUTPUT ");
                 sb.Append("COALESCE(Inserted.[idKonzOrganGes], Deleted.[idKonzOrganGes]) AS [idKonzOrganGes]");
-                sb.Append(",COALESCE(Inserted.[dcKey], Deleted.[dcKey]) AS [dcKey]");
+                sb.Append(",Inserted.[dcKey] AS [dcKey]");
                 sb.Append(",COALESCE(Inserted.[flMandant], Deleted.[flMandant]) AS [flMandant]");
                 sb.Append(",COALESCE(Inserted.[flMandantParent], Deleted.[flMandantParent]) AS [flMandantParent]");
                 sb.Append(",COALESCE(Inserted.[dlLfdNr], Deleted.[dlLfdNr]) AS [dlLfdNr]");
-                sb.Append(",COALESCE(Inserted.[ddGueltigVon], Deleted.[ddGueltigVon]) AS [ddGueltigVon]");
-                sb.Append(",COALESCE(Inserted.[ddGueltigBis], Deleted.[ddGueltigBis]) AS [ddGueltigBis]");
+                sb.Append(",Inserted.[ddGueltigVon] AS [ddGueltigVon]");
+                sb.Append(",Inserted.[ddGueltigBis] AS [ddGueltigBis]");
                 sb.Append(",COALESCE(Inserted.[dlTyp], Deleted.[dlTyp]) AS [dlTyp]");
-                sb.Append(",COALESCE(Inserted.[dcInfo], Deleted.[dcInfo]) AS [dcInfo]");
+                sb.Append(",Inserted.[dcInfo] AS [dcInfo]");
                 sb.Append(",COALESCE(Inserted.[flMitCreated], Deleted.[flMitCreated]) AS [flMitCreated]");
-                sb.Append(",COALESCE(Inserted.[flMitUpdated], Deleted.[flMitUpdated]) AS [flMitUpdated]");
+                sb.Append(",Inserted.[flMitUpdated] AS [flMitUpdated]");
                 sb.Append(",COALESCE(Inserted.[ddCreated], Deleted.[ddCreated]) AS [ddCreated]");
-                sb.Append(",COALESCE(Inserted.[ddUpdated], Deleted.[ddUpdated]) AS [ddUpdated]");
+                sb.Append(",Inserted.[ddUpdated] AS [ddUpdated]");
                 // OUTPUT goes INTO the table variable instead of straight to the client, and a
                 // separate SELECT returns it. The reader therefore sees exactly one result set in
                 // either branch.
@@ -868,9 +869,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
 
         /// <summary>
         /// Used to create or update the passed KonzOrganGes objects in the database.
-        /// The sql command is created once per passed IEnumerable, prepared and then used for each passed poco.
-        /// This is so that the overhead of beginning and setting up the command object is only born once.
-        /// This method has a noticable speed increase when many pocos are passed.
+        /// The command is built from each poco's own valid fields, so no row reuses another row's values.
         /// In addition, the created or updated pocos are then returned by this method.
         /// </summary>
         /// <param name="connection">Database connection.</param>
@@ -879,25 +878,23 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         {
             // This method is an iterator, so nothing runs until the caller enumerates it. The
             // finally block runs when enumeration ends or the enumerator is disposed, and only
-            // then is the command released.
+            // then is the last command released.
             IDatabaseCommand preparedCommand = null;
             try
             {
                 foreach (var poco in pocos)
                 {
-                    // The command text and parameter list are built and prepared once, from the
-                    // first poco, and then reused for every later poco. An empty sequence
-                    // therefore creates no command and returns nothing. All pocos in one call are
-                    // expected to have the same valid fields as the first.
-                    if (preparedCommand == null)
+                    // The command is built from each poco's own valid fields, so no row reuses another
+                    // row's values. An empty sequence creates no command and returns nothing.
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     // Only parameters for valid fields are assigned, mirroring the checks used
-                    // when the command was built. A parameter that is not assigned for a poco
-                    // keeps whatever value it held before.
+                    // when the command was built.
                     if (poco.GetIsValidFast("idKonzOrganGes"))
                     {
                         preparedCommand["@idKonzOrganGes"] = poco.idKonzOrganGes;

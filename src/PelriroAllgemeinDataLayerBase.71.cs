@@ -364,30 +364,31 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 }
                 // OUTPUT returns every column, not only the valid ones, so the caller gets the
                 // full stored row. COALESCE prefers Inserted, which is filled for both insert and
-                // update, and falls back to Deleted.
+                // update, and falls back to Deleted; nullable columns are read from Inserted alone, so
+                // a column updated to NULL reports NULL.
                 sql.Append(") OUTPUT ");
                 sql.Append(
                     "COALESCE(Inserted.[idKonsBeteiligung], Deleted.[idKonsBeteiligung]) AS [idKonsBeteiligung]");
                 sql.Append(
                     ",COALESCE(Inserted.[flKonzOrganGes], Deleted.[flKonzOrganGes]) AS [flKonzOrganGes]");
                 sql.Append(
-                    ",COALESCE(Inserted.[ddKonzernVon], Deleted.[ddKonzernVon]) AS [ddKonzernVon]");
+                    ",Inserted.[ddKonzernVon] AS [ddKonzernVon]");
                 sql.Append(
-                    ",COALESCE(Inserted.[ddKonzernBis], Deleted.[ddKonzernBis]) AS [ddKonzernBis]");
+                    ",Inserted.[ddKonzernBis] AS [ddKonzernBis]");
                 sql.Append(
                     ",COALESCE(Inserted.[dzKtoBeteiligung], Deleted.[dzKtoBeteiligung]) AS [dzKtoBeteiligung]");
                 sql.Append(
-                    ",COALESCE(Inserted.[dcInfo], Deleted.[dcInfo]) AS [dcInfo]");
+                    ",Inserted.[dcInfo] AS [dcInfo]");
                 sql.Append(
-                    ",COALESCE(Inserted.[diNichtAktiv], Deleted.[diNichtAktiv]) AS [diNichtAktiv]");
+                    ",Inserted.[diNichtAktiv] AS [diNichtAktiv]");
                 sql.Append(
                     ",COALESCE(Inserted.[flMitCreated], Deleted.[flMitCreated]) AS [flMitCreated]");
                 sql.Append(
-                    ",COALESCE(Inserted.[flMitUpdated], Deleted.[flMitUpdated]) AS [flMitUpdated]");
+                    ",Inserted.[flMitUpdated] AS [flMitUpdated]");
                 sql.Append(
                     ",COALESCE(Inserted.[ddCreated], Deleted.[ddCreated]) AS [ddCreated]");
                 sql.Append(
-                    ",COALESCE(Inserted.[ddUpdated], Deleted.[ddUpdated]) AS [ddUpdated]");
+                    ",Inserted.[ddUpdated] AS [ddUpdated]");
                 sql.Append(" INTO @tmpTab; ");
                 sql.Append("SELECT * FROM @tmpTab; ");
             }
@@ -751,23 +752,19 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         /// <returns>The updated poco.  This means an autom generated id to be used by application logic that must be returned.</returns>
         public IEnumerable<KonsBeteiligungPoco> InsertOrUpdatePreparedKonsBeteiligung(IDatabaseConnection connection, IEnumerable<KonsBeteiligungPoco> pocos)
         {
-            // The command is built and prepared once, from the first poco, and reused for all
-            // following pocos. All pocos in one call must therefore have the same set of valid
-            // fields. Values are only assigned for valid fields, so a parameter not assigned for a
-            // later poco keeps the previous poco's value. An empty sequence never creates a
-            // command and yields nothing.
+            // The command is built from each poco's own valid fields, so no row reuses another
+            // row's values. An empty sequence never creates a command and yields nothing.
             IDatabaseCommand preparedCommand = null;
             try
             {
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        // Preparing once lets the server reuse the plan for every poco in the
-                        // sequence.
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     // Only parameters that exist on the command are assigned; the checks must
                     // match those used in CreateInsertOrUpdateCommand.
                     if (poco.GetIsValidFast("idKonsBeteiligung"))

@@ -237,17 +237,17 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                     firstProperty = true;
                 }
                 // After a MERGE, Inserted holds the new values for both updates and inserts, and
-                // Deleted holds the old values; COALESCE takes the new value and falls back to the
-                // old one only where the new value is NULL.
+                // Deleted holds the old values; only the new values from Inserted are returned,
+                // including NULLs that were written.
                 builder.Append(") OUTPUT ");
-                builder.Append("COALESCE(Inserted.[idKonsBetWjDaten], Deleted.[idKonsBetWjDaten]) AS [idKonsBetWjDaten]");
-                builder.Append(",COALESCE(Inserted.[flKonsBeteiligung], Deleted.[flKonsBeteiligung]) AS [flKonsBeteiligung]");
-                builder.Append(",COALESCE(Inserted.[ddWjVon], Deleted.[ddWjVon]) AS [ddWjVon]");
-                builder.Append(",COALESCE(Inserted.[ddWjBis], Deleted.[ddWjBis]) AS [ddWjBis]");
-                builder.Append(",COALESCE(Inserted.[diTeilkonzern], Deleted.[diTeilkonzern]) AS [diTeilkonzern]");
-                builder.Append(",COALESCE(Inserted.[diAbwWj], Deleted.[diAbwWj]) AS [diAbwWj]");
-                builder.Append(",COALESCE(Inserted.[ddAbwWjVon], Deleted.[ddAbwWjVon]) AS [ddAbwWjVon]");
-                builder.Append(",COALESCE(Inserted.[ddAbwWjBis], Deleted.[ddAbwWjBis]) AS [ddAbwWjBis]");
+                builder.Append("Inserted.[idKonsBetWjDaten] AS [idKonsBetWjDaten]");
+                builder.Append(",Inserted.[flKonsBeteiligung] AS [flKonsBeteiligung]");
+                builder.Append(",Inserted.[ddWjVon] AS [ddWjVon]");
+                builder.Append(",Inserted.[ddWjBis] AS [ddWjBis]");
+                builder.Append(",Inserted.[diTeilkonzern] AS [diTeilkonzern]");
+                builder.Append(",Inserted.[diAbwWj] AS [diAbwWj]");
+                builder.Append(",Inserted.[ddAbwWjVon] AS [ddAbwWjVon]");
+                builder.Append(",Inserted.[ddAbwWjBis] AS [ddAbwWjBis]");
                 builder.Append(" INTO @tmpTab; ");
                 builder.Append("SELECT * FROM @tmpTab; ");
             }
@@ -510,10 +510,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
         /// <returns> POCOs, der die geänderten Zeilen repräsentiert.</returns>
         public IEnumerable<KonsBetWjDatenPoco> InsertOrUpdatePreparedKonsBetWjDaten(IDatabaseConnection connection, IEnumerable<KonsBetWjDatenPoco> pocos)
         {
-            // The command is built from the first POCO only and reused for all following POCOs, so
-            // every POCO in one call must have the same set of valid properties; a POCO with more
-            // valid properties than the first would bind parameters that the SQL text does not
-            // contain.
+            // The command is built from each POCO's own valid properties, so no row reuses another
+            // row's values.
             IDatabaseCommand preparedCommand = null;
             try
             {
@@ -521,13 +519,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein
                 // result, and the connection must stay open for the whole enumeration.
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        // Prepare is called once so that later executions reuse the compiled
-                        // statement with only new parameter values.
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     // Values are bound only for valid properties, the same checks that chose the
                     // SQL text, so each placeholder receives the value of the current POCO.

@@ -820,13 +820,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
                 sql.Append(") OUTPUT ");
                 // The OUTPUT column order must stay aligned with @tmpTab and IstBuchungskreis.
                 sql.Append("COALESCE(Inserted.[idBukreis], Deleted.[idBukreis]) AS [idBukreis]");
-                sql.Append(",COALESCE(Inserted.[dlLfdNr], Deleted.[dlLfdNr]) AS [dlLfdNr]");
-                sql.Append(",COALESCE(Inserted.[dcBezeichnung], Deleted.[dcBezeichnung]) AS [dcBezeichnung]");
-                sql.Append(",COALESCE(Inserted.[dcKurzBezeichnung], Deleted.[dcKurzBezeichnung]) AS [dcKurzBezeichnung]");
-                sql.Append(",COALESCE(Inserted.[ddGueltigVon], Deleted.[ddGueltigVon]) AS [ddGueltigVon]");
-                sql.Append(",COALESCE(Inserted.[ddGueltigBis], Deleted.[ddGueltigBis]) AS [ddGueltigBis]");
-                sql.Append(",COALESCE(Inserted.[dlTyp], Deleted.[dlTyp]) AS [dlTyp]");
-                sql.Append(",COALESCE(Inserted.[dlUeberleitung], Deleted.[dlUeberleitung]) AS [dlUeberleitung]");
+                sql.Append(",Inserted.[dlLfdNr] AS [dlLfdNr]");
+                sql.Append(",Inserted.[dcBezeichnung] AS [dcBezeichnung]");
+                sql.Append(",Inserted.[dcKurzBezeichnung] AS [dcKurzBezeichnung]");
+                sql.Append(",Inserted.[ddGueltigVon] AS [ddGueltigVon]");
+                sql.Append(",Inserted.[ddGueltigBis] AS [ddGueltigBis]");
+                sql.Append(",Inserted.[dlTyp] AS [dlTyp]");
+                sql.Append(",Inserted.[dlUeberleitung] AS [dlUeberleitung]");
                 sql.Append(",COALESCE(Inserted.[dbVorbelegen], Deleted.[dbVorbelegen]) AS [dbVorbelegen]");
                 sql.Append(" INTO @tmpTab; ");
                 sql.Append("SELECT * FROM @tmpTab; ");
@@ -1101,7 +1101,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
 
         /// <summary>
         /// This is an iterator: nothing executes until it is enumerated. The command is built and
-        /// prepared from the first poco only, so later pocos must mark the same properties as
+        /// prepared for each poco, so pocos need not mark the same properties as
         /// valid. Exceptions are not routed through ExceptionManager, so they reach the caller.
         /// </summary>
         public IEnumerable<BuchungskreisPoco> InsertOrUpdatePreparedBuchungskreis(IDatabaseConnection connection, IEnumerable<BuchungskreisPoco> pocos)
@@ -1111,11 +1111,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
             {
                 foreach (BuchungskreisPoco poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     // Only the parameters of valid properties exist on the command, so only those
                     // are assigned.
@@ -1654,8 +1655,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
         }
 
         /// <summary>
-        /// Same upsert scheme as for tBuchungskreis, keyed on idBuKreisBez. The command is reused
-        /// for the whole batch, so every poco must share the first poco's valid-property set.
+        /// Same upsert scheme as for tBuchungskreis, keyed on idBuKreisBez.
         /// </summary>
         private static IDatabaseCommand CreateInsertOrUpdateCommand(IDatabaseConnection connection, BuchungskreisMandantPoco poco)
         {
@@ -1883,10 +1883,10 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
                 sql.Append("COALESCE(Inserted.[idBuKreisBez], Deleted.[idBuKreisBez]) AS [idBuKreisBez]");
                 sql.Append(",COALESCE(Inserted.[flBuKreisId], Deleted.[flBuKreisId]) AS [flBuKreisId]");
                 sql.Append(",COALESCE(Inserted.[flPersonId], Deleted.[flPersonId]) AS [flPersonId]");
-                sql.Append(",COALESCE(Inserted.[dcBezeichnung], Deleted.[dcBezeichnung]) AS [dcBezeichnung]");
-                sql.Append(",COALESCE(Inserted.[dcKurzBezeichnung], Deleted.[dcKurzBezeichnung]) AS [dcKurzBezeichnung]");
+                sql.Append(",Inserted.[dcBezeichnung] AS [dcBezeichnung]");
+                sql.Append(",Inserted.[dcKurzBezeichnung] AS [dcKurzBezeichnung]");
                 sql.Append(",COALESCE(Inserted.[dbNichtBeruecksichtigen], Deleted.[dbNichtBeruecksichtigen]) AS [dbNichtBeruecksichtigen]");
-                sql.Append(",COALESCE(Inserted.[TypNichtVerwenden], Deleted.[TypNichtVerwenden]) AS [TypNichtVerwenden]");
+                sql.Append(",Inserted.[TypNichtVerwenden] AS [TypNichtVerwenden]");
                 sql.Append(",COALESCE(Inserted.[dbVorbelegen], Deleted.[dbVorbelegen]) AS [dbVorbelegen]");
                 sql.Append(" INTO @tmpTab; ");
                 sql.Append("SELECT * FROM @tmpTab; ");
@@ -2128,8 +2128,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
 
         /// <summary>
         /// This is a lazy iterator: nothing runs until it is enumerated. The prepared command is
-        /// built from the first poco and disposed in the finally block, even when enumeration stops
-        /// early.
+        /// built from each poco, and the last one is disposed in the finally block, even when
+        /// enumeration stops early.
         /// </summary>
         public IEnumerable<BuchungskreisMandantPoco> InsertOrUpdatePreparedBuchungskreisMandant(IDatabaseConnection connection, IEnumerable<BuchungskreisMandantPoco> pocos)
         {
@@ -2138,11 +2138,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.Buchungskreis
             {
                 foreach (BuchungskreisMandantPoco poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     if (poco.GetIsValidFast("idBuKreisBez"))
                     {

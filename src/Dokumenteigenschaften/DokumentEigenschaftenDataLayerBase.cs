@@ -937,12 +937,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.DokumentEigenschaften
                 }
                 // COALESCE of Inserted and Deleted covers both branches of the MERGE. An insert
                 // has no Deleted row and an update has both, so each row returns its current
-                // values.
+                // values. Nullable columns are read from Inserted alone, so a column updated to NULL
+                // reports NULL.
                 sb.Append(") OUTPUT ");
                 sb.Append("COALESCE(Inserted.[REt_DokumentEigenschaft_Id], Deleted.[REt_DokumentEigenschaft_Id]) AS [REt_DokumentEigenschaft_Id]");
                 sb.Append(",COALESCE(Inserted.[AS_Id], Deleted.[AS_Id]) AS [AS_Id]");
                 sb.Append(",COALESCE(Inserted.[Schluessel], Deleted.[Schluessel]) AS [Schluessel]");
-                sb.Append(",COALESCE(Inserted.[Wert], Deleted.[Wert]) AS [Wert]");
+                sb.Append(",Inserted.[Wert] AS [Wert]");
                 sb.Append(",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
                 // OUTPUT is collected into the table variable first and then selected. Clients
                 // therefore get one ordinary result set whose column order matches
@@ -1162,20 +1163,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.DokumentEigenschaften
                 foreach (
                     var poco in pocos)
                 {
-                    // Prepare das Command wenn das erste mal die Schleife durchgegangen wird, insertOrUpdateCommand ist dann 
-                    // nicht null und die if-Klausel wird übersprungen.
-                    if (preparedCommand == null)
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
+                    if (preparedCommand != null)
                     {
-                        // The command text and parameter list are built from the first poco's
-                        // valid properties only. Every later poco in the sequence must have the
-                        // same set of valid properties, or a parameter keeps the previous poco's
-                        // value or stays unset.
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        // Prepare runs once, and each later iteration only rebinds parameter
-                        // values. That is why the command is built lazily inside the loop and
-                        // reused.
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
 
                     // Uebertragen der Parameterwerte
                     // Die Abfrage auf den Key wurde aufgrund der Performance rausgenommen . Das EntityObject hat ein valides Key.
@@ -1211,8 +1206,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.DokumentEigenschaften
                     using (var dbDataReader = connection.ExecuteReader(preparedCommand))
                     {
                         // The rows are materialised before they are yielded, so the reader is
-                        // fully consumed and closed before the next poco reuses the same prepared
-                        // command.
+                        // fully consumed and closed before the next poco's command runs.
                         foreach (var insertedPoco in GetAll(dbDataReader, DokumentEigenschaftenDataLayerBase.IsREt_DokumentEigenschaft, this.CreateNewREt_DokumentEigenschaftPoco).ToList())
                         {
                             yield return insertedPoco;

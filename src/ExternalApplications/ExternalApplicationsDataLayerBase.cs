@@ -1170,12 +1170,13 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ExternalApplications
                 sb.Append(") OUTPUT ");
                 // On an insert, every Deleted column is NULL, so COALESCE returns the Inserted
                 // values. On an update, Inserted is preferred and Deleted is only the fallback for
-                // a NULL Inserted value.
+                // a NULL Inserted value. The nullable Arguments and Ps_Id columns are read from
+                // Inserted alone, so a stored NULL is reported as NULL.
                 sb.Append("COALESCE(Inserted.[idAkteProgramm], Deleted.[idAkteProgramm]) AS [idAkteProgramm]");
                 sb.Append(",COALESCE(Inserted.[Title], Deleted.[Title]) AS [Title]");
                 sb.Append(",COALESCE(Inserted.[Executable], Deleted.[Executable]) AS [Executable]");
-                sb.Append(",COALESCE(Inserted.[Arguments], Deleted.[Arguments]) AS [Arguments]");
-                sb.Append(",COALESCE(Inserted.[Ps_Id], Deleted.[Ps_Id]) AS [Ps_Id]");
+                sb.Append(",Inserted.[Arguments] AS [Arguments]");
+                sb.Append(",Inserted.[Ps_Id] AS [Ps_Id]");
                 sb.Append(",COALESCE(Inserted.[Mittype], Deleted.[Mittype]) AS [Mittype]");
                 sb.Append(",COALESCE(Inserted.[Original], Deleted.[Original]) AS [Original]");
                 sb.Append(",COALESCE(Inserted.[ProgKey], Deleted.[ProgKey]) AS [ProgKey]");
@@ -1439,9 +1440,8 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ExternalApplications
         }
 
         /// <summary>
-        /// The SQL and parameter set are built and prepared once, from the first poco only. Every
-        /// later poco must have the same valid-property flags. A parameter the first poco lacks
-        /// cannot be set, and a flag a later poco lacks leaves the previous poco's value in place.
+        /// The command is built from each poco's own valid fields, so no row reuses another row's
+        /// values.
         /// </summary>
         public IEnumerable<ExternalApplicationPoco> InsertOrUpdatePreparedExternalApplication(IDatabaseConnection connection, IEnumerable<ExternalApplicationPoco> pocos)
         {
@@ -1453,11 +1453,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ExternalApplications
             {
                 foreach (var poco in pocos)
                 {
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    preparedCommand.Prepare();
                     if (poco.GetIsValidFast("idAkteProgramm")) { preparedCommand["@idAkteProgramm"] = poco.idAkteProgramm; }
                     if (poco.GetIsValidFast("Title")) { preparedCommand["@Title"] = poco.Title; }
                     if (poco.GetIsValidFast("Executable")) { preparedCommand["@Executable"] = poco.Executable; }
@@ -1470,7 +1471,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ExternalApplications
                     if (poco.GetIsValidFast("dlCheck")) { preparedCommand["@dlCheck"] = poco.dlCheck; }
                     using (var dbDataReader = connection.ExecuteReader(preparedCommand))
                     {
-                        // ToList drains the reader before the next poco reuses the same command,
+                        // ToList drains the reader before the next poco runs,
                         // and before the using block closes the reader.
                         foreach (var result in GetAll(dbDataReader, ExternalApplicationsDataLayerBase.IstAkteProgramm, CreateNewtAkteProgrammPoco).ToList())
                         {

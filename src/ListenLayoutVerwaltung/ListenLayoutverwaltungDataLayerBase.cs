@@ -1235,14 +1235,14 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ListenLayoutVerwaltung
                 // IsSYSt_ListenLayoutVerwaltung, so GetAll accepts the result set.
                 commandText.Append(") OUTPUT ");
                 commandText.Append(@"COALESCE(Inserted.[SYSt_ListenLayoutVerwaltung_Id], Deleted.[SYSt_ListenLayoutVerwaltung_Id]) AS [SYSt_ListenLayoutVerwaltung_Id]");
-                commandText.Append(@",COALESCE(Inserted.[AS_Id], Deleted.[AS_Id]) AS [AS_Id]");
+                commandText.Append(@",Inserted.[AS_Id] AS [AS_Id]");
                 commandText.Append(@",COALESCE(Inserted.[DokV_Id], Deleted.[DokV_Id]) AS [DokV_Id]");
                 commandText.Append(@",COALESCE(Inserted.[ErstelltDurch], Deleted.[ErstelltDurch]) AS [ErstelltDurch]");
-                commandText.Append(@",COALESCE(Inserted.[BearbeitetDurch], Deleted.[BearbeitetDurch]) AS [BearbeitetDurch]");
-                commandText.Append(@",COALESCE(Inserted.[SYSt_Principal_Id], Deleted.[SYSt_Principal_Id]) AS [SYSt_Principal_Id]");
+                commandText.Append(@",Inserted.[BearbeitetDurch] AS [BearbeitetDurch]");
+                commandText.Append(@",Inserted.[SYSt_Principal_Id] AS [SYSt_Principal_Id]");
                 commandText.Append(@",COALESCE(Inserted.[Titel], Deleted.[Titel]) AS [Titel]");
                 commandText.Append(@",COALESCE(Inserted.[ErstelltAm], Deleted.[ErstelltAm]) AS [ErstelltAm]");
-                commandText.Append(@",COALESCE(Inserted.[BearbeitetAm], Deleted.[BearbeitetAm]) AS [BearbeitetAm]");
+                commandText.Append(@",Inserted.[BearbeitetAm] AS [BearbeitetAm]");
                 commandText.Append(@",COALESCE(Inserted.[Einstellungen], Deleted.[Einstellungen]) AS [Einstellungen]");
                 commandText.Append(@",COALESCE(Inserted.[RowVersion], Deleted.[RowVersion]) AS [RowVersion]");
                 commandText.Append(" INTO @tmpTab; ");
@@ -1630,24 +1630,18 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.ListenLayoutVerwaltung
                 foreach (var poco in pocos)
                 {
                     //
-                    // Create columns list only on first import, using all
-                    // other records uses the cached command
+                    // The command is built from each poco's own valid fields, so no row reuses
+                    // another row's values.
                     //
-                    if (preparedCommand == null)
+                    if (preparedCommand != null)
                     {
-                        // The command text and parameter list are built from the first poco's
-                        // valid properties only, then reused for every later poco. Every poco in
-                        // one call must therefore share the same set of valid properties. A
-                        // property valid on a later poco but not on the first has no parameter to
-                        // receive it. A property valid on the first poco but not on a later one
-                        // keeps the value from the previous poco.
-                        preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
-
-                        //
-                        // Prepare command to gain speed
-                        //
-                        preparedCommand.Prepare();
+                        preparedCommand.Dispose();
                     }
+                    preparedCommand = CreateInsertOrUpdateCommand(connection, poco);
+                    //
+                    // Prepare command to gain speed
+                    //
+                    preparedCommand.Prepare();
 
                     //
                     // Set parameters
