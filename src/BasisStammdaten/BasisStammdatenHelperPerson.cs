@@ -160,7 +160,7 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 
         private void FillCache(IDatabaseConnection conn)
         {
-            // Cache key is the hash of "PsId-AdrTyp", e.g. person 42 with type 2 hashes "42-2";
+            // Cache key is the string "PsId-AdrTyp", e.g. person 42 with type 2 gives "42-2";
             // ToDictionary throws if two addresses produce the same key.
             this._BenutzerAdressen = this.PelriroAllgemeinDataLayer.GetAllAdresseOfBenutzer(conn, null).ToDictionary(p => p.Ps_Id.ToString() + "-" + p.Adr_Typ.ToString());
             this._BenutzerKommunikations = this.PelriroAllgemeinDataLayer.GetAllKommunikationOfBenutzer(conn, null).ToList().GroupBy(p => p.Ps_Id).ToDictionary(p => p.Key, p => p.ToList());
