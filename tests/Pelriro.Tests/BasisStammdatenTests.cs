@@ -290,21 +290,24 @@ namespace Pelriro.Tests
         {
             var published = new List<string>();
             _Test.Host.Sessions.Published += (topic, changes) => { lock (published) published.Add(topic + " " + changes.Single().ChangeKind); };
-            Assert.Equal("ok", _Test.Host.Call("cache on"));
+            // The bank and place to change exist before the watchers start, so their change is an update whenever the first poll runs.
             var bank = Bank("Watchbank");
             _Test.Sql("INSERT INTO tPostleitzahlen (idPLZ, dcPLZ, dcOrt) VALUES (1, '80331', 'München')");
+            Assert.Equal("ok", _Test.Host.Call("cache on"));
+            Bank("Newbank");
+            _Test.Sql("INSERT INTO tPostleitzahlen (idPLZ, dcPLZ, dcOrt) VALUES (2, '20095', 'Hamburg')");
             Thread.Sleep(600);
             lock (published) Assert.Empty(published);
 
             bank.dcBezeichnung = "Watchbank 2";
             _Service.InsertOrUpdateBank(bank);
-            _Test.Sql("UPDATE tPostleitzahlen SET dcOrt = 'Muenchen'");
+            _Test.Sql("UPDATE tPostleitzahlen SET dcOrt = 'Muenchen' WHERE idPLZ = 1");
             var expected = new[] { typeof(BankPoco).FullName + " Update", typeof(OrtPoco).FullName + " Update" };
             for (var i = 0; i < 50 && published.Count < 2; i++) Thread.Sleep(100);
             lock (published) Assert.Equal(expected.OrderBy(t => t), published.OrderBy(t => t));
 
             _Test.Host.Call("cache off");
-            _Test.Sql("UPDATE tPostleitzahlen SET dcOrt = 'München'");
+            _Test.Sql("UPDATE tPostleitzahlen SET dcOrt = 'München' WHERE idPLZ = 1");
             Thread.Sleep(600);
             lock (published) Assert.Equal(2, published.Count);
         }
