@@ -73,7 +73,11 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 				};
 
 			}
-			return this.PelriroAllgemeinDataLayer.GetAllFinanzamtAsStream(initializePocoAction, null);
+			AsyncSerializePocoStream stream = this.PelriroAllgemeinDataLayer.GetAllFinanzamtAsStream(initializePocoAction, null) as AsyncSerializePocoStream;
+			// The caches filled above are released when the stream is closed, so later single
+			// reads and saves query the database again.
+			stream.StreamClosedEvent += this.ClearCache;
+			return stream;
 		}
 
 		internal List<FinanzamtPoco> GetAllFinanzamt()
@@ -107,8 +111,12 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 		{
 			using (IDatabaseConnection conn = DatabaseConnectionsManager.CreateConnection())
 			{
-				// An unknown id yields null and InitializePoco then throws on it.
+				// An unknown id yields null, which is returned as not found.
 				FinanzamtPoco result = this.PelriroAllgemeinDataLayer.GetAllFinanzamt(conn, finanzamtId).FirstOrDefault();
+				if (result == null)
+				{
+					return null;
+				}
 				this.InitializePoco(conn, result);
 
 				if (!cloned)
@@ -317,8 +325,9 @@ namespace Daltetec.Pelriro.Server.Modules.Allgemein.BasisStammdaten
 					return;
 				}
 				// The fallback loads all contact-person communication of the office and keeps only
-				// the entries of this person, matching the cache grouping by Ps_Id.
-				finanzamtAnsprechpartner.Ansprechpartner.PersonKommunikations = GetCacheValue(_PersonKommunikations, finanzamtAnsprechpartner.Ansprechpartner.Person.Ps_Id, () => this.PelriroAllgemeinDataLayer.GetAllAnsprechpartnerKommunikationOfFinanzamt(conn, finanzamt.IdFinanzamt)?.Where(anspKommunikation => anspKommunikation.Ps_Id == finanzamtAnsprechpartner.Ansprechpartner.Person.Ps_Id).ToList());
+				// the entries of this person, matching the cache grouping by Ps_Id; a person with no
+				// entries gets an empty list.
+				finanzamtAnsprechpartner.Ansprechpartner.PersonKommunikations = GetCacheValue(_PersonKommunikations, finanzamtAnsprechpartner.Ansprechpartner.Person.Ps_Id, () => this.PelriroAllgemeinDataLayer.GetAllAnsprechpartnerKommunikationOfFinanzamt(conn, finanzamt.IdFinanzamt)?.Where(anspKommunikation => anspKommunikation.Ps_Id == finanzamtAnsprechpartner.Ansprechpartner.Person.Ps_Id).ToList()) ?? new List<PersonKommunikationPoco>();
 			});
 		}
 

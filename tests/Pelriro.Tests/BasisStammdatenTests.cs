@@ -179,8 +179,20 @@ namespace Pelriro.Tests
             Assert.Equal("Huber", stored.FinanzamtAnsprechpartners.Single().Ansprechpartner.Personalie.Pl_Name);
             Assert.Equal("Hausbank", stored.FinanzamtBankkontos.Single().Bankkonto.Bank.dcBezeichnung);
             Assert.Equal(Json(_Service.GetAllFinanzamt()), Json(ReadBack<List<FinanzamtPoco>>(_Service.GetAllFinanzamtAsStream(true))));
+            Assert.Null(_Service.GetFinanzamt(amt.IdFinanzamt + 1, false));
 
-            _Service.DeleteFinanzamt(stored);
+            // Saved after the stream closed, with a contact that has no communication: read, cloned
+            // and deleted as the list gives it.
+            var kontakt = Kontakt("Bauer");
+            kontakt.PersonKommunikations.Clear();
+            var passau = _Service.InsertOrUpdateFinanzamt(new FinanzamtPoco
+            {
+                dcBezeichnung = "Finanzamt Passau", Finanzbezirk = bezirk,
+                PostAddresse = new FinanzamtAdressePoco { Adresse = Adresse("Passau") },
+                FinanzamtAnsprechpartners = new List<FinanzamtAnsprechpartnerPoco> { new FinanzamtAnsprechpartnerPoco { Ansprechpartner = kontakt } },
+            });
+            Assert.Equal("Passau", _Service.GetFinanzamt(passau.IdFinanzamt, true).PostAddresse.Adresse.Adr_Ort);
+            _Service.GetAllFinanzamt().ForEach(_Service.DeleteFinanzamt);
             Assert.Empty(_Service.GetAllFinanzamt());
             foreach (var table in new[] { "tFinanzamt_Adresse", "tFinanzamt_Kommunikation", "tFinanzamtAnsprechpartner", "tFinanzamt_Bankkonto" })
                 Assert.Equal(0, _Test.Count(table));
